@@ -1,0 +1,75 @@
+using UnityEngine;
+using LitJson;
+using Proyecto26;
+using SydaTia.Game;
+using Ixberex;
+
+namespace Ixberex
+{
+    /// <summary>
+    /// 加载远程配置
+    /// coin_damp:金币温和项，结构：pts|pts|pts
+    /// </summary>
+    public class CreditRCCoinDampHandler : CreditRCHandler
+    {
+        int[] m_CachedCoinDamings;
+
+        public int coinDampingLvl
+        {
+            get
+            {
+                for (int i = 0; i < m_CachedCoinDamings.Length; i++ ) 
+                {
+                    if (DataClassHandler<CreditLocalData>.data.GetPts() < m_CachedCoinDamings[i])
+                    {
+                        return i;
+                    }
+                }
+                return m_CachedCoinDamings.Length;
+            }
+        }
+
+        public override void Init(string channelId)
+        {
+            base.Init(channelId);
+            m_CachedCoinDamings = CreditDefine.CREDIT_COIN_DAMPINGS;
+
+            FetchCoinDampings(channelId);
+        }
+
+        void FetchCoinDampings(string channelId = "all")
+        {
+            RestClient.Request(CreditRemoteConfMgr.S.GetRequestHelper_Get("coin_damp", channelId)).Then(response =>
+            {
+                if (response.StatusCode == 200 && string.IsNullOrEmpty(response.Error))
+                {
+                    var json = response.Text;
+                    var _serverData = JsonMapper.ToObject<RemoteConfResponse>(json);
+                    if (_serverData != null && _serverData.success && !string.IsNullOrEmpty(_serverData.data.v))
+                    {
+                        GetCoinDampingCache(Helper.String2IntArray(_serverData.data.v, "|"));
+                    }
+                }
+                else
+                {
+                    Debug.LogError(response.StatusCode + " >>> " + response.Error);
+                }
+            }, reject =>
+            {
+                Debug.LogError(reject.Message);
+            }).Catch(e =>
+            {
+                Debug.LogError(GetType().Name + " remote conf :" + e.Message);
+            });
+        }
+
+        public void GetCoinDampingCache(int[] array)
+        {
+            if (array != null && array.Length != 0)
+            {
+                m_CachedCoinDamings = array;
+            }
+            EventSystem.S.Send(CreditEventID.OnCreditRemoteConfFetched_CoinDamp);
+        }
+    }
+}

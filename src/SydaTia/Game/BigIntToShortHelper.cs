@@ -1,0 +1,193 @@
+using Ixberex;
+using System;
+using System.Text.RegularExpressions;
+using UnityEngine;
+
+namespace SydaTia.Game
+{
+    public class BigIntToShortHelper
+    {
+        public enum ShortType
+        {
+            ShortLine,
+            LongLine
+        }
+        /// <summary>
+        /// Each branch needs num strictly above its unit. Up to 10000 the digits come back
+        /// unchanged, and exactly 1000000 falls to the thousand branch as "1000.0K".
+        /// </summary>
+        public static string BigToShortString(BigInteger num, string seq = "",ShortType showtype = ShortType.ShortLine)
+        {
+
+            if (num > m_M)
+            {
+                // Above m_M the value is still divided by m_Nonillion, so 2000 nonillions shows as
+                // "2000.0G".
+                if (showtype == ShortType.ShortLine)
+                {
+                    return GetString(num, m_Nonillion, "G", seq);
+                }
+                else
+                {
+                    return GetString(num, m_Nonillion, "GG", seq);
+                }
+            }
+            else if (num > m_Nonillion)
+            {
+                if (showtype == ShortType.ShortLine)
+                {
+                    return GetString(num, m_Nonillion, "N", seq);
+                }
+                else
+                {
+                    return GetString(num, m_Nonillion, "Nonillion", seq);
+                }
+            }
+            else if (num > m_Octillion)
+            {
+                if (showtype == ShortType.ShortLine)
+                {
+                    return GetString(num, m_Octillion, "Y", seq);
+                }
+                else
+                {
+                    return GetString(num, m_Octillion, "Octillion", seq);
+                }
+            }
+            else if (num > m_Septillion)
+            {
+                if (showtype == ShortType.ShortLine)
+                {
+                    return GetString(num, m_Septillion, "Z", seq);
+                }
+                else
+                {
+                    return GetString(num, m_Septillion, "Septillion", seq);
+                }
+            }
+            else if (num > m_Sextillion)
+            {
+                if (showtype == ShortType.ShortLine)
+                {
+                    return GetString(num, m_Sextillion, "E", seq);
+                }
+                else
+                {
+                    return GetString(num, m_Sextillion, "Sextillion", seq);
+                }
+            }
+            else if (num > m_Quintillion)
+            {
+                if (showtype == ShortType.ShortLine)
+                {
+                    return GetString(num, m_Quintillion, "P", seq);
+                }
+                else
+                {
+                    return GetString(num, m_Quintillion, "Quintillion", seq);
+                }
+            }
+            else if (num > m_Quadrillion)
+            {
+                if (showtype == ShortType.ShortLine)
+                {
+                    return GetString(num, m_Quadrillion, "Q", seq);
+                }
+                else
+                {
+                    return GetString(num, m_Quadrillion, "Quadrillion", seq);
+                }
+            }
+            else if (num > m_Trillion)
+            {
+                // In short form the T, B, M and K suffixes ignore seq and always join the number
+                // directly.
+                if (showtype == ShortType.ShortLine)
+                {
+                    return GetString(num, m_Trillion, "T", "");
+                }
+                else
+                {
+                    return GetString(num, m_Trillion, "Trillion", seq);
+                }
+            }
+            else if (num > m_Billion)
+            {
+                if (showtype == ShortType.ShortLine)
+                {
+                    return GetString(num, m_Billion, "B", "");
+                }
+                else
+                {
+                    return GetString(num, m_Billion, "Billion", seq);
+                }
+            }
+            else if (num > m_Million)
+            {
+                if (showtype == ShortType.ShortLine)
+                {
+                    return GetString(num, m_Million, "M", "");
+                }
+                else
+                {
+                    return GetString(num, m_Million, "Million", seq);
+                }
+            }
+            else if (num > m_Thousand * 10)
+            {
+                if (showtype == ShortType.ShortLine)
+                {
+                    return GetString(num, m_Thousand, "K", "");
+                }
+                else
+                {
+                    return GetString(num, m_Thousand, "Thousand", seq);
+                }
+            }
+
+            return num.ToString();
+        }
+
+
+        /// <summary>
+        /// Keeps one decimal digit and truncates rather than rounds. For example, 12345 with index
+        /// 1000 gives 12, then 345 / 100 = 3, so the result is "12.3K"; 12999 gives "12.9K".
+        /// </summary>
+        private static string GetString(BigInteger num, BigInteger index, string sympol, string seg = "\n")
+        {
+
+            return $"{num / index}.{int.Parse((((num % index) / (index / 10))).ToString())}{seg}{sympol}";
+        }
+
+
+        /// <summary>
+        /// Strips the capital suffix from the short form, so the result is in units of that suffix:
+        /// 12345 gives 12.3, not 12345.
+        /// </summary>
+        public static float BigToShortFloat(BigInteger num)
+        {
+            var text = Regex.Replace(BigToShortString(num), @"[A-Z]", "");
+            float ret = 0f;
+            // A failed parse leaves ret at 0, so the method returns 0.
+            float.TryParse(text, out ret);
+            return ret;
+        }
+
+        /// <summary>
+        /// m_M is a thousand times m_Nonillion; each unit below is a thousand times the next one.
+        /// </summary>
+        private static BigInteger m_M = new BigInteger("1000000000000000000000000000000000");
+        private static BigInteger m_Nonillion = new BigInteger("1000000000000000000000000000000");
+        private static BigInteger m_Octillion = new BigInteger("1000000000000000000000000000");
+        private static BigInteger m_Septillion = new BigInteger("1000000000000000000000000");
+        private static BigInteger m_Sextillion = new BigInteger("1000000000000000000000");
+        private static BigInteger m_Quintillion = new BigInteger("1000000000000000000");
+        private static BigInteger m_Quadrillion = new BigInteger("1000000000000000");
+        private static BigInteger m_Trillion = new BigInteger("1000000000000");
+        private static BigInteger m_Billion = new BigInteger("1000000000");
+        private static BigInteger m_Million = new BigInteger("1000000");
+        private static BigInteger m_Thousand = new BigInteger("1000");
+
+    }
+
+}
