@@ -7,6 +7,7 @@ namespace Ixberex
 {
     public class CreditLocalData : IDataClass
     {
+        internal static CreditLocalData data { get { return DataClassHandler<CreditLocalData>.data; } }
         //总pt余额
         public string strPt = "0";
         //cash余额

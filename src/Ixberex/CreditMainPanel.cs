@@ -1,3 +1,4 @@
+using SydaTia.Game;
 using TaurusXAdSdk.Api;
 using UnityEngine;
 using UnityEngine.SceneManagement;

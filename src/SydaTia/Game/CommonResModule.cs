@@ -22,7 +22,7 @@ namespace SydaTia.Game
         /// </summary>
         private void HolderCommondAudio()
         {
-            TSingleton<ResHolder>.S.AddRes(TDConstTable.QueryString(ConstType.SOUND_DEFAULT_BUTTON));
+            TSingleton<ResHolder>.S.AddRes(TDCreditConstTable.GetKeyStr("SOUND_DEFAULT_BUTTON"));
         }
     }
 }

@@ -7,6 +7,7 @@ namespace SydaTia.Game
 {
     public class CreditJackpotData : IDataClass
     {
+        internal static CreditJackpotData data { get { return DataClassHandler<CreditJackpotData>.data; } }
         //累计碎片数量
         public double m_SuperPhoneChip; //超级碎片
         public double m_PhoneChip; //普通碎片

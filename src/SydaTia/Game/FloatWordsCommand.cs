@@ -31,7 +31,7 @@ namespace SydaTia.Game
 
         protected override void OnStart()
         {
-            TSingleton<FloatMessage>.S.ShowMsg(TDLanguageTable.Get(m_Word));
+            TSingleton<FloatMessage>.S.ShowMsg(TDCreditLanguageTable.Get(m_Word));
             FinishStep();
         }
     }

@@ -10,6 +10,7 @@ namespace SydaTia.Game
     /// </summary>
     public class GameData : IDataClass
     {
+        internal static GameData data { get { return DataClassHandler<GameData>.data; } }
         // Data Need To SaveToLocal
         public HintData hintData;
         public StaminaData staminaData;

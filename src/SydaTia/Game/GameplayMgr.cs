@@ -111,10 +111,10 @@ namespace SydaTia.Game
 
 		private void InitAudio()
 		{
-			var bgm = TMonoSingleton<AudioMgr>.S.PlayBg(TDConstTable.QueryString(ConstType.SOUND_MAINBGM));
+			var bgm = TMonoSingleton<AudioMgr>.S.PlayBg(TDCreditConstTable.GetKeyStr("SOUND_MAINBGM"));
 			TMonoSingleton<AudioMgr>.S.SetVolume(bgm, 1.0f);
 			
-			SoundButton.defaultClickSound = TDConstTable.QueryString(ConstType.SOUND_DEFAULT_BUTTON);
+			SoundButton.defaultClickSound = TDCreditConstTable.GetKeyStr("SOUND_DEFAULT_BUTTON");
 		}
 
 		protected void InitGamePool()

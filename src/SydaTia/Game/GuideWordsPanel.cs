@@ -34,7 +34,7 @@ namespace SydaTia.Game
             if (args.Length > 1)
             {
                 m_TxtGuide.gameObject.SetActive(true);
-                m_TxtGuide.text = TDLanguageTable.Get(args[1].ToString());
+                m_TxtGuide.text = TDCreditLanguageTable.Get(args[1].ToString());
             }
 
             if (args.Length > 2)

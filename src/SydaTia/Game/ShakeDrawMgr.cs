@@ -39,7 +39,7 @@ namespace SydaTia.Game
                     TSingleton<CreditServerMgr>.S.MissionSubmit("shake_coin", (data) =>
                     {
                         TSingleton<FloatMessage>.S.ShowMsg(StringHelper.MakeString("金币", "+", data.coin_delta));
-                    },resultCounter:reward);
+                    },bonus:reward);
                     break;
                 case ShakeDrawTypeEnum.Stamina:
                     TSingleton<StaminaMgr>.S.AddStamina(reward);
