@@ -1,7 +1,7 @@
 namespace Ixberex
 {
 	/// <summary>
-	/// 状态机的状态工厂; alwaysCreate为true时每次切换都新建状态, 否则复用.
+	/// 状态机的状态工厂; alwaysCreate: 取状态时是否总是新建(否则复用已建的).
 	/// </summary>
 	public class FSMStateFactory<T>
 	{

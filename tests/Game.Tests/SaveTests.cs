@@ -9,6 +9,7 @@ namespace Game.Tests
 	public class SaveTests : IDisposable
 	{
 		private readonly string m_Folder = Path.Combine(Path.GetTempPath(), "savetests-" + Guid.NewGuid().ToString("N"));
+		private readonly string m_OldFolder = EngineLoop.persistentDataPath;
 
 		public SaveTests()
 		{
@@ -19,6 +20,7 @@ namespace Game.Tests
 		public void Dispose()
 		{
 			EngineLoop.Reset();
+			EngineLoop.persistentDataPath = m_OldFolder;
 			Directory.Delete(m_Folder, true);
 		}
 
