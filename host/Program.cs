@@ -17,6 +17,7 @@ while (!File.Exists(Path.Combine(root, "Game.csproj")))
 EngineLoop.dataFolder = Path.Combine(root, "Assets");
 EngineLoop.persistentDataPath = Path.Combine(Path.GetTempPath(), "wordgame-host-save");
 Directory.CreateDirectory(EngineLoop.persistentDataPath);
+Console.WriteLine("Saves in " + EngineLoop.persistentDataPath + " (delete it to start as a new player)");
 
 bool quit = false;
 new GameObject("AppLoader").AddComponent<AppLoader>();
