@@ -119,7 +119,7 @@ namespace Ixberex
 
             signData.SetDirtyRecorder(CreditLocalInfoMgr.dataDirtyRecorder);
 
-            drawData.SetDirtyRecorder(PlayerInfoMgr.dataDirtyRecorder);
+            drawData.SetDirtyRecorder(CreditLocalInfoMgr.dataDirtyRecorder);
         }
 
         public void ResetData()

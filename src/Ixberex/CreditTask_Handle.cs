@@ -114,7 +114,7 @@ namespace Ixberex
                 CleanTimer();
                 return;
             }
-            EventSystem.S.Send(CreditTaskType.CheckPlayTime);
+            EventSystem.S.Send(CreditEventID.OnCreditTaskTrigger, CreditTaskType.CheckPlayTime);
         }
 
         int m_PlayTimer = -1;

@@ -777,7 +777,7 @@ namespace SydaTia.Game
             }
             m_DrawNum += 1;
             SetDataDirty();
-            DataClassHandler<CreditLocalData>.Save();
+            DataClassHandler<CreditJackpotData>.Save();
         }
 
         public double GetCurAmount()
