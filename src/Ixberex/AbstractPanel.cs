@@ -23,7 +23,7 @@ namespace Ixberex
 		private Dictionary<AbstractPanel, int> m_Owners;
 		private List<KeyValuePair<int, OnEvent>> m_Events = new List<KeyValuePair<int, OnEvent>>();
 
-		public int uiID
+		internal int uiID
 		{
 			get { return m_PanelData.uiID; }
 		}

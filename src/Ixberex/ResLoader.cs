@@ -1,31 +1,22 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Object = UnityEngine.Object;
 
 namespace Ixberex
 {
 	/// <summary>
 	/// 资源加载器
-	/// Collects assets to load (Add2Load) and loads them through ResMgr (LoadSync); it keeps what it
-	/// loaded for its owner.
+	/// Collects assets to load (Add2Load) and loads them through ResMgr (LoadSync).
 	/// </summary>
 	public class ResLoader
 	{
-		private string          m_Name;
-		private List<string>    m_WaitList = new List<string>();
-		private List<Object>    m_ResList = new List<Object>();
+		private List<string> m_WaitList = new List<string>();
 
-		public string name
-		{
-			get { return m_Name; }
-		}
-
+		/// <summary>
+		/// name: the owner the loader loads for.
+		/// </summary>
 		public static ResLoader Allocate(string name)
 		{
-			ResLoader loader = new ResLoader();
-			loader.m_Name = name;
-			return loader;
+			return new ResLoader();
 		}
 
 		public void Add2Load(string path)
@@ -38,26 +29,16 @@ namespace Ixberex
 		/// </summary>
 		public void LoadSync()
 		{
-			List<string> paths = m_WaitList;
-			m_WaitList = new List<string>();
-			foreach (string path in paths)
+			foreach (string path in m_WaitList)
 			{
-				Object res = TMonoSingleton<ResMgr>.S.LoadRes(path, null);
-				if (res != null)
-				{
-					m_ResList.Add(res);
-				}
+				TMonoSingleton<ResMgr>.S.LoadRes(path, null);
 			}
+			m_WaitList.Clear();
 		}
 
 		public T LoadSync<T>(string path) where T : Object
 		{
-			T res = TMonoSingleton<ResMgr>.S.LoadRes(path, typeof(T)) as T;
-			if (res != null && !m_ResList.Contains(res))
-			{
-				m_ResList.Add(res);
-			}
-			return res;
+			return TMonoSingleton<ResMgr>.S.LoadRes(path, typeof(T)) as T;
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Ixberex
@@ -114,7 +115,7 @@ namespace Ixberex
 			return BackKeyCodeResult.NOT_PROCESS;
 		}
 
-		public void ClosePanel(AbstractPanel panel)
+		internal void ClosePanel(AbstractPanel panel)
 		{
 			if (!m_Panels.Remove(panel))
 			{
@@ -231,20 +232,9 @@ namespace Ixberex
 		/// </summary>
 		private void SortPanels()
 		{
-			// Panels destroyed from outside (scene teardown) are dropped. The sort is stable: equal
-			// orders keep their open order.
-			m_Panels.RemoveAll(panel => panel == null);
-			List<AbstractPanel> sorted = new List<AbstractPanel>(m_Panels);
-			m_Panels.Clear();
-			foreach (AbstractPanel panel in sorted)
-			{
-				int index = m_Panels.Count;
-				while (index > 0 && m_Panels[index - 1].sortOrder > panel.sortOrder)
-				{
-					index--;
-				}
-				m_Panels.Insert(index, panel);
-			}
+			// Panels destroyed from outside (scene teardown) are dropped; equal orders keep their
+			// open order (OrderBy is stable).
+			m_Panels = m_Panels.Where(panel => panel != null).OrderBy(panel => panel.sortOrder).ToList();
 			for (int i = 0; i < m_Panels.Count; i++)
 			{
 				m_Panels[i].transform.SetSiblingIndex(i);

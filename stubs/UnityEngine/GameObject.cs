@@ -157,13 +157,14 @@ namespace UnityEngine
 		private List<T> Collect<T>(Type type, bool children, bool includeInactive)
 		{
 			var result = new List<T>();
-			CollectInto(this, type, children, includeInactive, result);
+			CollectInto(this, type, children, includeInactive, result, true);
 			return result;
 		}
 
-		private static void CollectInto<T>(GameObject go, Type type, bool children, bool includeInactive, List<T> result)
+		// The object the search starts on is searched whatever its active state (as in Unity).
+		private static void CollectInto<T>(GameObject go, Type type, bool children, bool includeInactive, List<T> result, bool self = false)
 		{
-			if (children && !includeInactive && !go.activeInHierarchy) return;
+			if (children && !includeInactive && !self && !go.activeInHierarchy) return;
 			foreach (var c in go.m_Components)
 				if (!c.m_Destroyed && type.IsInstanceOfType(c) && c is T t) result.Add(t);
 			if (!children) return;

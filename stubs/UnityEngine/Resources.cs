@@ -33,7 +33,7 @@ namespace UnityEngine
 			var type = systemTypeInstance ?? typeof(Object);
 			path = (path ?? "").Replace('\\', '/').Trim('/');
 			string file = FindFile(path);
-			if (file != null)
+			if (file != null && !(file.EndsWith(".json") && File.ReadAllText(file).Contains("\"components\"")))
 			{
 				bool asText = type == typeof(TextAsset);
 				string key = "file:" + path + (asText ? ":text" : "") + ":" + type.FullName;
@@ -167,6 +167,8 @@ namespace UnityEngine
 				if (!s_Cache.TryGetValue(key, out var prefab) || !prefab)
 				{
 					prefab = BuildPrefab(name, component && !type.IsAbstract ? type : null);
+					string view = FindFile(path);
+					if (view != null) AddViewComponents((GameObject)prefab, view);
 					s_Cache[key] = prefab;
 				}
 				var go = (GameObject)prefab;
@@ -198,6 +200,34 @@ namespace UnityEngine
 					if (c != null) Fill(c, 1, new HashSet<Type> { cls });
 				}
 				return go;
+			}
+			finally
+			{
+				EngineLoop.s_AssetMode--;
+			}
+		}
+
+		// { "components": { "m_Prefab": ["Text", "Image", "FloatMessageItem"] } }: components added to the
+		// placeholder's children (by path), their fields filled in turn.
+		private static void AddViewComponents(GameObject prefab, string file)
+		{
+			EngineLoop.s_AssetMode++;
+			try
+			{
+				using (var doc = JsonDocument.Parse(File.ReadAllText(file)))
+				{
+					foreach (var p in doc.RootElement.GetProperty("components").EnumerateObject())
+					{
+						var t = prefab.transform.Find(p.Name);
+						if (t == null) continue;
+						foreach (var tn in p.Value.EnumerateArray())
+						{
+							var ct = FindType(tn.GetString(), typeof(Component));
+							var c = ct != null ? t.gameObject.AddComponent(ct) : null;
+							if (c != null) Fill(c, 2, new HashSet<Type> { ct });
+						}
+					}
+				}
 			}
 			finally
 			{
