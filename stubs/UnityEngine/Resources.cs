@@ -208,7 +208,10 @@ namespace UnityEngine
 		}
 
 		// { "components": { "m_Prefab": ["Text", "Image", "FloatMessageItem"] } }: components added to the
-		// placeholder's children (by path), their fields filled in turn.
+		// placeholder's children (by path, made when missing), their fields filled in turn. Then
+		// "fields": { "m_Group/m_Item1": { "m_IsOn": true, "m_Group": "m_Group" } } sets fields of the components
+		// on those children: a number for an array or list of placeholders is their count, a string for a
+		// Component or GameObject field is the path of that object, anything else the value.
 		private static void AddViewComponents(GameObject prefab, string file)
 		{
 			EngineLoop.s_AssetMode++;
@@ -218,13 +221,24 @@ namespace UnityEngine
 				{
 					foreach (var p in doc.RootElement.GetProperty("components").EnumerateObject())
 					{
-						var t = prefab.transform.Find(p.Name);
-						if (t == null) continue;
+						var t = ViewChild(prefab, p.Name);
 						foreach (var tn in p.Value.EnumerateArray())
 						{
 							var ct = FindType(tn.GetString(), typeof(Component));
 							var c = ct != null ? t.gameObject.AddComponent(ct) : null;
 							if (c != null) Fill(c, 2, new HashSet<Type> { ct });
+						}
+					}
+					if (!doc.RootElement.TryGetProperty("fields", out var fields)) return;
+					foreach (var p in fields.EnumerateObject())
+					{
+						foreach (var c in ViewChild(prefab, p.Name).GetComponents<Component>())
+						{
+							foreach (var v in p.Value.EnumerateObject())
+							{
+								var f = FindField(c.GetType(), v.Name);
+								if (f != null) f.SetValue(c, ViewValue(prefab, c, f, v.Value));
+							}
 						}
 					}
 				}
@@ -233,6 +247,35 @@ namespace UnityEngine
 			{
 				EngineLoop.s_AssetMode--;
 			}
+		}
+
+		private static Transform ViewChild(GameObject prefab, string path)
+		{
+			var t = prefab.transform;
+			foreach (string n in path.Split('/', StringSplitOptions.RemoveEmptyEntries))
+			{
+				t = t.Find(n) ?? ((GameObject)MakeChild(t, n, typeof(GameObject), 2, new HashSet<Type>())).transform;
+			}
+			return t;
+		}
+
+		private static object ViewValue(GameObject prefab, Component c, FieldInfo f, JsonElement v)
+		{
+			var ft = f.FieldType;
+			var et = ft.IsArray ? ft.GetElementType() : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
+			if (v.ValueKind == JsonValueKind.Number && et != null && IsPlaceholderType(et))
+			{
+				foreach (Object old in (IList)f.GetValue(c) ?? new Object[0]) if (old) Object.DestroyImmediate(old is Component oc ? oc.gameObject : old);
+				var items = Array.CreateInstance(et, v.GetInt32());
+				for (int i = 0; i < items.Length; i++) items.SetValue(MakeChild(c.transform, f.Name + "_" + i, et, 2, new HashSet<Type> { c.GetType() }), i);
+				return ft.IsArray ? items : Activator.CreateInstance(ft, items);
+			}
+			if (v.ValueKind == JsonValueKind.String && IsPlaceholderType(ft))
+			{
+				var t = prefab.transform.Find(v.GetString());
+				return ft == typeof(GameObject) ? t.gameObject : (object)t.GetComponent(ft);
+			}
+			return JsonSerializer.Deserialize(v.GetRawText(), ft, s_Json);
 		}
 
 		private static bool IsPlaceholderType(Type t)
@@ -246,6 +289,8 @@ namespace UnityEngine
 			foreach (var f in Serialization.SerializedFields(c.GetType()))
 			{
 				var ft = f.FieldType;
+				// A new toggle has no group: a view gives it one.
+				if (f.DeclaringType == typeof(UI.Toggle)) continue;
 				if (IsPlaceholderType(ft))
 				{
 					if (!(f.GetValue(c) as Object)) f.SetValue(c, MakeChild(c.transform, f.Name, ft, depth, onPath));

@@ -30,7 +30,7 @@ namespace SydaTia.Game
                         AddStamina((int)staminaCount,remainSeconds);
                         if (staminaCount > 0)
                         {
-                            GameData.data.staminaData.SetLastRecoverTime(TSingleton<CreditServerMgr>.S.ServerTimestamp);
+                            GameData.data.staminaData.SetLastRecoverTime((long.Parse(TSingleton<CreditServerMgr>.S.ServerTimestamp) - time % 1200).ToString());
                         }
                     }
                 }

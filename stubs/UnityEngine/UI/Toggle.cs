@@ -15,7 +15,7 @@ namespace UnityEngine.UI
 		public ToggleEvent onValueChanged = new ToggleEvent();
 
 		[SerializeField] private bool m_IsOn;
-		private ToggleGroup m_Group;
+		[SerializeField] private ToggleGroup m_Group;
 
 		public bool isOn
 		{

@@ -1,0 +1,245 @@
+using System;
+using System.Reflection;
+using Ixberex;
+using SydaTia.Game;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+	// One game, started from AppLoader against its own credit server stand-in and logged in as a guest, shared
+	// by the credit jobs' tests: each takes it as the others left it.
+	public class CreditGame : GameTest
+	{
+		public readonly string userId;
+
+		public CreditGame()
+		{
+			StartToMenu();
+			userId = DataClassHandler<CreditLocalData>.data.userId;
+		}
+
+		public static int Coins
+		{
+			get { return int.Parse(DataClassHandler<CreditLocalData>.data.strPt); }
+		}
+
+		public static bool WaitFor(Func<bool> done, double seconds = 10)
+		{
+			return Until(done, seconds);
+		}
+	}
+
+	public class CreditJobsTests : IClassFixture<CreditGame>, IDisposable
+	{
+		private readonly CreditGame m_Game;
+
+		public CreditJobsTests(CreditGame game)
+		{
+			m_Game = game;
+		}
+
+		// Each test leaves the menu as it found it.
+		public void Dispose()
+		{
+			foreach (CreditUI id in new[] { CreditUI.GetPropertyPanel, CreditUI.CreditCommonPopPanel, CreditUI.CreditTaskPanel, CreditUI.MyInfoPanel,
+				CreditUI.CreditWithdrawPanel, CreditUI.CreditWithdrawCommitPanel, CreditUI.CreditSignPanel, CreditUI.CreditGetInvitationPanel, CreditUI.CreditServerConnectPanel })
+			{
+				TMonoSingleton<UIMgr>.S.ClosePanelAsUIID(id);
+			}
+			TMonoSingleton<UIMgr>.S.ClosePanelAsUIID(UIID.LevelRewardPanel);
+			TMonoSingleton<UIMgr>.S.ClosePanelAsUIID(UIID.ShakeRewardPanel);
+			EngineLoop.Run(0.1f);
+		}
+
+		private static bool Until(Func<bool> done, double seconds = 10)
+		{
+			return CreditGame.WaitFor(done, seconds);
+		}
+
+		private static string TextOf(string path)
+		{
+			return ScreenView.Find(path).GetComponent<Text>().text;
+		}
+
+		[Fact]
+		public void AGuestLoginGetsAServerUserAndItsCoins()
+		{
+			Assert.False(string.IsNullOrEmpty(m_Game.userId));
+			Assert.Null(ScreenView.Find("CreditLoginPanel"));
+			Assert.Equal("金币 " + CreditGame.Coins, TextOf("WorldUIPanel/m_CtrllerInfo/m_TxtCoins"));
+		}
+
+		[Fact]
+		public void ClaimingTheCompletedDailyTaskCreditsItsBonus()
+		{
+			int coins = CreditGame.Coins;
+			Assert.True(ScreenView.Tap("MenuPanel/m_BtnTask"));
+			EngineLoop.Run(0.5f);
+			// Logging in completes the sign-in task: its row offers the claim.
+			Assert.True(ScreenView.Tap("CreditTaskPanel/m_GroupDaily/m_Scroll/m_Content/m_ItemBase/m_BtnFinish"));
+
+			Assert.True(Until(() => ScreenView.Find("GetPropertyPanel") != null));
+			Assert.Equal("获得300金币", TextOf("GetPropertyPanel/m_TxtMainValue"));
+			Assert.Equal(coins + 300, CreditGame.Coins);
+		}
+
+		[Fact]
+		public void ASecondClaimPastTheDailyLimitIsRefused()
+		{
+			// Three shakes complete the shake task (creditTask row 3).
+			for (int i = 0; i < 3; i++)
+			{
+				Assert.True(ScreenView.Tap("MenuPanel/m_BtnShake"));
+				EngineLoop.Run(0.2f);
+			}
+			CreditTaskRecorder task = DataClassHandler<CreditLocalData>.data.taskData.GetDailyMap()[3];
+			Assert.True(task.completed);
+			int coins = CreditGame.Coins;
+			task.RequestReward();
+			Assert.True(Until(() => task.rewarded));
+			Assert.Equal(coins + 300, CreditGame.Coins);
+
+			TMonoSingleton<UIMgr>.S.ClosePanelAsUIID(CreditUI.GetPropertyPanel);
+			task.RequestReward();
+			Assert.True(Until(() => ScreenView.Find("CreditCommonPopPanel") != null));
+			Assert.Contains("当前奖励超出每日领取次数上限", ScreenView.Dump());
+			Assert.Equal(coins + 300, CreditGame.Coins);
+		}
+
+		[Fact]
+		public void ALevelRewardIsDoubledByTheServer()
+		{
+			int coins = CreditGame.Coins;
+			TMonoSingleton<LevelMgr>.S.SubmitLevelComplete(3);
+			Assert.True(Until(() => ScreenView.Find("LevelRewardPanel") != null));
+			Assert.Equal("+50金币", TextOf("LevelRewardPanel/m_TxtMainValue"));
+			Assert.Equal(coins + 50, CreditGame.Coins);
+
+			// The rewarded ad, then the server's multiply.
+			Assert.True(ScreenView.Tap("LevelRewardPanel/m_BtnDouble"));
+			Assert.True(Until(() => TextOf("LevelRewardPanel/m_TxtMainValue") == "+100金币"));
+			Assert.Equal(coins + 100, CreditGame.Coins);
+		}
+
+		// Another player, on another device, as his own client starts: registers as a guest and takes the new
+		// player's coins; given a code, he binds it. Gives his invitation code.
+		private static string OtherPlayer(string device, string bindCode = null)
+		{
+			CreditHttpHandler client = new CreditHttpHandler();
+			FieldInfo uuid = typeof(CreditServerMgr).GetField("m_UUID", BindingFlags.Instance | BindingFlags.NonPublic);
+			string mine = TSingleton<CreditServerMgr>.S.uuId;
+			CreditHttpPortData.UserData user = null;
+			uuid.SetValue(TSingleton<CreditServerMgr>.S, device);
+			client.RegisterGuest(data => user = data.data);
+			uuid.SetValue(TSingleton<CreditServerMgr>.S, mine);
+			Assert.True(Until(() => user != null));
+			int answers = 0;
+			client.MissionSubmit(user.id, "initial_coin", data => answers++);
+			if (bindCode != null)
+			{
+				client.BindInviteCode(user.id, bindCode, data => answers++);
+			}
+			Assert.True(Until(() => answers == (bindCode == null ? 1 : 2)));
+			return user.invitation_code;
+		}
+
+		[Fact]
+		public void AWithdrawShortOfCoinsIsRefusedThenGranted()
+		{
+			// A friend joins with this player's code: the one invitation the withdrawal asks for. The coins it
+			// earns him come with his user info, as on the next start.
+			OtherPlayer("friend-device", DataClassHandler<CreditLocalData>.data.inviteCode);
+			int invited = CreditGame.Coins;
+			TSingleton<CreditServerMgr>.S.GetUserInfo();
+			Assert.True(Until(() => CreditGame.Coins == invited + 500));
+			// The panel asks for the invitation records as it opens.
+			bool invitesFetched = false;
+			OnEvent fetched = (key, args) => invitesFetched = true;
+			TSingleton<EventSystem>.S.Register(CreditEventID.OnCreditInviteInfoFetched, fetched);
+			Assert.True(ScreenView.Tap("WorldUIPanel/m_CtrllerInfo/m_BtnClick"));
+			Assert.True(ScreenView.Tap("MyInfoPanel/m_BtnWithdraw"));
+			Assert.True(Until(() => invitesFetched));
+			TSingleton<EventSystem>.S.UnRegister(CreditEventID.OnCreditInviteInfoFetched, fetched);
+			Assert.Equal(CreditGame.Coins.ToString(), TextOf("CreditWithdrawPanel/m_TxtTokens"));
+
+			// The 20 yuan tier (20000 coins) is out of reach.
+			int coins = CreditGame.Coins;
+			Assert.True(ScreenView.Tap("CreditWithdrawPanel/m_ToggleGroup/m_Item3"));
+			Assert.Equal("所需金币 20000", TextOf("CreditWithdrawPanel/m_TxtNeed"));
+			Assert.True(ScreenView.Tap("CreditWithdrawPanel/m_BtnWithdraw"));
+			EngineLoop.Run(0.2f);
+			Assert.Contains("金币不足", ScreenView.Dump());
+			Assert.Null(ScreenView.Find("CreditWithdrawCommitPanel"));
+
+			// The 1 yuan tier takes 1000 of them.
+			Assert.True(ScreenView.Tap("CreditWithdrawPanel/m_ToggleGroup/m_Item1"));
+			Assert.True(ScreenView.Tap("CreditWithdrawPanel/m_BtnWithdraw"));
+			Assert.True(ScreenView.Type("CreditWithdrawCommitPanel/m_InputName", "张三"));
+			Assert.True(ScreenView.Type("CreditWithdrawCommitPanel/m_InputID", "110101199001011234"));
+			Assert.True(ScreenView.Tap("CreditWithdrawCommitPanel/m_BtnWithdraw"));
+			Assert.True(Until(() => ScreenView.Find("CreditServerConnectPanel") == null));
+			Assert.Contains("提现申请已提交", ScreenView.Dump());
+			Assert.Equal(coins - 1000, CreditGame.Coins);
+		}
+
+		[Fact]
+		public void BindingAnInviteCodeCreditsTheInvitee()
+		{
+			string code = OtherPlayer("inviter-device");
+			Assert.True(ScreenView.Tap("WorldUIPanel/m_CtrllerInfo/m_BtnClick"));
+			Assert.True(ScreenView.Tap("MyInfoPanel/m_BtnGetInvite"));
+			// An empty code just closes the panel.
+			Assert.True(ScreenView.Tap("CreditGetInvitationPanel/m_BtnConfirm"));
+			EngineLoop.Run(0.1f);
+			Assert.Null(ScreenView.Find("CreditGetInvitationPanel"));
+
+			int coins = CreditGame.Coins;
+			Assert.True(ScreenView.Tap("MyInfoPanel/m_BtnGetInvite"));
+			Assert.True(ScreenView.Type("CreditGetInvitationPanel/m_InputCode", code));
+			Assert.True(ScreenView.Tap("CreditGetInvitationPanel/m_BtnConfirm"));
+			Assert.True(Until(() => ScreenView.Find("CreditGetInvitationPanel") == null));
+			Assert.Contains("成功受邀,奖励500金币", ScreenView.Dump());
+			Assert.Equal(coins + 500, CreditGame.Coins);
+		}
+
+		[Fact]
+		public void SigningInOnDayOneCreditsItsCoins()
+		{
+			int coins = CreditGame.Coins;
+			TMonoSingleton<UIMgr>.S.OpenPanel(CreditUI.CreditSignPanel);
+			EngineLoop.Run(0.5f);
+			Assert.True(ScreenView.Tap("CreditSignPanel/m_BtnSign"));
+
+			Assert.True(Until(() => ScreenView.Find("GetPropertyPanel") != null));
+			Assert.Equal("获得100金币", TextOf("GetPropertyPanel/m_TxtMainValue"));
+			Assert.Equal(coins + 100, CreditGame.Coins);
+			Assert.Equal(1, DataClassHandler<CreditLocalData>.data.signData.signId);
+			Assert.Equal("已签", TextOf("CreditSignPanel/m_SignContainer/m_Day1/m_TxtDays"));
+		}
+
+		[Fact]
+		public void ARequestWithAWrongSignIsRefused()
+		{
+			FieldInfo key = typeof(CreditHttpConfig).GetField("m_SignKey", BindingFlags.Instance | BindingFlags.NonPublic);
+			object signKey = key.GetValue(CreditHttpConfig.S);
+			int coins = CreditGame.Coins;
+			key.SetValue(CreditHttpConfig.S, "ANOTHER_KEY");
+			try
+			{
+				TMonoSingleton<LevelMgr>.S.SubmitLevelComplete(4);
+				Assert.False(Until(() => ScreenView.Find("LevelRewardPanel") != null, 2));
+				Assert.Equal(coins, CreditGame.Coins);
+			}
+			finally
+			{
+				key.SetValue(CreditHttpConfig.S, signKey);
+			}
+			// The same request signed with the server's key goes through.
+			TMonoSingleton<LevelMgr>.S.SubmitLevelComplete(4);
+			Assert.True(Until(() => ScreenView.Find("LevelRewardPanel") != null));
+			Assert.Equal(coins + 50, CreditGame.Coins);
+		}
+	}
+}
