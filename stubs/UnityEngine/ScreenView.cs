@@ -150,10 +150,18 @@ namespace UnityEngine
 			{
 				return go;
 			}
+			// "name#N" is the N-th active child of that name (1 = the first), for rows of a list.
+			string[] next = names[index + 1].Split('#');
+			int nth = next.Length > 1 ? int.Parse(next[1]) : 0;
 			Transform tr = go.transform;
 			for (int i = 0; i < tr.childCount; i++)
 			{
-				GameObject found = Match(tr.GetChild(i).gameObject, names, index + 1);
+				GameObject child = tr.GetChild(i).gameObject;
+				if (nth > 0 && child.activeInHierarchy && BaseName(child.name) == BaseName(next[0]) && --nth > 0)
+				{
+					continue;
+				}
+				GameObject found = Match(child, names, index + 1);
 				if (found != null)
 				{
 					return found;
@@ -164,6 +172,7 @@ namespace UnityEngine
 
 		private static string BaseName(string name)
 		{
+			name = name.Split('#')[0];
 			return name.EndsWith("(Clone)") ? name.Substring(0, name.Length - "(Clone)".Length) : name;
 		}
 
