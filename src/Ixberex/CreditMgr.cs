@@ -215,6 +215,11 @@ namespace Ixberex
 			UIDataTable.AddPanelData(CreditUI.CreditLogoutPanel, null, "CreditPanels_Common/CreditLogoutPanel/CreditLogoutPanel");
 
 			UIDataTable.AddPanelData(CreditUI.CreditRankPanel, null, "CreditPanels_Common/CreditRankPanel/CreditRankPanel");
+			UIDataTable.AddPanelData(CreditUI.CreditTopEntryPanel, null, "CreditPanels_Common/CreditTopEntryPanel/CreditTopEntryPanel");
+			UIDataTable.AddPanelData(CreditUI.CreditMainPanel, null, "CreditPanels_Common/CreditMainPanel/CreditMainPanel");
+			UIDataTable.AddPanelData(CreditUI.CreditWheelPanel, null, "CreditPanels_Common/CreditWheelPanel/CreditWheelPanel");
+			UIDataTable.AddPanelData(CreditUI.CreditAchievementPanel, null, "CreditPanels_Common/CreditAchievementPanel/CreditAchievementPanel");
+			UIDataTable.AddPanelData(CreditUI.CreditJackpotRulePanel, null, "CreditPanels_Common/CreditJackpotRulePanel/CreditJackpotRulePanel");
 		}
 		void RegisterCreditsPanel_Extra()
 		{

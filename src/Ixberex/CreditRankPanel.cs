@@ -46,7 +46,7 @@ namespace Ixberex
                         m_LstRankDatas.AddRange(TSingleton<CreditRemoteConfMgr>.S.rankingParamHandler.GetRankDatas());
                     }
                     m_LstRankDatas.Sort((a, b) =>{
-                        return b.value.CompareTo(a.value);
+                        return double.Parse(b.value).CompareTo(double.Parse(a.value));
                     });
                     m_LstView.SetDataCount(50);
                     int myRank = FindSelfRank();

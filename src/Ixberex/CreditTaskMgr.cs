@@ -222,13 +222,13 @@ namespace Ixberex
                             TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.Coin, missionInfo.coin_delta, (int)TaskType.Daily,
                                 missionInfo.record.mission_id, missionInfo.record.id);
                         }
-                        else if (missionInfo.record.mission_id.Contains("act_"))
-                        {
-                            TSingleton<EventSystem>.S.Send(CreditEventID.OnJackPotActDone, missionInfo.record.mission_id, missionInfo.record.id);
-                        }
                         else if (missionInfo.record.mission_id.Equals("act_chancedaily"))
                         {
                             DataClassHandler<SydaTia.Game.CreditJackpotData>.data.ResetData();
+                        }
+                        else if (missionInfo.record.mission_id.Contains("act_"))
+                        {
+                            TSingleton<EventSystem>.S.Send(CreditEventID.OnJackPotActDone, missionInfo.record.mission_id, missionInfo.record.id);
                         }
                         else if (missionInfo.record.mission_id.Contains("daily_clear"))
                         {

@@ -35,7 +35,7 @@ namespace SydaTia.Game
             OpenDependPanel(EngineUI.MaskPanel);
 
             // Announces the return on open, so listeners react as soon as this notice appears.
-            TSingleton<EventSystem>.S.Send(EventID.OnOfflineBack);
+            TSingleton<EventSystem>.S.Send(CreditEventID.OnOfflineBack);
         }
 
         protected override void OnPanelHideComplete()

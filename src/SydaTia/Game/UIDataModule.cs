@@ -44,6 +44,7 @@ namespace SydaTia.Game
 
             //引擎
             UIDataTable.AddPanelData<EngineUI>(EngineUI.FloatMessagePanel, null, "Common/FloatMessagePanel", true, 1);
+            UIDataTable.AddPanelData<EngineUI>(EngineUI.LightMessagePanel, null, "Common/FloatMessagePanel", true, 1);
             UIDataTable.AddPanelData<EngineUI>(EngineUI.MsgBoxPanel, null, "Common/MsgBoxPanel", true, 1);
             UIDataTable.AddPanelData<EngineUI>(EngineUI.HighlightMaskPanel, null, "Guide/HighlightMaskPanel", true, 0);
             UIDataTable.AddPanelData<EngineUI>(EngineUI.GuideHandPanel, null, "Guide/GuideHandPanel", true, 0);
