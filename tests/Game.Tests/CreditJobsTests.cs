@@ -5,6 +5,7 @@ using SydaTia.Game;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.GameTest;
 
 namespace Game.Tests
 {
@@ -18,16 +19,6 @@ namespace Game.Tests
 		{
 			StartToMenu();
 			userId = DataClassHandler<CreditLocalData>.data.userId;
-		}
-
-		public static int Coins
-		{
-			get { return int.Parse(DataClassHandler<CreditLocalData>.data.strPt); }
-		}
-
-		public static bool WaitFor(Func<bool> done, double seconds = 10)
-		{
-			return Until(done, seconds);
 		}
 	}
 
@@ -53,28 +44,18 @@ namespace Game.Tests
 			EngineLoop.Run(0.1f);
 		}
 
-		private static bool Until(Func<bool> done, double seconds = 10)
-		{
-			return CreditGame.WaitFor(done, seconds);
-		}
-
-		private static string TextOf(string path)
-		{
-			return ScreenView.Find(path).GetComponent<Text>().text;
-		}
-
 		[Fact]
 		public void AGuestLoginGetsAServerUserAndItsCoins()
 		{
 			Assert.False(string.IsNullOrEmpty(m_Game.userId));
 			Assert.Null(ScreenView.Find("CreditLoginPanel"));
-			Assert.Equal("金币 " + CreditGame.Coins, TextOf("WorldUIPanel/m_CtrllerInfo/m_TxtCoins"));
+			Assert.Equal("金币 " + Coins, TextOf("WorldUIPanel/m_CtrllerInfo/m_TxtCoins"));
 		}
 
 		[Fact]
 		public void ClaimingTheCompletedDailyTaskCreditsItsBonus()
 		{
-			int coins = CreditGame.Coins;
+			int coins = Coins;
 			Assert.True(ScreenView.Tap("MenuPanel/m_BtnTask"));
 			EngineLoop.Run(0.5f);
 			// Logging in completes the sign-in task: its row offers the claim.
@@ -82,7 +63,7 @@ namespace Game.Tests
 
 			Assert.True(Until(() => ScreenView.Find("GetPropertyPanel") != null));
 			Assert.Equal("获得300金币", TextOf("GetPropertyPanel/m_TxtMainValue"));
-			Assert.Equal(coins + 300, CreditGame.Coins);
+			Assert.Equal(coins + 300, Coins);
 		}
 
 		[Fact]
@@ -96,31 +77,31 @@ namespace Game.Tests
 			}
 			CreditTaskRecorder task = DataClassHandler<CreditLocalData>.data.taskData.GetDailyMap()[3];
 			Assert.True(task.completed);
-			int coins = CreditGame.Coins;
+			int coins = Coins;
 			task.RequestReward();
 			Assert.True(Until(() => task.rewarded));
-			Assert.Equal(coins + 300, CreditGame.Coins);
+			Assert.Equal(coins + 300, Coins);
 
 			TMonoSingleton<UIMgr>.S.ClosePanelAsUIID(CreditUI.GetPropertyPanel);
 			task.RequestReward();
 			Assert.True(Until(() => ScreenView.Find("CreditCommonPopPanel") != null));
 			Assert.Contains("当前奖励超出每日领取次数上限", ScreenView.Dump());
-			Assert.Equal(coins + 300, CreditGame.Coins);
+			Assert.Equal(coins + 300, Coins);
 		}
 
 		[Fact]
 		public void ALevelRewardIsDoubledByTheServer()
 		{
-			int coins = CreditGame.Coins;
+			int coins = Coins;
 			TMonoSingleton<LevelMgr>.S.SubmitLevelComplete(3);
 			Assert.True(Until(() => ScreenView.Find("LevelRewardPanel") != null));
 			Assert.Equal("+50金币", TextOf("LevelRewardPanel/m_TxtMainValue"));
-			Assert.Equal(coins + 50, CreditGame.Coins);
+			Assert.Equal(coins + 50, Coins);
 
 			// The rewarded ad, then the server's multiply.
 			Assert.True(ScreenView.Tap("LevelRewardPanel/m_BtnDouble"));
 			Assert.True(Until(() => TextOf("LevelRewardPanel/m_TxtMainValue") == "+100金币"));
-			Assert.Equal(coins + 100, CreditGame.Coins);
+			Assert.Equal(coins + 100, Coins);
 		}
 
 		// Another player, on another device, as his own client starts: registers as a guest and takes the new
@@ -151,9 +132,9 @@ namespace Game.Tests
 			// A friend joins with this player's code: the one invitation the withdrawal asks for. The coins it
 			// earns him come with his user info, as on the next start.
 			OtherPlayer("friend-device", DataClassHandler<CreditLocalData>.data.inviteCode);
-			int invited = CreditGame.Coins;
+			int invited = Coins;
 			TSingleton<CreditServerMgr>.S.GetUserInfo();
-			Assert.True(Until(() => CreditGame.Coins == invited + 500));
+			Assert.True(Until(() => Coins == invited + 500));
 			// The panel asks for the invitation records as it opens.
 			bool invitesFetched = false;
 			OnEvent fetched = (key, args) => invitesFetched = true;
@@ -162,10 +143,10 @@ namespace Game.Tests
 			Assert.True(ScreenView.Tap("MyInfoPanel/m_BtnWithdraw"));
 			Assert.True(Until(() => invitesFetched));
 			TSingleton<EventSystem>.S.UnRegister(CreditEventID.OnCreditInviteInfoFetched, fetched);
-			Assert.Equal(CreditGame.Coins.ToString(), TextOf("CreditWithdrawPanel/m_TxtTokens"));
+			Assert.Equal(Coins.ToString(), TextOf("CreditWithdrawPanel/m_TxtTokens"));
 
 			// The 20 yuan tier (20000 coins) is out of reach.
-			int coins = CreditGame.Coins;
+			int coins = Coins;
 			Assert.True(ScreenView.Tap("CreditWithdrawPanel/m_ToggleGroup/m_Item3"));
 			Assert.Equal("所需金币 20000", TextOf("CreditWithdrawPanel/m_TxtNeed"));
 			Assert.True(ScreenView.Tap("CreditWithdrawPanel/m_BtnWithdraw"));
@@ -181,7 +162,7 @@ namespace Game.Tests
 			Assert.True(ScreenView.Tap("CreditWithdrawCommitPanel/m_BtnWithdraw"));
 			Assert.True(Until(() => ScreenView.Find("CreditServerConnectPanel") == null));
 			Assert.Contains("提现申请已提交", ScreenView.Dump());
-			Assert.Equal(coins - 1000, CreditGame.Coins);
+			Assert.Equal(coins - 1000, Coins);
 		}
 
 		[Fact]
@@ -195,26 +176,26 @@ namespace Game.Tests
 			EngineLoop.Run(0.1f);
 			Assert.Null(ScreenView.Find("CreditGetInvitationPanel"));
 
-			int coins = CreditGame.Coins;
+			int coins = Coins;
 			Assert.True(ScreenView.Tap("MyInfoPanel/m_BtnGetInvite"));
 			Assert.True(ScreenView.Type("CreditGetInvitationPanel/m_InputCode", code));
 			Assert.True(ScreenView.Tap("CreditGetInvitationPanel/m_BtnConfirm"));
 			Assert.True(Until(() => ScreenView.Find("CreditGetInvitationPanel") == null));
 			Assert.Contains("成功受邀,奖励500金币", ScreenView.Dump());
-			Assert.Equal(coins + 500, CreditGame.Coins);
+			Assert.Equal(coins + 500, Coins);
 		}
 
 		[Fact]
 		public void SigningInOnDayOneCreditsItsCoins()
 		{
-			int coins = CreditGame.Coins;
+			int coins = Coins;
 			TMonoSingleton<UIMgr>.S.OpenPanel(CreditUI.CreditSignPanel);
 			EngineLoop.Run(0.5f);
 			Assert.True(ScreenView.Tap("CreditSignPanel/m_BtnSign"));
 
 			Assert.True(Until(() => ScreenView.Find("GetPropertyPanel") != null));
 			Assert.Equal("获得100金币", TextOf("GetPropertyPanel/m_TxtMainValue"));
-			Assert.Equal(coins + 100, CreditGame.Coins);
+			Assert.Equal(coins + 100, Coins);
 			Assert.Equal(1, DataClassHandler<CreditLocalData>.data.signData.signId);
 			Assert.Equal("已签", TextOf("CreditSignPanel/m_SignContainer/m_Day1/m_TxtDays"));
 		}
@@ -224,13 +205,13 @@ namespace Game.Tests
 		{
 			FieldInfo key = typeof(CreditHttpConfig).GetField("m_SignKey", BindingFlags.Instance | BindingFlags.NonPublic);
 			object signKey = key.GetValue(CreditHttpConfig.S);
-			int coins = CreditGame.Coins;
+			int coins = Coins;
 			key.SetValue(CreditHttpConfig.S, "ANOTHER_KEY");
 			try
 			{
 				TMonoSingleton<LevelMgr>.S.SubmitLevelComplete(4);
 				Assert.False(Until(() => ScreenView.Find("LevelRewardPanel") != null, 2));
-				Assert.Equal(coins, CreditGame.Coins);
+				Assert.Equal(coins, Coins);
 			}
 			finally
 			{
@@ -239,7 +220,7 @@ namespace Game.Tests
 			// The same request signed with the server's key goes through.
 			TMonoSingleton<LevelMgr>.S.SubmitLevelComplete(4);
 			Assert.True(Until(() => ScreenView.Find("LevelRewardPanel") != null));
-			Assert.Equal(coins + 50, CreditGame.Coins);
+			Assert.Equal(coins + 50, Coins);
 		}
 	}
 }

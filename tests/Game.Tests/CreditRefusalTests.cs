@@ -13,16 +13,9 @@ namespace Game.Tests
 
 		public CreditRefusalTests()
 		{
-			TSingleton<LevelConfMgr>.S.levelConfs.Clear();
-			TSingleton<LevelConfMgr>.S.AddConf(0, "CAT|DOG\nCAT\nDOG");
-			TSingleton<LevelConfMgr>.S.AddConf(1, "SUN|OWL\nSUN\nOWL");
+			GiveLevels();
 			StartToMenu();
 			TSingleton<EventSystem>.S.Register(CreditEventID.OnCreditMissionVerified, (key, args) => m_Verified++);
-		}
-
-		private static int Coins
-		{
-			get { return int.Parse(DataClassHandler<CreditLocalData>.data.strPt); }
 		}
 
 		[Fact]
@@ -34,7 +27,7 @@ namespace Game.Tests
 			{
 				Assert.True(ScreenView.Tap("CreditBreakEggPanel/m_BtnDraw"));
 				Assert.True(Until(() => m_Verified == 10 - left));
-				Assert.Equal("剩余" + left + "次", ScreenView.Find("CreditBreakEggPanel/m_TxtLeft").GetComponent<Text>().text);
+				Assert.Equal("剩余" + left + "次", TextOf("CreditBreakEggPanel/m_TxtLeft"));
 			}
 
 			// The eleventh tap breaks no egg.

@@ -6,6 +6,7 @@ using System.Threading;
 using Ixberex;
 using SydaTia.Game;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -52,7 +53,7 @@ namespace Game.Tests
 		}
 
 		// What a new process would not have: singletons, loaded saves, the cached settings asset, static events.
-		private static void ResetStatics()
+		protected static void ResetStatics()
 		{
 			const BindingFlags flags = BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
 			foreach (Type type in typeof(AppLoader).Assembly.GetTypes())
@@ -83,7 +84,7 @@ namespace Game.Tests
 		}
 
 		// Runs frames until done is true or the seconds have passed: threads and the server answer in real time.
-		protected static bool Until(Func<bool> done, double seconds = 10)
+		public static bool Until(Func<bool> done, double seconds = 10)
 		{
 			Stopwatch clock = Stopwatch.StartNew();
 			while (!done() && clock.Elapsed.TotalSeconds < seconds)
@@ -92,6 +93,24 @@ namespace Game.Tests
 				Thread.Sleep(1);
 			}
 			return done();
+		}
+
+		public static int Coins
+		{
+			get { return int.Parse(DataClassHandler<CreditLocalData>.data.strPt); }
+		}
+
+		public static string TextOf(string path)
+		{
+			return ScreenView.Find(path).GetComponent<Text>().text;
+		}
+
+		// Two levels given as text, as LevelConfModule would give the ones it reads.
+		protected static void GiveLevels()
+		{
+			TSingleton<LevelConfMgr>.S.levelConfs.Clear();
+			TSingleton<LevelConfMgr>.S.AddConf(0, "CAT|DOG\nCAT\nDOG");
+			TSingleton<LevelConfMgr>.S.AddConf(1, "SUN|OWL\nSUN\nOWL");
 		}
 
 		// As a new player does: the scene's AppLoader, then past the splash, privacy and tourist login to the menu.

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using Ixberex;
 using SydaTia.Game;
 using UnityEngine;
@@ -22,7 +21,7 @@ namespace Game.Tests
 			DataClassHandler<GameData>.Save(true);
 
 			StartToMenu();
-			Assert.True(Until(() => ScreenView.Find("WorldUIPanel/m_CtrllerStamina/m_TxtStamina").GetComponent<Text>().text == "6"));
+			Assert.True(Until(() => TextOf("WorldUIPanel/m_CtrllerStamina/m_TxtStamina") == "6"));
 			EngineLoop.Run(20f);
 			Assert.True(Until(() => DataClassHandler<GameData>.data.staminaData.stamina == 7));
 		}
@@ -45,7 +44,7 @@ namespace Game.Tests
 
 			// The process ends before the next auto-save; the next one reads the save.
 			EngineLoop.Reset();
-			typeof(DataClassHandler<CreditJackpotData>).GetField("s_Data", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			ResetStatics();
 			Assert.Equal(1, DataClassHandler<CreditJackpotData>.data.GetDrawItemData()[1].m_DrawNum);
 		}
 	}

@@ -1,4 +1,3 @@
-using System;
 using Ixberex;
 using SydaTia.Game;
 using UnityEngine;
@@ -12,10 +11,7 @@ namespace Game.Tests
 	{
 		public WordGameTests()
 		{
-			TSingleton<LevelConfMgr>.S.levelConfs.Clear();
-			TSingleton<LevelConfMgr>.S.AddConf(0, "CAT|DOG\nCAT\nDOG");
-			TSingleton<LevelConfMgr>.S.AddConf(1, "SUN|OWL\nSUN\nOWL");
-
+			GiveLevels();
 			StartToMenu();
 			Assert.True(ScreenView.Tap("MenuPanel/m_BtnPlay"));
 			EngineLoop.Run(0.5f);
@@ -40,7 +36,7 @@ namespace Game.Tests
 		{
 			Assert.Null(ScreenView.Find("MenuPanel"));
 			Assert.Contains("第1关", ScreenView.Dump());
-			Assert.Equal("C", ScreenView.Find("GamingPanel/m_GridHandler/Cell_0_0").GetComponent<Text>().text);
+			Assert.Equal("C", TextOf("GamingPanel/m_GridHandler/Cell_0_0"));
 			Assert.Equal("___", WordShown(1));
 		}
 
@@ -61,7 +57,7 @@ namespace Game.Tests
 		{
 			Trace("0_0", "1_1", "1_0");
 
-			Assert.Equal("COD", ScreenView.Find("GamingPanel/m_SelectedWordHandler/m_TxtWord").GetComponent<Text>().text);
+			Assert.Equal("COD", TextOf("GamingPanel/m_SelectedWordHandler/m_TxtWord"));
 			Assert.Equal("___", WordShown(0));
 			Assert.Equal("___", WordShown(1));
 		}
@@ -88,7 +84,7 @@ namespace Game.Tests
 			Assert.True(ScreenView.Tap("LevelRewardPanel/m_BtnNext"));
 			EngineLoop.Run(1f);
 			Assert.Contains("第2关", ScreenView.Dump());
-			Assert.Equal("S", ScreenView.Find("GamingPanel/m_GridHandler/Cell_0_0").GetComponent<Text>().text);
+			Assert.Equal("S", TextOf("GamingPanel/m_GridHandler/Cell_0_0"));
 		}
 	}
 }

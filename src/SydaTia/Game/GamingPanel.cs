@@ -100,14 +100,7 @@ namespace SydaTia.Game
             }
             else
             {
-                // Used when the server has no "item_tip" mission info.
-                int cost = 600;
-
-                if (TSingleton<CreditTaskMgr>.S.GetServerMissionInfo("item_tip") != null)
-                {
-                    // The sign is dropped, so a server cost of -600 shows as 600.
-                    cost = Mathf.Abs((int)TSingleton<CreditTaskMgr>.S.GetServerMissionInfo("item_tip").cost);
-                }
+                int cost = TMonoSingleton<WordMgr>.S.GetHintCost();
 
                 m_TxtCoinHint.gameObject.SetActive(true);
                 m_TxtCoinHint.text = cost.ToString();

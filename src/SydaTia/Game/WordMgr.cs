@@ -166,17 +166,28 @@ namespace SydaTia.Game
                 return;
             }
 
-            int cost = 600;
-            if (TSingleton<CreditTaskMgr>.S.GetServerMissionInfo("item_tip") != null)
-            {
-                cost = Mathf.Abs((int)TSingleton<CreditTaskMgr>.S.GetServerMissionInfo("item_tip").cost);
-            }
-            if (DataClassHandler<CreditLocalData>.data.GetPts() < cost)
+            if (DataClassHandler<CreditLocalData>.data.GetPts() < GetHintCost())
             {
                 TSingleton<FloatMessage>.S.ShowMsg("金币不足");
                 return;
             }
             TSingleton<CreditServerMgr>.S.MissionSubmit("item_tip", data => RevealLetter());
+        }
+
+        /// <summary>
+        /// 金币提示的价格: 服务器任务item_tip的cost.
+        /// </summary>
+        public int GetHintCost()
+        {
+            // Used when the server has no "item_tip" mission info.
+            int cost = 600;
+
+            if (TSingleton<CreditTaskMgr>.S.GetServerMissionInfo("item_tip") != null)
+            {
+                // The sign is dropped, so a server cost of -600 shows as 600.
+                cost = Mathf.Abs((int)TSingleton<CreditTaskMgr>.S.GetServerMissionInfo("item_tip").cost);
+            }
+            return cost;
         }
 
         public void UseAdHint(HintTypeEnum type)
