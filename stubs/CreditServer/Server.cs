@@ -8,7 +8,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Encodings.Web;
@@ -37,9 +36,15 @@ namespace CreditServer
 			public double bonus, bonus_max, cost;
 			public bool support_client_control, staged;
 
-			public Mission Clone()
+			// a bonus the client does not set is also its own maximum
+			public Mission Copy(string id, string name, double bonus)
 			{
-				return (Mission)MemberwiseClone();
+				var c = (Mission)MemberwiseClone();
+				c.id = id;
+				c.name = name;
+				c.bonus = bonus;
+				c.bonus_max = support_client_control ? bonus_max : bonus;
+				return c;
 			}
 		}
 		class WithdrawTier { public string id; public double amount; public int limit; public string text, description; }
@@ -73,7 +78,7 @@ namespace CreditServer
 			public string pay_remark, requested_day, withdraw_channel = "wechat";
 			public int status;
 		}
-		class Invitation { public int id, bound_award; public User inviter, invitee; public DateTime at; }
+		class Invitation { public int id; public User inviter, invitee; public DateTime at; }
 
 		public TextWriter log;
 		public int port { get; private set; }
@@ -83,9 +88,9 @@ namespace CreditServer
 		readonly object m_Lock = new object();
 		readonly Data m_Data;
 		readonly Dictionary<string, Mission> m_Missions = new Dictionary<string, Mission>();
-		readonly Dictionary<string, JsonElement> m_RemoteConf;
+		readonly Dictionary<string, string> m_RemoteConf;
 		readonly int m_InviteCoinNeed;
-		readonly Dictionary<string, Func<Dictionary<string, string>, User, object>> m_Routes;
+		readonly Dictionary<string, Func<Dictionary<string, string>, object>> m_Routes;
 		readonly List<User> m_Users = new List<User>();
 		readonly List<Record> m_Records = new List<Record>();
 		readonly List<Invitation> m_Invitations = new List<Invitation>();
@@ -97,66 +102,59 @@ namespace CreditServer
 		public Server(string signKey = DEFAULT_SIGN_KEY)
 		{
 			m_SignKey = signKey;
-			string dir = File.Exists(Path.Combine(AppContext.BaseDirectory, "missions.json")) ? AppContext.BaseDirectory : SourceDir();
+			string dir = AppContext.BaseDirectory;
 			m_Data = JsonSerializer.Deserialize<Data>(File.ReadAllText(Path.Combine(dir, "missions.json")), s_Json);
-			m_RemoteConf = JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(Path.Combine(dir, "remote_config.json")));
+			// each value as the client gets it: a string as it is, anything else as its JSON text
+			m_RemoteConf = JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(Path.Combine(dir, "remote_config.json")))
+				.ToDictionary(p => p.Key, p => p.Value.ValueKind == JsonValueKind.String ? p.Value.GetString() : JsonSerializer.Serialize(p.Value, s_Json));
 			// an invitee counts as valid once he holds the coins that remote "invite_need" (count|coin) asks for
-			m_InviteCoinNeed = int.Parse(m_RemoteConf["invite_need"].GetString().Split('|')[1]);
+			m_InviteCoinNeed = int.Parse(m_RemoteConf["invite_need"].Split('|')[1]);
 			foreach (var m in m_Data.missions)
 			{
 				for (int n = m.from; n <= Math.Max(m.from, m.to); n++)
 				{
-					var one = Copy(m, m.id.Replace("{n}", n.ToString()), m.name.Replace("{n}", n.ToString()), m.bonus);
-					AddMission(one);
+					var one = m.Copy(m.id.Replace("{n}", n.ToString()), m.name.Replace("{n}", n.ToString()), m.bonus);
+					m_Missions[one.id] = one;
 					for (int k = 0; m.staged && k < m_Data.stage_factors.Length; k++)
 					{
-						AddMission(Copy(one, "stage" + (k + 2) + "_" + one.id, one.name, Math.Round(one.bonus * m_Data.stage_factors[k])));
+						var stage = one.Copy("stage" + (k + 2) + "_" + one.id, one.name, Math.Round(one.bonus * m_Data.stage_factors[k]));
+						m_Missions[stage.id] = stage;
 					}
 				}
 			}
-			m_Routes = new Dictionary<string, Func<Dictionary<string, string>, User, object>>
+			m_Routes = new Dictionary<string, Func<Dictionary<string, string>, object>>
 			{
-				["/app_login/api/v1/user_info"] = (q, u) => UserData(u, false),
-				["/app_login/api/v1/bind"] = BindWechat,
-				["/app_login/api/v1/store_data"] = Store,
-				["/mission/api/v1/get_info"] = (q, u) => Ok(m_Missions.Values.Select(m => new
+				["/app_login/api/v1/register"] = q => Register(q, false),
+				["/app_login/api/v1/register_by_sns"] = q => Register(q, true),
+				["/app_login/api/v1/user_ranking"] = Ranking,
+				["/app_login/api/v1/user_info"] = ForUser((q, u) => UserData(u, false)),
+				["/app_login/api/v1/bind"] = ForUser(BindWechat),
+				["/app_login/api/v1/store_data"] = ForUser(Store),
+				["/mission/api/v1/get_info"] = ForUser((q, u) => Ok(m_Missions.Values.Select(m => new
 				{
 					m.id, m.name, m.limit_type, m.limit, bonus_type = "coin", m.bonus, m.bonus_max, cost_type = "coin", m.cost,
 					support_multiply = m.max_multiply > 1, m.support_client_control, m.max_multiply
-				})),
-				["/mission/api/v1/submit"] = Submit,
-				["/mission/api/v1/multiply"] = Multiply,
-				["/withdraw/api/v1/get_info"] = (q, u) => Ok(new
+				}))),
+				["/mission/api/v1/submit"] = ForUser(Submit),
+				["/mission/api/v1/multiply"] = ForUser(Multiply),
+				["/withdraw/api/v1/get_info"] = ForUser((q, u) => Ok(new
 				{
 					records = m_Withdrawals.Where(w => w.user_id == u.id), m_Data.withdraw.missions, m_Data.withdraw.today_exchange_rate
-				}),
-				["/withdraw/api/v1/request_withdraw"] = RequestWithdraw,
-				["/invitation/api/v1/bind_invitation_code"] = BindInvite,
-				["/invitation/api/v1/get_invitation_records"] = InviteRecords,
+				})),
+				["/withdraw/api/v1/request_withdraw"] = ForUser(RequestWithdraw),
+				["/invitation/api/v1/bind_invitation_code"] = ForUser(BindInvite),
+				["/invitation/api/v1/get_invitation_records"] = ForUser(InviteRecords),
 			};
 		}
 
-		static string SourceDir([CallerFilePath] string file = "")
+		// a route that acts for the user that user_id names
+		Func<Dictionary<string, string>, object> ForUser(Func<Dictionary<string, string>, User, object> route)
 		{
-			return Path.GetDirectoryName(file);
-		}
-
-		static Mission Copy(Mission m, string id, string name, double bonus)
-		{
-			var c = m.Clone();
-			c.id = id;
-			c.name = name;
-			c.bonus = bonus;
-			return c;
-		}
-
-		void AddMission(Mission m)
-		{
-			if (!m.support_client_control)
+			return q =>
 			{
-				m.bonus_max = m.bonus;
-			}
-			m_Missions[m.id] = m;
+				var user = m_Users.Find(p => p.id == Get(q, "user_id"));
+				return user == null ? Fail(CODE_ERR_PARAM, "用户不存在") : route(q, user);
+			};
 		}
 
 		public void Start(int port)
@@ -258,28 +256,12 @@ namespace CreditServer
 
 		object Answer(string path, Dictionary<string, string> q)
 		{
-			bool guest = path == "/app_login/api/v1/register" || path == "/app_login/api/v1/register_by_sns" || path == "/app_login/api/v1/user_ranking";
-			if (!guest && !m_Routes.ContainsKey(path))
+			if (!m_Routes.TryGetValue(path, out var route))
 			{
 				return null;
 			}
 			q.Remove("sign", out string sign);
-			if (sign != Sign(q))
-			{
-				return Fail(CODE_ERR_SIGN, "签名错误");
-			}
-			switch (path)
-			{
-				case "/app_login/api/v1/register": return Register(q, false);
-				case "/app_login/api/v1/register_by_sns": return Register(q, true);
-				case "/app_login/api/v1/user_ranking": return Ranking(q);
-			}
-			var user = m_Users.Find(p => p.id == Get(q, "user_id"));
-			if (user == null)
-			{
-				return path.EndsWith("store_data") ? new { code = CODE_ERR_PARAM, msg = "用户不存在", overwritten = false } : Fail(CODE_ERR_PARAM, "用户不存在");
-			}
-			return m_Routes[path](q, user);
+			return sign == Sign(q) ? route(q) : Fail(CODE_ERR_SIGN, "签名错误");
 		}
 
 		// lowercase hex MD5 of signKey + "k1=v1&k2=v2" over the keys in order, sign itself left out
@@ -296,10 +278,6 @@ namespace CreditServer
 		object Register(Dictionary<string, string> q, bool wechat)
 		{
 			string openId = wechat ? OpenId(q) : "";
-			if (openId == null)
-			{
-				return Fail(CODE_ERR_PARAM, "参数错误");
-			}
 			// a device (or a WeChat account) already known gets its user back
 			var user = wechat ? m_Users.Find(p => p.wechat_openid == openId) : m_Users.Find(p => p.device_id == Get(q, "device_id"));
 			if (user != null)
@@ -329,11 +307,16 @@ namespace CreditServer
 			return UserData(user, true);
 		}
 
-		// The WeChat id comes from the OAuth code the client got (no WeChat server here to exchange it)
+		// The WeChat id comes from the OAuth code the client got (no WeChat server here to exchange it);
+		// without a code the request is malformed
 		static string OpenId(Dictionary<string, string> q)
 		{
 			string code = Get(q, "bind_code");
-			return code == "" ? null : "wx_" + code;
+			if (code == "")
+			{
+				throw new FormatException("bind_code");
+			}
+			return "wx_" + code;
 		}
 
 		static void SetWechat(User user, Dictionary<string, string> q, string openId)
@@ -346,10 +329,6 @@ namespace CreditServer
 		object BindWechat(Dictionary<string, string> q, User user)
 		{
 			string openId = OpenId(q);
-			if (openId == null)
-			{
-				return Fail(CODE_ERR_PARAM, "参数错误");
-			}
 			if (m_Users.Exists(p => p.wechat_openid == openId && p != user))
 			{
 				return Fail(CODE_ERR, "该微信已绑定其他账号");
@@ -497,23 +476,25 @@ namespace CreditServer
 			user.inviter_id = inviter.id;
 			user.coin += conf.award;
 			inviter.coin += conf.bound_award;
-			m_Invitations.Add(new Invitation { id = m_Invitations.Count + 1, inviter = inviter, invitee = user, at = DateTime.Now, bound_award = conf.bound_award });
+			m_Invitations.Add(new Invitation { id = m_Invitations.Count + 1, inviter = inviter, invitee = user, at = DateTime.Now });
 			return Ok(new { award_type = "coin", conf.award, current_coin = user.coin, current_cash = user.cash, user });
 		}
 
 		object InviteRecords(Dictionary<string, string> q, User user)
 		{
 			var mine = m_Invitations.Where(i => i.inviter == user).ToList();
-			int valid = mine.Count(i => i.invitee.coin >= m_InviteCoinNeed);
+			Func<Invitation, bool> isValid = i => i.invitee.coin >= m_InviteCoinNeed;
+			int valid = mine.Count(isValid);
+			double award = m_Data.invitation.bound_award;
 			return Ok(new
 			{
 				total = mine.Count, valid, invalid = mine.Count - valid, bound = mine.Count,
-				bound_coin = (double)mine.Sum(i => i.bound_award), valid_coin = 0.0, page_index = 1, page_size = mine.Count,
-				records = mine.Where(_ => Get(q, "with_detail") == "1").Select(i => new
+				bound_coin = award * mine.Count, valid_coin = 0.0, page_index = 1, page_size = mine.Count,
+				records = (Get(q, "with_detail") == "1" ? mine : new List<Invitation>()).Select(i => new
 				{
 					i.id, invitee_id = i.invitee.id, invitee_name = i.invitee.name, invitee_avatar = i.invitee.avatar,
-					invited_day = Stamp(i.at).Substring(0, 10), invited_at = Stamp(i.at), status = i.invitee.coin >= m_InviteCoinNeed ? 1 : 0,
-					activity_id = "", bound_award_type = "coin", bound_award = (double)i.bound_award, valid_award_type = "coin", valid_award = 0.0
+					invited_day = Stamp(i.at).Substring(0, 10), invited_at = Stamp(i.at), status = isValid(i) ? 1 : 0,
+					activity_id = "", bound_award_type = "coin", bound_award = award, valid_award_type = "coin", valid_award = 0.0
 				})
 			});
 		}
@@ -534,11 +515,7 @@ namespace CreditServer
 			{
 				return new { success = false, msg = "key not found", data = (object)null };
 			}
-			return new
-			{
-				success = true, msg = "ok",
-				data = new { app = parts[3], k = parts[5], ns = parts[4], v = v.ValueKind == JsonValueKind.String ? v.GetString() : JsonSerializer.Serialize(v, s_Json) }
-			};
+			return new { success = true, msg = "ok", data = new { app = parts[3], k = parts[5], ns = parts[4], v } };
 		}
 
 		static string Get(Dictionary<string, string> q, string key)
