@@ -63,7 +63,6 @@ namespace Spine
 	public class AnimationState
 	{
 		private readonly SkeletonData m_Data;
-		private readonly Dictionary<int, TrackEntry> m_Tracks = new Dictionary<int, TrackEntry>();
 
 		public AnimationState(SkeletonData data)
 		{
@@ -73,9 +72,7 @@ namespace Spine
 		// Replaces what plays on the track.
 		public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
 		{
-			TrackEntry entry = new TrackEntry(m_Data.FindAnimation(animationName), loop);
-			m_Tracks[trackIndex] = entry;
-			return entry;
+			return new TrackEntry(m_Data.FindAnimation(animationName), loop);
 		}
 	}
 }

@@ -1,22 +1,13 @@
 // Stand-in for the TaurusX ad SDK on the device: it shows no ads and earns nothing. A full-screen ad reports,
-// on a later frame, that it was shown and watched to the end; mix (native) views only record whether they are shown.
+// on a later frame, that it was shown and watched to the end; mix (native) views show nothing and log when they are shown or hidden.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace TaurusXAdSdk.Api
 {
 	public static class AdService
 	{
-		private static readonly HashSet<string> s_ShownMixViews = new HashSet<string>();
-
 		public static bool isInitialized { get; private set; }
-
-		// Ad units whose mix view is on screen now.
-		public static IReadOnlyCollection<string> shownMixViews
-		{
-			get { return s_ShownMixViews; }
-		}
 
 		public static void Initialize()
 		{
@@ -38,15 +29,12 @@ namespace TaurusXAdSdk.Api
 
 		public static void ShowMixView(string adUnit, int x, int y, AdPosition position)
 		{
-			if (IsReady(adUnit))
-			{
-				s_ShownMixViews.Add(adUnit);
-			}
+			Debug.Log("[TaurusX] mix view shown: " + adUnit);
 		}
 
 		public static void HideMixView(string adUnit)
 		{
-			s_ShownMixViews.Remove(adUnit);
+			Debug.Log("[TaurusX] mix view hidden: " + adUnit);
 		}
 	}
 }

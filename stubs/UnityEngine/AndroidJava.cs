@@ -11,13 +11,9 @@ namespace UnityEngine
 		public AndroidJavaObject(string className, params object[] args) { m_ClassName = className; }
 
 		public FieldType Get<FieldType>(string fieldName) { return Answer<FieldType>(fieldName); }
-		public void Set<FieldType>(string fieldName, FieldType val) { }
 		public FieldType GetStatic<FieldType>(string fieldName) { return Answer<FieldType>(fieldName); }
-		public void SetStatic<FieldType>(string fieldName, FieldType val) { }
 		public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Answer<ReturnType>(methodName); }
-		public void Call(string methodName, params object[] args) { }
 		public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Answer<ReturnType>(methodName); }
-		public void CallStatic(string methodName, params object[] args) { }
 		public void Dispose() { }
 
 		public override string ToString() { return m_ClassName; }

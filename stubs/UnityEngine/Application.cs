@@ -9,38 +9,25 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0,
 		OSXPlayer = 1,
-		WindowsPlayer = 2,
-		WindowsEditor = 7,
 		IPhonePlayer = 8,
 		Android = 11,
-		LinuxPlayer = 13,
-		LinuxEditor = 16,
-		WebGLPlayer = 17,
 	}
 
 	public enum NetworkReachability
 	{
 		NotReachable = 0,
-		ReachableViaCarrierDataNetwork = 1,
 		ReachableViaLocalAreaNetwork = 2,
 	}
 
 	public static class Application
 	{
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return true; } }
-		public static bool isPlaying { get { return true; } }
 		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
 		public static string identifier { get { return "com.sydatia.game"; } }
 		public static string productName { get { return "SydaTia Game"; } }
-		public static string companyName { get { return "SydaTia"; } }
 		public static string version { get { return "1.0.0"; } }
-		public static string dataPath { get { return EngineLoop.dataFolder; } }
 		public static string streamingAssetsPath { get { return Path.Combine(EngineLoop.dataFolder, "StreamingAssets"); } }
 
 		public static string persistentDataPath
@@ -54,9 +41,6 @@ namespace UnityEngine
 		}
 
 		public static void OpenURL(string url) { Debug.Log("[Application.OpenURL] " + url); }
-
-		// Quits at the end of the frame (EngineLoop.quitRequested tells the host).
-		public static void Quit() { EngineLoop.RequestQuit(); }
 	}
 
 	// The system clipboard of the stand-in device (kept in memory).
@@ -81,7 +65,6 @@ namespace UnityEngine
 	{
 		public static int width { get { return 1080; } }
 		public static int height { get { return 1920; } }
-		public static float dpi { get { return 440f; } }
 		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 	}
 
@@ -112,6 +95,5 @@ namespace UnityEngine
 		}
 
 		public static string deviceModel { get { return "StandIn Android Phone"; } }
-		public static string operatingSystem { get { return "Android OS 10 / API-29"; } }
 	}
 }

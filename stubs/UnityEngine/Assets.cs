@@ -1,4 +1,4 @@
-// Stands in for Unity's asset types: ScriptableObject, TextAsset and blank art (Sprite, Texture, AudioClip, ...).
+// Stands in for Unity's asset types: ScriptableObject, TextAsset and blank art (Sprite).
 using System;
 using System.Text;
 
@@ -6,8 +6,6 @@ namespace UnityEngine
 {
 	public class ScriptableObject : Object
 	{
-		public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
-
 		public static ScriptableObject CreateInstance(Type type) { return (ScriptableObject)Serialization.CreateInstance(type); }
 	}
 
@@ -42,46 +40,11 @@ namespace UnityEngine
 			}
 		}
 
-		public byte[] bytes { get { return (byte[])m_Bytes.Clone(); } }
-
 		public override string ToString() { return text; }
 	}
 
-	public class Texture : Object
-	{
-		public virtual int width { get; set; } = 100;
-		public virtual int height { get; set; } = 100;
-	}
-
-	public class Texture2D : Texture
-	{
-		private Texture2D() { }
-
-		public Texture2D(int width, int height)
-		{
-			this.width = width;
-			this.height = height;
-		}
-	}
-
-	// A blank sprite: no pixels, a 100x100 rect.
+	// A blank sprite: no pixels.
 	public class Sprite : Object
-	{
-		public Rect rect { get; internal set; } = new Rect(0f, 0f, 100f, 100f);
-		public Texture2D texture { get; internal set; }
-	}
-
-	// A silent clip.
-	public class AudioClip : Object
-	{
-		public float length { get { return 0f; } }
-	}
-
-	public class Material : Object
-	{
-	}
-
-	public class Font : Object
 	{
 	}
 }

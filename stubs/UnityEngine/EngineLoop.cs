@@ -1,6 +1,6 @@
 // Stands in for Unity's player loop (not a Unity API: the hooks that hosts, tests and other stand-ins use).
 // Holds the scene's objects, sends MonoBehaviour messages (found by name, public or private, inherited),
-// runs coroutines and Invoke timers, and tears down destroyed objects at the end of each frame.
+// runs coroutines, and tears down destroyed objects at the end of each frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,27 +11,16 @@ namespace UnityEngine
 {
 	public static class EngineLoop
 	{
-		private sealed class InvokeTimer
-		{
-			public MonoBehaviour owner;
-			public string method;
-			public float due;
-			public float repeat;
-			public bool cancelled;
-		}
-
 		internal static readonly List<GameObject> s_Objects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
 		internal static int s_AssetMode;
 		private static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
-		private static readonly List<InvokeTimer> s_Invokes = new List<InvokeTimer>();
 		private static readonly List<KeyValuePair<Object, float>> s_DestroyQueue = new List<KeyValuePair<Object, float>>();
 		private static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
 		private static readonly object s_PostLock = new object();
 		private static List<Action> s_Posted = new List<Action>();
 		private static bool s_InFrame;
 		private static bool s_EndOfFramePhase;
-		private static bool s_QuitRequested;
 		private static bool s_HasQuit;
 		private static string s_DataFolder;
 		private static string s_PersistentDataPath;
@@ -62,11 +51,11 @@ namespace UnityEngine
 			}
 		}
 
-		// Called every frame after Update, coroutines and Invoke timers (for other stand-ins: tweens, timers).
+		// Called every frame after Update and coroutines (for other stand-ins: tweens, timers).
 		public static event Action onTick;
 
-		// True once Application.Quit or Quit has run: the host stops its loop.
-		public static bool quitRequested { get { return s_QuitRequested; } }
+		// True once Quit has run: the host stops its loop.
+		public static bool quitRequested { get { return s_HasQuit; } }
 
 		// Thread-safe: queue an action to run on the game thread at the start of the next frame.
 		public static void Post(Action action)
@@ -94,7 +83,6 @@ namespace UnityEngine
 				RunStarts();
 				SendToStarted("Update");
 				RunCoroutines(false);
-				RunInvokes();
 				var tick = onTick;
 				if (tick != null)
 					foreach (Action h in tick.GetInvocationList()) Try(h);
@@ -102,7 +90,6 @@ namespace UnityEngine
 				s_EndOfFramePhase = true;
 				RunCoroutines(true);
 				RunDestroyQueue();
-				if (s_QuitRequested && !s_HasQuit) Quit();
 			}
 			finally
 			{
@@ -116,21 +103,19 @@ namespace UnityEngine
 			for (double t = 0; t < seconds - 1e-6; t += frameTime) Frame(frameTime);
 		}
 
-		// Destroys every object, drops queued work, coroutines and timers, resets Time, Input and the asset cache.
+		// Destroys every object, drops queued work and coroutines, resets Time, Input and the asset cache.
 		public static void Reset()
 		{
 			DestroyAll();
 			s_Objects.Clear();
 			s_Behaviours.Clear();
 			s_Coroutines.Clear();
-			s_Invokes.Clear();
 			s_DestroyQueue.Clear();
 			lock (s_PostLock) s_Posted = new List<Action>();
 			Time.ResetTime();
 			Input.ResetInput();
 			Resources.ClearCache();
 			PlayerPrefs.Unload();
-			s_QuitRequested = false;
 			s_HasQuit = false;
 		}
 
@@ -142,12 +127,9 @@ namespace UnityEngine
 		{
 			if (s_HasQuit) return;
 			s_HasQuit = true;
-			s_QuitRequested = true;
 			SendToActive("OnApplicationQuit", null);
 			DestroyAll();
 		}
-
-		internal static void RequestQuit() { s_QuitRequested = true; }
 
 		private static void DestroyAll()
 		{
@@ -301,17 +283,11 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { m_Owner = owner, m_Routine = routine };
+			var co = new Coroutine { m_Owner = owner };
 			co.m_Stack.Push(routine);
 			s_Coroutines.Add(co);
 			Advance(co);
 			return co;
-		}
-
-		internal static void StopCoroutine(MonoBehaviour owner, Coroutine co, IEnumerator routine)
-		{
-			foreach (var c in s_Coroutines)
-				if (ReferenceEquals(c.m_Owner, owner) && (ReferenceEquals(c, co) || (routine != null && ReferenceEquals(c.m_Routine, routine)))) c.m_Done = true;
 		}
 
 		internal static void StopAllCoroutines(MonoBehaviour owner)
@@ -389,44 +365,6 @@ namespace UnityEngine
 			s_Coroutines.RemoveAll(c => c.m_Done);
 		}
 
-		// ---- Invoke ----
-		internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
-		{
-			s_Invokes.Add(new InvokeTimer { owner = owner, method = method, due = Time.time + time, repeat = repeat });
-		}
-
-		internal static void CancelInvoke(MonoBehaviour owner, string method)
-		{
-			foreach (var t in s_Invokes)
-				if (ReferenceEquals(t.owner, owner) && (method == null || t.method == method)) t.cancelled = true;
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			foreach (var t in s_Invokes)
-				if (!t.cancelled && ReferenceEquals(t.owner, owner) && (method == null || t.method == method)) return true;
-			return false;
-		}
-
-		private static void RunInvokes()
-		{
-			foreach (var t in s_Invokes.ToArray())
-			{
-				if (t.cancelled) continue;
-				if (t.owner.m_Destroyed)
-				{
-					t.cancelled = true;
-					continue;
-				}
-				if (Time.time < t.due) continue;
-				if (t.repeat > 0f) t.due += t.repeat;
-				else t.cancelled = true;
-				if (!Send(t.owner, t.method))
-					Debug.LogError("Trying to Invoke method: " + t.owner.GetType().Name + "." + t.method + " couldn't be called.");
-			}
-			s_Invokes.RemoveAll(t => t.cancelled);
-		}
-
 		// ---- Destroy ----
 		internal static void QueueDestroy(Object obj, float delay)
 		{
@@ -496,7 +434,6 @@ namespace UnityEngine
 		private static void Drop(MonoBehaviour mb)
 		{
 			StopAllCoroutines(mb);
-			CancelInvoke(mb, null);
 			s_Behaviours.Remove(mb);
 		}
 	}

@@ -15,8 +15,6 @@ namespace UnityEngine
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			m_Name = name ?? "";
@@ -32,7 +30,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return m_Transform; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return m_ActiveSelf; } }
 
 		public bool activeInHierarchy
@@ -112,13 +109,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return GetComponent(typeof(T)) is T t ? t : default(T); }
 
-		public bool TryGetComponent<T>(out T component)
-		{
-			component = GetComponent<T>();
-			return component != null;
-		}
-
-		public Component[] GetComponents(Type type) { return Collect<Component>(type, false, false).ToArray(); }
 		public T[] GetComponents<T>() { return Collect<T>(typeof(T), false, false).ToArray(); }
 
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
@@ -129,18 +119,8 @@ namespace UnityEngine
 			return all.Count > 0 ? all[0] : default(T);
 		}
 
-		public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
-
-		public Component GetComponentInChildren(Type type, bool includeInactive)
-		{
-			var all = Collect<Component>(type, true, includeInactive);
-			return all.Count > 0 ? all[0] : null;
-		}
-
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return Collect<T>(typeof(T), true, includeInactive).ToArray(); }
-		public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return Collect<Component>(type, true, includeInactive).ToArray(); }
 
 		public T GetComponentInParent<T>()
 		{

@@ -6,19 +6,9 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None = 0,
-		Backspace = 8,
-		Tab = 9,
-		Return = 13,
 		Escape = 27,
-		Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		Delete = 127,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-		RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306,
-		Menu = 319,
-		Mouse0 = 323, Mouse1, Mouse2,
+		LeftShift = 304,
+		Mouse0 = 323,
 	}
 
 	public static class Input
@@ -29,7 +19,6 @@ namespace UnityEngine
 
 		public static bool multiTouchEnabled { get; set; } = true;
 		public static Vector3 mousePosition { get; private set; }
-		public static int touchCount { get { return 0; } }
 
 		// Stand-in only (hosts): the key counts as pressed during the next frame.
 		public static void PressKey(KeyCode key)
@@ -38,10 +27,7 @@ namespace UnityEngine
 		}
 
 		public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
-		public static bool GetKey(KeyCode key) { return s_Down.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return false; }
 		public static bool GetMouseButtonDown(int button) { return s_Down.Contains(KeyCode.Mouse0 + button); }
-		public static bool GetMouseButton(int button) { return s_Down.Contains(KeyCode.Mouse0 + button); }
 		public static bool GetMouseButtonUp(int button) { return false; }
 
 		internal static void NextFrame()

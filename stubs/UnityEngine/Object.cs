@@ -25,8 +25,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int GetInstanceID() { return m_InstanceId; }
-
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
 		public override bool Equals(object other)
@@ -51,18 +49,11 @@ namespace UnityEngine
 		public static bool operator !=(Object x, Object y) { return !(x == y); }
 
 		// ---- Instantiate ----
-		public static Object Instantiate(Object original) { return Clone(original, null, true, null, null); }
-		public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false, null, null); }
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Clone(original, parent, instantiateInWorldSpace, null, null); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, null, true, position, rotation); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Clone(original, parent, true, position, rotation); }
-		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, true, null, null); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent, false, null, null); }
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Clone(original, parent, worldPositionStays, null, null); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone(original, null, true, position, rotation); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Clone(original, parent, true, position, rotation); }
+		public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, true); }
+		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent, false); }
+		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Clone(original, parent, worldPositionStays); }
 
-		private static Object Clone(Object original, Transform parent, bool worldStays, Vector3? position, Quaternion? rotation)
+		private static Object Clone(Object original, Transform parent, bool worldStays)
 		{
 			if (!IsAlive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject srcGo = original as GameObject ?? (original as Component)?.m_GameObject;
@@ -80,13 +71,7 @@ namespace UnityEngine
 			foreach (var p in pairs) Serialization.CopySerialized(p.Key, p.Value, map);
 			root.m_Name = srcGo.m_Name + "(Clone)";
 			Transform src = srcGo.transform, dst = root.transform;
-			if (position.HasValue)
-			{
-				dst.SetParentRaw(parent);
-				dst.position = position.Value;
-				dst.rotation = rotation.Value;
-			}
-			else if (!ReferenceEquals(parent, null) && !worldStays)
+			if (!ReferenceEquals(parent, null) && !worldStays)
 			{
 				dst.SetParentRaw(parent);
 			}
@@ -147,8 +132,6 @@ namespace UnityEngine
 			if (!IsAlive(obj)) return;
 			EngineLoop.TearDown(obj);
 		}
-
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { DestroyImmediate(obj); }
 
 		// The stand-in has one scene that is never unloaded: nothing to keep.
 		public static void DontDestroyOnLoad(Object target) { }

@@ -11,7 +11,6 @@ namespace UnityEngine
 		private sealed class Store
 		{
 			public Dictionary<string, int> ints = new Dictionary<string, int>();
-			public Dictionary<string, float> floats = new Dictionary<string, float>();
 			public Dictionary<string, string> strings = new Dictionary<string, string>();
 		}
 
@@ -43,17 +42,10 @@ namespace UnityEngine
 		}
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static string GetString(string key) { return GetString(key, ""); }
 
 		public static int GetInt(string key, int defaultValue)
 		{
 			lock (s_Lock) return Data.ints.TryGetValue(key, out var v) ? v : defaultValue;
-		}
-
-		public static float GetFloat(string key, float defaultValue)
-		{
-			lock (s_Lock) return Data.floats.TryGetValue(key, out var v) ? v : defaultValue;
 		}
 
 		public static string GetString(string key, string defaultValue)
@@ -71,50 +63,12 @@ namespace UnityEngine
 			}
 		}
 
-		public static void SetFloat(string key, float value)
-		{
-			lock (s_Lock)
-			{
-				Remove(key);
-				Data.floats[key] = value;
-				Write();
-			}
-		}
-
 		public static void SetString(string key, string value)
 		{
 			lock (s_Lock)
 			{
 				Remove(key);
 				Data.strings[key] = value ?? "";
-				Write();
-			}
-		}
-
-		public static bool HasKey(string key)
-		{
-			lock (s_Lock)
-			{
-				var d = Data;
-				return d.ints.ContainsKey(key) || d.floats.ContainsKey(key) || d.strings.ContainsKey(key);
-			}
-		}
-
-		public static void DeleteKey(string key)
-		{
-			lock (s_Lock)
-			{
-				Remove(key);
-				Write();
-			}
-		}
-
-		public static void DeleteAll()
-		{
-			lock (s_Lock)
-			{
-				s_Folder = EngineLoop.persistentDataPath;
-				s_Store = new Store();
 				Write();
 			}
 		}
@@ -134,7 +88,6 @@ namespace UnityEngine
 		{
 			var d = Data;
 			d.ints.Remove(key);
-			d.floats.Remove(key);
 			d.strings.Remove(key);
 		}
 

@@ -26,25 +26,27 @@ namespace UnityEngine
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			var type = systemTypeInstance ?? typeof(Object);
 			path = (path ?? "").Replace('\\', '/').Trim('/');
 			string file = FindFile(path);
-			if (file != null && !(file.EndsWith(".json") && File.ReadAllText(file).Contains("\"components\"")))
+			var json = file != null && file.EndsWith(".json", StringComparison.OrdinalIgnoreCase)
+				? JsonSerializer.Deserialize<JsonElement>(File.ReadAllText(file)) : default(JsonElement);
+			// a .json file with "components" is the view of a placeholder prefab
+			bool view = json.ValueKind == JsonValueKind.Object && json.TryGetProperty("components", out _);
+			if (file != null && !view)
 			{
 				bool asText = type == typeof(TextAsset);
 				string key = "file:" + path + (asText ? ":text" : "") + ":" + type.FullName;
 				if (!s_Cache.TryGetValue(key, out var asset) || !asset)
 				{
-					asset = LoadFile(file, type, asText);
+					asset = LoadFile(file, json, type, asText);
 					s_Cache[key] = asset;
 				}
 				return type.IsInstanceOfType(asset) ? asset : null;
 			}
-			return Placeholder(path, type);
+			return Placeholder(path, type, view ? json : default(JsonElement));
 		}
 
 		internal static void ClearCache() { s_Cache.Clear(); }
@@ -63,12 +65,12 @@ namespace UnityEngine
 			return null;
 		}
 
-		private static Object LoadFile(string file, Type type, bool asText)
+		private static Object LoadFile(string file, JsonElement json, Type type, bool asText)
 		{
 			string name = Path.GetFileNameWithoutExtension(file);
-			if (!asText && file.EndsWith(".json", StringComparison.OrdinalIgnoreCase))
+			if (!asText && json.ValueKind != JsonValueKind.Undefined)
 			{
-				var so = LoadScriptableObject(file, type);
+				var so = LoadScriptableObject(file, json, type);
 				if (so != null)
 				{
 					so.name = name;
@@ -79,37 +81,33 @@ namespace UnityEngine
 		}
 
 		// { "class": "CreditHttpConfig", "m_BaseUrl": "...", ... }: every other key sets the field of that name.
-		private static ScriptableObject LoadScriptableObject(string file, Type requested)
+		private static ScriptableObject LoadScriptableObject(string file, JsonElement root, Type requested)
 		{
-			using (var doc = JsonDocument.Parse(File.ReadAllText(file)))
+			if (root.ValueKind != JsonValueKind.Object) return null;
+			Type cls = null;
+			if (root.TryGetProperty("class", out var ce) && ce.ValueKind == JsonValueKind.String)
 			{
-				var root = doc.RootElement;
-				if (root.ValueKind != JsonValueKind.Object) return null;
-				Type cls = null;
-				if (root.TryGetProperty("class", out var ce) && ce.ValueKind == JsonValueKind.String)
-				{
-					cls = FindType(ce.GetString(), typeof(ScriptableObject));
-					if (cls == null) Debug.LogError("Resources.Load: no ScriptableObject class '" + ce.GetString() + "' for " + file);
-				}
-				else if (typeof(ScriptableObject).IsAssignableFrom(requested) && !requested.IsAbstract)
-				{
-					cls = requested;
-				}
-				if (cls == null) return null;
-				var so = ScriptableObject.CreateInstance(cls);
-				foreach (var p in root.EnumerateObject())
-				{
-					if (p.Name == "class") continue;
-					var f = FindField(cls, p.Name);
-					if (f == null)
-					{
-						Debug.LogWarning("Resources.Load: " + cls.Name + " has no field '" + p.Name + "' (" + file + ")");
-						continue;
-					}
-					f.SetValue(so, JsonSerializer.Deserialize(p.Value.GetRawText(), f.FieldType, s_Json));
-				}
-				return so;
+				cls = FindType(ce.GetString(), typeof(ScriptableObject));
+				if (cls == null) Debug.LogError("Resources.Load: no ScriptableObject class '" + ce.GetString() + "' for " + file);
 			}
+			else if (typeof(ScriptableObject).IsAssignableFrom(requested) && !requested.IsAbstract)
+			{
+				cls = requested;
+			}
+			if (cls == null) return null;
+			var so = ScriptableObject.CreateInstance(cls);
+			foreach (var p in root.EnumerateObject())
+			{
+				if (p.Name == "class") continue;
+				var f = FindField(cls, p.Name);
+				if (f == null)
+				{
+					Debug.LogWarning("Resources.Load: " + cls.Name + " has no field '" + p.Name + "' (" + file + ")");
+					continue;
+				}
+				f.SetValue(so, JsonSerializer.Deserialize(p.Value.GetRawText(), f.FieldType, s_Json));
+			}
+			return so;
 		}
 
 		private static FieldInfo FindField(Type type, string name)
@@ -157,7 +155,7 @@ namespace UnityEngine
 		}
 
 		// ---- placeholders for assets with no file ----
-		private static Object Placeholder(string path, Type type)
+		private static Object Placeholder(string path, Type type, JsonElement view)
 		{
 			string name = path.Substring(path.LastIndexOf('/') + 1);
 			bool component = typeof(Component).IsAssignableFrom(type);
@@ -167,8 +165,7 @@ namespace UnityEngine
 				if (!s_Cache.TryGetValue(key, out var prefab) || !prefab)
 				{
 					prefab = BuildPrefab(name, component && !type.IsAbstract ? type : null);
-					string view = FindFile(path);
-					if (view != null) AddViewComponents((GameObject)prefab, view);
+					if (view.ValueKind != JsonValueKind.Undefined) AddViewComponents((GameObject)prefab, view);
 					s_Cache[key] = prefab;
 				}
 				var go = (GameObject)prefab;
@@ -212,33 +209,30 @@ namespace UnityEngine
 		// "fields": { "m_Group/m_Item1": { "m_IsOn": true, "m_Group": "m_Group" } } sets fields of the components
 		// on those children: a number for an array or list of placeholders is their count, a string for a
 		// Component or GameObject field is the path of that object, anything else the value.
-		private static void AddViewComponents(GameObject prefab, string file)
+		private static void AddViewComponents(GameObject prefab, JsonElement view)
 		{
 			EngineLoop.s_AssetMode++;
 			try
 			{
-				using (var doc = JsonDocument.Parse(File.ReadAllText(file)))
+				foreach (var p in view.GetProperty("components").EnumerateObject())
 				{
-					foreach (var p in doc.RootElement.GetProperty("components").EnumerateObject())
+					var t = ViewChild(prefab, p.Name);
+					foreach (var tn in p.Value.EnumerateArray())
 					{
-						var t = ViewChild(prefab, p.Name);
-						foreach (var tn in p.Value.EnumerateArray())
-						{
-							var ct = FindType(tn.GetString(), typeof(Component));
-							var c = ct != null ? t.gameObject.AddComponent(ct) : null;
-							if (c != null) Fill(c, 2, new HashSet<Type> { ct });
-						}
+						var ct = FindType(tn.GetString(), typeof(Component));
+						var c = ct != null ? t.gameObject.AddComponent(ct) : null;
+						if (c != null) Fill(c, 2, new HashSet<Type> { ct });
 					}
-					if (!doc.RootElement.TryGetProperty("fields", out var fields)) return;
-					foreach (var p in fields.EnumerateObject())
+				}
+				if (!view.TryGetProperty("fields", out var fields)) return;
+				foreach (var p in fields.EnumerateObject())
+				{
+					foreach (var c in ViewChild(prefab, p.Name).GetComponents<Component>())
 					{
-						foreach (var c in ViewChild(prefab, p.Name).GetComponents<Component>())
+						foreach (var v in p.Value.EnumerateObject())
 						{
-							foreach (var v in p.Value.EnumerateObject())
-							{
-								var f = FindField(c.GetType(), v.Name);
-								if (f != null) f.SetValue(c, ViewValue(prefab, c, f, v.Value));
-							}
+							var f = FindField(c.GetType(), v.Name);
+							if (f != null) f.SetValue(c, ViewValue(prefab, c, f, v.Value));
 						}
 					}
 				}
@@ -262,13 +256,11 @@ namespace UnityEngine
 		private static object ViewValue(GameObject prefab, Component c, FieldInfo f, JsonElement v)
 		{
 			var ft = f.FieldType;
-			var et = ft.IsArray ? ft.GetElementType() : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
+			var et = ElementType(ft);
 			if (v.ValueKind == JsonValueKind.Number && et != null && IsPlaceholderType(et))
 			{
 				foreach (Object old in (IList)f.GetValue(c) ?? new Object[0]) if (old) Object.DestroyImmediate(old is Component oc ? oc.gameObject : old);
-				var items = Array.CreateInstance(et, v.GetInt32());
-				for (int i = 0; i < items.Length; i++) items.SetValue(MakeChild(c.transform, f.Name + "_" + i, et, 2, new HashSet<Type> { c.GetType() }), i);
-				return ft.IsArray ? items : Activator.CreateInstance(ft, items);
+				return MakeChildren(c, f, et, v.GetInt32(), 2, new HashSet<Type> { c.GetType() });
 			}
 			if (v.ValueKind == JsonValueKind.String && IsPlaceholderType(ft))
 			{
@@ -276,6 +268,12 @@ namespace UnityEngine
 				return ft == typeof(GameObject) ? t.gameObject : (object)t.GetComponent(ft);
 			}
 			return JsonSerializer.Deserialize(v.GetRawText(), ft, s_Json);
+		}
+
+		// The element type of an array or List<> type, else null.
+		private static Type ElementType(Type t)
+		{
+			return t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
 		}
 
 		private static bool IsPlaceholderType(Type t)
@@ -295,25 +293,20 @@ namespace UnityEngine
 				{
 					if (!(f.GetValue(c) as Object)) f.SetValue(c, MakeChild(c.transform, f.Name, ft, depth, onPath));
 				}
-				else if (ft.IsArray && IsPlaceholderType(ft.GetElementType()))
+				else if (ElementType(ft) is Type et && IsPlaceholderType(et))
 				{
-					if (f.GetValue(c) is Array old && old.Length > 0) continue;
-					var et = ft.GetElementType();
-					if (onPath.Contains(et)) continue;
-					var arr = Array.CreateInstance(et, PlaceholderArrayLength);
-					for (int i = 0; i < arr.Length; i++) arr.SetValue(MakeChild(c.transform, f.Name + "_" + i, et, depth, onPath), i);
-					f.SetValue(c, arr);
-				}
-				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && IsPlaceholderType(ft.GetGenericArguments()[0]))
-				{
-					if (f.GetValue(c) is IList old && old.Count > 0) continue;
-					var et = ft.GetGenericArguments()[0];
-					if (onPath.Contains(et)) continue;
-					var list = (IList)Activator.CreateInstance(ft);
-					for (int i = 0; i < PlaceholderArrayLength; i++) list.Add(MakeChild(c.transform, f.Name + "_" + i, et, depth, onPath));
-					f.SetValue(c, list);
+					if ((f.GetValue(c) is IList old && old.Count > 0) || onPath.Contains(et)) continue;
+					f.SetValue(c, MakeChildren(c, f, et, PlaceholderArrayLength, depth, onPath));
 				}
 			}
+		}
+
+		// count placeholders named after the field, as the field's array or list
+		private static object MakeChildren(Component c, FieldInfo f, Type et, int count, int depth, HashSet<Type> onPath)
+		{
+			var items = Array.CreateInstance(et, count);
+			for (int i = 0; i < count; i++) items.SetValue(MakeChild(c.transform, f.Name + "_" + i, et, depth, onPath), i);
+			return f.FieldType.IsArray ? items : Activator.CreateInstance(f.FieldType, items);
 		}
 
 		private static Object MakeChild(Transform parent, string name, Type type, int depth, HashSet<Type> onPath)

@@ -31,9 +31,6 @@ namespace UnityEngine
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return ReferenceEquals(m_Parent, null) ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale); } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -134,19 +131,6 @@ namespace UnityEngine
 			return false;
 		}
 
-		private List<Transform> Siblings
-		{
-			get
-			{
-				if (!ReferenceEquals(m_Parent, null)) return m_Parent.m_Children;
-				var roots = new List<Transform>();
-				foreach (var go in EngineLoop.rootObjects) roots.Add(go.transform);
-				return roots;
-			}
-		}
-
-		public int GetSiblingIndex() { return Siblings.IndexOf(this); }
-
 		public void SetSiblingIndex(int index)
 		{
 			if (ReferenceEquals(m_Parent, null)) return;
@@ -154,9 +138,6 @@ namespace UnityEngine
 			list.Remove(this);
 			list.Insert(Mathf.Clamp(index, 0, list.Count), this);
 		}
-
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
 		public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
 	}
@@ -168,21 +149,12 @@ namespace UnityEngine
 		internal Vector2 m_Pivot = new Vector2(0.5f, 0.5f);
 		internal Vector2 m_SizeDelta = new Vector2(100f, 100f);
 
-		public Vector2 anchorMin { get { return m_AnchorMin; } set { m_AnchorMin = value; } }
-		public Vector2 anchorMax { get { return m_AnchorMax; } set { m_AnchorMax = value; } }
-		public Vector2 pivot { get { return m_Pivot; } set { m_Pivot = value; } }
 		public Vector2 sizeDelta { get { return m_SizeDelta; } set { m_SizeDelta = value; } }
 
 		public Vector2 anchoredPosition
 		{
 			get { return new Vector2(m_LocalPosition.x, m_LocalPosition.y); }
 			set { m_LocalPosition = new Vector3(value.x, value.y, m_LocalPosition.z); }
-		}
-
-		public Vector3 anchoredPosition3D
-		{
-			get { return m_LocalPosition; }
-			set { m_LocalPosition = value; }
 		}
 
 		// Size from sizeDelta plus the anchors' share of the parent's rect.

@@ -1,7 +1,6 @@
 // Stand-in for the WeChat open SDK on the device (sign-in and share): there is no WeChat app here. Sign-in
-// answers success with a fresh one-time code on a later frame; a share is recorded and answers success.
+// answers success with a fresh one-time code on a later frame; a share answers success.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace WeChat
@@ -11,14 +10,7 @@ namespace WeChat
 		public const int ERR_OK = 0;
 		public const int ERR_NOT_REGISTERED = -1;
 
-		private static readonly List<string> s_SharedUrls = new List<string>();
-
 		public static string appId { get; private set; }
-
-		public static IReadOnlyList<string> sharedUrls
-		{
-			get { return s_SharedUrls; }
-		}
 
 		public static void Register(string wxAppId)
 		{
@@ -35,7 +27,6 @@ namespace WeChat
 
 		public static void ShareWebPage(string title, string description, string url, Action<int> onResp)
 		{
-			s_SharedUrls.Add(url);
 			EngineLoop.Post(() => onResp?.Invoke(!string.IsNullOrEmpty(appId) ? ERR_OK : ERR_NOT_REGISTERED));
 		}
 	}

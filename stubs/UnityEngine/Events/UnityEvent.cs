@@ -44,11 +44,6 @@ namespace UnityEngine.Events
 			m_Calls.Add(call);
 		}
 
-		public void RemoveListener(UnityAction<T0> call)
-		{
-			m_Calls.RemoveAll(c => c == call);
-		}
-
 		public void RemoveAllListeners()
 		{
 			m_Calls.Clear();

@@ -36,19 +36,6 @@ namespace UnityEngine.UI
 			}
 		}
 
-		public OnChangeEvent onValueChanged
-		{
-			get { return m_OnValueChanged; }
-			set { m_OnValueChanged = value; }
-		}
-
-		// Fired when the user finishes editing.
-		public SubmitEvent onEndEdit
-		{
-			get { return m_OnEndEdit; }
-			set { m_OnEndEdit = value; }
-		}
-
 		// What a user's typing does: the new text, then the end of the edit; false when the field takes no input.
 		internal bool Type(string value)
 		{

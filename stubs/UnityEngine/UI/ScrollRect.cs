@@ -1,10 +1,9 @@
-// Stand-in for Unity: a scroll view; it holds its content and scroll position (0 = bottom/left, 1 = top/right).
+// Stand-in for Unity: a scroll view; it holds its content and vertical scroll position (0 = bottom, 1 = top).
 namespace UnityEngine.UI
 {
 	public class ScrollRect : MonoBehaviour
 	{
 		[SerializeField] private RectTransform m_Content;
-		private Vector2 m_NormalizedPosition = new Vector2(0f, 1f);
 
 		public RectTransform content
 		{
@@ -12,16 +11,6 @@ namespace UnityEngine.UI
 			set { m_Content = value; }
 		}
 
-		public Vector2 normalizedPosition
-		{
-			get { return m_NormalizedPosition; }
-			set { m_NormalizedPosition = value; }
-		}
-
-		public float verticalNormalizedPosition
-		{
-			get { return m_NormalizedPosition.y; }
-			set { m_NormalizedPosition = new Vector2(m_NormalizedPosition.x, value); }
-		}
+		public float verticalNormalizedPosition { get; set; } = 1f;
 	}
 }

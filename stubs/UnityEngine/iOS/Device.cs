@@ -7,10 +7,5 @@ namespace UnityEngine.iOS
 		{
 			get { return "00000000-0000-0000-0000-000000000000"; }
 		}
-
-		public static string vendorIdentifier
-		{
-			get { return SystemInfo.deviceUniqueIdentifier; }
-		}
 	}
 }
