@@ -17,6 +17,7 @@ namespace Ixberex
 
         [SerializeField] private ScrollRect m_Scroll;
         [SerializeField] private Button m_BtnBack0;
+        [SerializeField] private Button m_BtnRule;
 
         [Header("--------抽奖--------")]
         [SerializeField] private CreditDrawGroup m_DrawGroup;
@@ -47,6 +48,7 @@ namespace Ixberex
         {
             m_BtnBack0.onClick.AddListener(OnClickBack);
             m_BtnDraw.onClick.AddListener(OnStartDraw);
+            m_BtnRule.onClick.AddListener(OnClickRule);
 
             m_MoreContainer.Init(this);
             m_PrizeGroup.Init();
@@ -78,6 +80,7 @@ namespace Ixberex
 
             // 6.24 只支持手机
             m_DrawType = "phone";
+            m_SaveData.CheckNewRound();
             m_DrawGroup.Init(this, m_IsTest);
             RefreshPanel();
             RefreshBtn();

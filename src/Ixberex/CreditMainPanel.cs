@@ -90,7 +90,7 @@ namespace Ixberex
 
         private void OnClickMoreAd()
         {
-            if (DataClassHandler<CreditLocalData>.data.bonusCount > 0)
+            if (DataClassHandler<CreditLocalData>.data.bonusCount <= 0)
             {
                 AdDisplayer.Builder()
                     .SetOnAdShowResultCallback(OnAdFinishedEvent)
