@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using Ixberex;
 using SydaTia.Game;
@@ -198,6 +199,27 @@ namespace Game.Tests
 			Assert.Equal(coins + 100, Coins);
 			Assert.Equal(1, DataClassHandler<CreditLocalData>.data.signData.signId);
 			Assert.Equal("已签", TextOf("CreditSignPanel/m_SignContainer/m_Day1/m_TxtDays"));
+		}
+
+		[Fact]
+		public void NotificationsAreScheduledAtEachHourFromTheTables()
+		{
+			StringWriter log = new StringWriter();
+			TextWriter console = Console.Out;
+			Console.SetOut(log);
+			try
+			{
+				TMonoSingleton<CreditMgr>.S.RegisterNotificate(9, 21);
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+			foreach (int hour in new[] { 9, 21 })
+			{
+				Assert.Contains(TDCreditNotificatorTable.dataList, row =>
+					log.ToString().Contains("[Notification] " + hour + ":00 " + TDCreditLanguageTable.Get(row.title) + " - " + TDCreditLanguageTable.Get(row.msg)));
+			}
 		}
 
 		[Fact]
