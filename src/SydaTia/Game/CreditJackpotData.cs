@@ -392,7 +392,7 @@ namespace SydaTia.Game
         }
         public void AddCoinBagPiece(double _addCount)
         {
-            if(_addCount<0&&m_TotalCoinsChip + _addCount <= 0)
+            if(_addCount<0&&m_TotalCoinsChip + _addCount < 0)
             {
                 Log.e("金币礼包碎片不足");
                 return;
