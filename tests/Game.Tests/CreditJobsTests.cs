@@ -36,7 +36,8 @@ namespace Game.Tests
 		public void Dispose()
 		{
 			foreach (CreditUI id in new[] { CreditUI.GetPropertyPanel, CreditUI.CreditCommonPopPanel, CreditUI.CreditTaskPanel, CreditUI.MyInfoPanel,
-				CreditUI.CreditWithdrawPanel, CreditUI.CreditWithdrawCommitPanel, CreditUI.CreditSignPanel, CreditUI.CreditGetInvitationPanel, CreditUI.CreditServerConnectPanel })
+				CreditUI.CreditWithdrawPanel, CreditUI.CreditWithdrawCommitPanel, CreditUI.CreditSignPanel, CreditUI.CreditGetInvitationPanel, CreditUI.CreditServerConnectPanel,
+				CreditUI.CreditDrawPanel, CreditUI.CreditPopPrizePanel })
 			{
 				TMonoSingleton<UIMgr>.S.ClosePanelAsUIID(id);
 			}
@@ -199,6 +200,38 @@ namespace Game.Tests
 			Assert.Equal(coins + 100, Coins);
 			Assert.Equal(1, DataClassHandler<CreditLocalData>.data.signData.signId);
 			Assert.Equal("已签", TextOf("CreditSignPanel/m_SignContainer/m_Day1/m_TxtDays"));
+		}
+
+		[Fact]
+		public void AnEggDrawCreditsAPrizeOfTheDrawRulesAndCountsDown()
+		{
+			int coins = Coins;
+			TMonoSingleton<UIMgr>.S.OpenPanel(CreditUI.CreditDrawPanel);
+			EngineLoop.Frame(1f / 60f);
+			int left = DataClassHandler<CreditLocalData>.data.drawData.dailyCount;
+			Assert.Equal("剩余" + left + "次", TextOf("CreditDrawPanel/m_TxtLeft"));
+			Assert.True(ScreenView.Tap("CreditDrawPanel/m_BtnDraw"));
+
+			Assert.True(Until(() => ScreenView.Find("GetPropertyPanel") != null));
+			Assert.Contains(TDCreditDrawRuleTable.dataList, rule => Coins == coins + rule.amount && TextOf("GetPropertyPanel/m_TxtMainValue") == "获得" + rule.amount + "金币");
+			Assert.Equal("剩余" + (left - 1) + "次", TextOf("CreditDrawPanel/m_TxtLeft"));
+		}
+
+		[Fact]
+		public void APopCoinIsCreditedOnceForItsValue()
+		{
+			TMonoSingleton<UIMgr>.S.OpenPanel(CreditUI.CreditPopPrizePanel);
+			// The coins show their values once the panel has scaled in.
+			EngineLoop.Run(0.5f);
+			int coins = Coins;
+			int value = int.Parse(TextOf("CreditPopPrizePanel/m_Coins_0/m_TxtGas").TrimStart('+'));
+			Assert.Equal("daily_popcoin", TapForMission("CreditPopPrizePanel/m_Coins_0/m_BtnCoin")?.record.mission_id);
+			Assert.Equal(coins + value, Coins);
+			Assert.Contains("金币+" + value, ScreenView.Dump());
+
+			// The same coin again submits nothing.
+			Assert.Null(TapForMission("CreditPopPrizePanel/m_Coins_0/m_BtnCoin", 1));
+			Assert.Equal(coins + value, Coins);
 		}
 
 		[Fact]

@@ -95,6 +95,18 @@ namespace Game.Tests
 			return done();
 		}
 
+		// Taps the button and waits for the server's answer to the mission it submits (null if none comes).
+		public static CreditHttpPortData.Mission_Submit.SubData TapForMission(string path, double seconds = 10)
+		{
+			CreditHttpPortData.Mission_Submit.SubData verified = null;
+			OnEvent onVerified = (key, args) => verified = (CreditHttpPortData.Mission_Submit.SubData)args[0];
+			TSingleton<EventSystem>.S.Register(CreditEventID.OnCreditMissionVerified, onVerified);
+			Assert.True(ScreenView.Tap(path));
+			Until(() => verified != null, seconds);
+			TSingleton<EventSystem>.S.UnRegister(CreditEventID.OnCreditMissionVerified, onVerified);
+			return verified;
+		}
+
 		public static int Coins
 		{
 			get { return int.Parse(DataClassHandler<CreditLocalData>.data.strPt); }
