@@ -36,12 +36,15 @@ namespace Game.Tests
 		public void Dispose()
 		{
 			foreach (CreditUI id in new[] { CreditUI.GetPropertyPanel, CreditUI.CreditCommonPopPanel, CreditUI.CreditTaskPanel, CreditUI.MyInfoPanel,
-				CreditUI.CreditWithdrawPanel, CreditUI.CreditWithdrawCommitPanel, CreditUI.CreditSignPanel, CreditUI.CreditGetInvitationPanel, CreditUI.CreditServerConnectPanel })
+				CreditUI.CreditWithdrawPanel, CreditUI.CreditWithdrawCommitPanel, CreditUI.CreditSignPanel, CreditUI.CreditGetInvitationPanel, CreditUI.CreditServerConnectPanel,
+				CreditUI.CreditInvitationPanel, CreditUI.CreditLogoutPanel, CreditUI.CreditWithdrawConfirmPanel })
 			{
 				TMonoSingleton<UIMgr>.S.ClosePanelAsUIID(id);
 			}
 			TMonoSingleton<UIMgr>.S.ClosePanelAsUIID(UIID.LevelRewardPanel);
 			TMonoSingleton<UIMgr>.S.ClosePanelAsUIID(UIID.ShakeRewardPanel);
+			TMonoSingleton<UIMgr>.S.ClosePanelAsUIID(UIID.SettingPanel);
+			TMonoSingleton<UIMgr>.S.ClosePanelAsUIID(UIID.SupplyStaminaPanel);
 			EngineLoop.Run(0.1f);
 		}
 
@@ -199,6 +202,78 @@ namespace Game.Tests
 			Assert.Equal(coins + 100, Coins);
 			Assert.Equal(1, DataClassHandler<CreditLocalData>.data.signData.signId);
 			Assert.Equal("已签", TextOf("CreditSignPanel/m_SignContainer/m_Day1/m_TxtDays"));
+		}
+
+		[Fact]
+		public void TheInfoButtonShowsThePlayersCoinsAndInvitationCode()
+		{
+			string code = DataClassHandler<CreditLocalData>.data.inviteCode;
+			Assert.False(string.IsNullOrEmpty(code));
+			Assert.True(ScreenView.Tap("WorldUIPanel/m_CtrllerInfo/m_BtnClick"));
+			Assert.Equal(Coins.ToString(), TextOf("MyInfoPanel/m_TxtCoins"));
+			Assert.Equal("邀请码:" + code, TextOf("MyInfoPanel/m_TxtInviteCode"));
+		}
+
+		[Fact]
+		public void TheInvitationPanelCountsAPlayerWhoBindsThisPlayersCode()
+		{
+			// Invitees that other tests brought count too.
+			int before = -1;
+			new CreditHttpHandler().GetInviteRecord(m_Game.userId, false, data => before = data.data.total);
+			Assert.True(Until(() => before >= 0));
+			int coins = Coins;
+			OtherPlayer("invitee-device", DataClassHandler<CreditLocalData>.data.inviteCode);
+			// The reward comes with the user info, as on the next start.
+			TSingleton<CreditServerMgr>.S.GetUserInfo();
+			Assert.True(Until(() => Coins == coins + 500));
+
+			Assert.True(ScreenView.Tap("WorldUIPanel/m_CtrllerInfo/m_BtnClick"));
+			Assert.True(ScreenView.Tap("MyInfoPanel/m_BtnShare"));
+			Assert.True(Until(() => TextOf("CreditInvitationPanel/m_TxtStatus") == "已邀请人数:" + (before + 1) + "人"));
+			Assert.Equal("获得奖励:" + (before + 1) * 500, TextOf("CreditInvitationPanel/m_TxtReward"));
+		}
+
+		[Fact]
+		public void TheDeletionRequestFromTheSettingsNeedsTheTickThenIsStored()
+		{
+			Assert.True(ScreenView.Tap("WorldUIPanel/m_CtrllerInfo/m_BtnClick"));
+			Assert.True(ScreenView.Tap("MyInfoPanel/m_BtnSetting"));
+			Assert.True(ScreenView.Tap("SettingPanel/m_BtnLogout"));
+			Assert.True(ScreenView.Tap("CreditLogoutPanel/m_BtnAgree"));
+			EngineLoop.Run(0.2f);
+			Assert.Contains("请您确认阅读协议,或者点击取消退出", ScreenView.Dump());
+			Assert.NotNull(ScreenView.Find("CreditLogoutPanel"));
+
+			Assert.True(ScreenView.Tap("CreditLogoutPanel/m_ToggleOn"));
+			Assert.True(ScreenView.Tap("CreditLogoutPanel/m_BtnAgree"));
+			Assert.True(Until(() => ScreenView.Dump().Contains("帐号注销申请已成功提交")));
+			Assert.Null(ScreenView.Find("CreditLogoutPanel"));
+			// The server holds the request: storing it again overwrites it.
+			bool? overwritten = null;
+			new CreditHttpHandler().StoreUserData(m_Game.userId, "user_logout_request", m_Game.userId, data => overwritten = data.overwritten);
+			Assert.True(Until(() => overwritten != null));
+			Assert.True(overwritten.Value);
+		}
+
+		[Fact]
+		public void TheSupplyPanelTakesTheTimeFromTheServer()
+		{
+			// The server time the game holds is a day old.
+			FieldInfo time = typeof(CreditServerMgr).GetField("m_ServerTimestamp", BindingFlags.Instance | BindingFlags.NonPublic);
+			long asked = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			time.SetValue(TSingleton<CreditServerMgr>.S, (asked - 86400).ToString());
+			Assert.True(ScreenView.Tap("MenuPanel/m_BtnStamina"));
+			Assert.True(Until(() => long.Parse(TSingleton<CreditServerMgr>.S.ServerTimestamp) >= asked));
+			Assert.True(long.Parse(TSingleton<CreditServerMgr>.S.ServerTimestamp) <= DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+		}
+
+		[Fact]
+		public void TheWithdrawRuleNamesTheRemoteInvitationNeed()
+		{
+			// invite_need "1|1000" from the remote config, in place of the default 5 friends with 250000 coins.
+			TMonoSingleton<UIMgr>.S.OpenPanel(CreditUI.CreditWithdrawConfirmPanel, 1);
+			EngineLoop.Frame(1f / 60f);
+			Assert.Equal("最后一步：邀请1位好友且每位好友在游戏中获得1000金币即可提现", TextOf("CreditWithdrawConfirmPanel/m_TxtRule"));
 		}
 
 		[Fact]

@@ -27,6 +27,39 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheFirstStartOfANewDayResetsTheDailyCountsButNotCoinsOrLevel()
+		{
+			StartToMenu();
+			// The last session, yesterday: two shakes drawn, both stamina supplies taken, the login task claimed,
+			// level 3 cleared.
+			GameData game = DataClassHandler<GameData>.data;
+			game.shakeDrawData.AddDrawRecord(1);
+			game.shakeDrawData.AddDrawRecord(2);
+			game.staminaData.AddSupplyCount();
+			game.staminaData.SetFullSupply();
+			game.SetMaxLevel(3);
+			Assert.True(DataClassHandler<CreditLocalData>.data.taskData.GetDailyMap()[1].GetReward());
+			DataClassHandler<GameData>.Save(true);
+			DataClassHandler<CreditLocalData>.Save(true);
+			string yesterday = DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd");
+			PlayerPrefs.SetString(Define.SIGN_DAY_KEY, yesterday);
+			PlayerPrefs.SetString(CreditDefine.SIGN_DAY_KEY, yesterday);
+			int coins = Coins;
+
+			EngineLoop.Reset();
+			ResetStatics();
+			new GameObject("AppLoader").AddComponent<AppLoader>();
+			Assert.True(Until(() => ScreenView.Find("MenuPanel") != null));
+			Assert.Equal("剩余" + TDShakeDrawTable.count + "次", TextOf("MenuPanel/m_TxtShake"));
+			StaminaData stamina = DataClassHandler<GameData>.data.staminaData;
+			Assert.Equal(0, stamina.staminaSupplyCount);
+			Assert.False(stamina.staminaFullSupply);
+			Assert.False(DataClassHandler<CreditLocalData>.data.taskData.GetDailyMap()[1].rewarded);
+			Assert.Equal("已到第<color=#A4F66D>4</color>关", TextOf("MenuPanel/m_TxtLevel"));
+			Assert.Equal("金币 " + coins, TextOf("WorldUIPanel/m_CtrllerInfo/m_TxtCoins"));
+		}
+
+		[Fact]
 		public void AJackpotPieceSurvivesARestart()
 		{
 			StartToMenu();
