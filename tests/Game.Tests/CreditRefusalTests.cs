@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
 using Ixberex;
 using SydaTia.Game;
 using UnityEngine;
@@ -6,7 +9,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// The credit flow where a limit is reached or the server refuses.
+	// Where a limit is reached (the game's stamina and shakes, the credit flow's counts) or the credit server refuses.
 	public class CreditRefusalTests : GameTest
 	{
 		private int m_Verified;
@@ -77,6 +80,80 @@ namespace Game.Tests
 			TSingleton<CreditServerMgr>.S.MissionSubmitMultple("sign_1", record);
 			Assert.False(Until(() => doubled != null, 1));
 			Assert.Equal(coins + 100, Coins);
+		}
+
+		[Fact]
+		public void PlayWithNoStaminaOffersStaminaForAnAdInsteadOfTheBoard()
+		{
+			TSingleton<StaminaMgr>.S.AddStamina(-10);
+			Assert.True(ScreenView.Tap("MenuPanel/m_BtnPlay"));
+			EngineLoop.Run(0.5f);
+			Assert.Null(ScreenView.Find("GamingPanel"));
+			Assert.Equal("剩余次数10/10", TextOf("LackStaminaPanel/m_TxtCount"));
+
+			// The rewarded ad, then three stamina.
+			Assert.True(ScreenView.Tap("LackStaminaPanel/m_BtnGet"));
+			Assert.True(Until(() => ScreenView.Find("LackStaminaPanel") == null));
+			Assert.Equal("3", TextOf("WorldUIPanel/m_CtrllerStamina/m_TxtStamina"));
+		}
+
+		[Fact]
+		public void FullStaminaIsClaimedInTheClaimHoursOnceADay()
+		{
+			// The claim hours (15 to 20) are the server's time read in the local time zone: a zone where it is 17 now.
+			string zone = Environment.GetEnvironmentVariable("TZ");
+			int offset = (17 - DateTime.UtcNow.Hour + 24) % 24;
+			offset = offset > 14 ? offset - 24 : offset;
+			Environment.SetEnvironmentVariable("TZ", "Etc/GMT" + (offset > 0 ? "-" : "+") + Math.Abs(offset));
+			// Resets TimeZone.CurrentTimeZone too, which the panel reads, not only TimeZoneInfo.
+			CultureInfo.CurrentCulture.ClearCachedData();
+			try
+			{
+				TSingleton<StaminaMgr>.S.AddStamina(-5);
+				Assert.True(ScreenView.Tap("MenuPanel/m_BtnStamina"));
+				Assert.True(Until(() => TextOf("SupplyStaminaPanel/m_TxtBtnWord") == "立即领取"));
+				Assert.True(ScreenView.Tap("SupplyStaminaPanel/m_BtnGet"));
+				Assert.True(Until(() => TextOf("WorldUIPanel/m_CtrllerStamina/m_TxtStamina") == "10"));
+
+				// Opened again the same day, its Get gives nothing.
+				TSingleton<StaminaMgr>.S.AddStamina(-5);
+				Assert.True(ScreenView.Tap("SupplyStaminaPanel/m_BtnClose"));
+				EngineLoop.Frame(1f / 60f);
+				Assert.True(ScreenView.Tap("MenuPanel/m_BtnStamina"));
+				EngineLoop.Run(0.5f);
+				Assert.Equal("今日已领取", TextOf("SupplyStaminaPanel/m_TxtBtnWord"));
+				Assert.True(ScreenView.Tap("SupplyStaminaPanel/m_BtnGet"));
+				Assert.False(Until(() => TextOf("WorldUIPanel/m_CtrllerStamina/m_TxtStamina") != "5", 1));
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("TZ", zone);
+				CultureInfo.CurrentCulture.ClearCachedData();
+			}
+		}
+
+		[Fact]
+		public void EachShakeShowsOneOfTheDaysPrizesUntilNoneAreLeft()
+		{
+			HashSet<string> prizes = new HashSet<string>();
+			for (int left = 4; left >= 0; left--)
+			{
+				Assert.True(ScreenView.Tap("MenuPanel/m_BtnShake"));
+				EngineLoop.Frame(1f / 60f);
+				Assert.Equal("剩余" + left + "次", TextOf("MenuPanel/m_TxtShake"));
+				prizes.Add(TextOf(ScreenView.Find("ShakeRewardPanel/m_TxtMainValue") != null ? "ShakeRewardPanel/m_TxtMainValue" : "ShakeRewardPanel/m_TxtDes"));
+				// Close unlocks after 3 s.
+				EngineLoop.Run(3f);
+				Assert.True(ScreenView.Tap("ShakeRewardPanel/m_BtnClose"));
+				EngineLoop.Frame(1f / 60f);
+			}
+			// The five draws of the day, each once, with the prizes that the remote shake_params give them.
+			Assert.Equal(new HashSet<string> { "金币+100", "体力+1", "提醒道具+1", "金币+200", "很遗憾, 您与奖品擦肩而过" }, prizes);
+
+			Assert.True(ScreenView.Tap("MenuPanel/m_BtnShake"));
+			EngineLoop.Run(0.5f);
+			Assert.Null(ScreenView.Find("ShakeRewardPanel"));
+			Assert.Contains("今日抽奖次数已用完,明日再来哦", ScreenView.Dump());
 		}
 	}
 }

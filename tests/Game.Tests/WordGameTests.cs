@@ -86,5 +86,18 @@ namespace Game.Tests
 			Assert.Contains("第2关", ScreenView.Dump());
 			Assert.Equal("S", TextOf("GamingPanel/m_GridHandler/Cell_0_0"));
 		}
+
+		[Fact]
+		public void MainOnThePausePanelLeavesTheBoardForTheMenu()
+		{
+			Assert.True(ScreenView.Tap("GamingPanel/m_BtnPause"));
+			EngineLoop.Frame(1f / 60f);
+			Assert.True(ScreenView.Tap("PausePanel/m_BtnMain"));
+			EngineLoop.Frame(1f / 60f);
+
+			Assert.Null(ScreenView.Find("PausePanel"));
+			Assert.Null(ScreenView.Find("GamingPanel"));
+			Assert.Equal("第<color=#A4F66D>1</color>关", TextOf("MenuPanel/m_TxtLevel"));
+		}
 	}
 }
