@@ -200,6 +200,7 @@ namespace Ixberex
                     break;
                 case "act_coinsbox":
                     TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.Coin, missionInfo.coin_delta);
+                    TSingleton<EventSystem>.S.Send(CreditEventID.OnJackPotActDone, missionInfo.record.mission_id, missionInfo.record.id);
                     break;
                 default:
                     if (missionInfo.record.mission_id.Contains("sign_"))

@@ -57,6 +57,12 @@ namespace SydaTia.Game
 	        TSingleton<EventSystem>.S.Register(CreditEventID.OnActValueChanged, OnActValueChanged);
 	        UpdateUI();
         }
+
+        private void OnDestroy()
+        {
+	        TSingleton<EventSystem>.S.UnRegister(CreditEventID.OnJackPotActDone, OnJackpotActDone);
+	        TSingleton<EventSystem>.S.UnRegister(CreditEventID.OnActValueChanged, OnActValueChanged);
+        }
         /// <summary>
         /// 道具价值改变
         /// </summary>

@@ -728,7 +728,8 @@ namespace SydaTia.Game
                 return false;
             }
             TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTaskRewardGet,portId);
-            DataClassHandler<CreditJackpotData>.data.AddCoinBagPiece(-10);
+            if (id == 2)
+                DataClassHandler<CreditJackpotData>.data.AddCoinBagPiece(-10);
             return true;
         }
         public void GetReward()
