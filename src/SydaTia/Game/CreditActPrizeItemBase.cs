@@ -41,7 +41,10 @@ namespace SydaTia.Game
 	        }
 	        else
 	        {
-		        m_Data.RequestAward(DataClassHandler<CreditJackpotData>.data.m_TotalCoinsChip);
+		        if (m_Data.RequestAward(DataClassHandler<CreditJackpotData>.data.m_TotalCoinsChip))
+		        {
+			        DataClassHandler<CreditJackpotData>.data.AddCoinBagPiece(-10);
+		        }
 	        }
         }
         /// <summary>

@@ -728,8 +728,6 @@ namespace SydaTia.Game
                 return false;
             }
             TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTaskRewardGet,portId);
-            if (id == 2)
-                DataClassHandler<CreditJackpotData>.data.AddCoinBagPiece(-10);
             return true;
         }
         public void GetReward()
