@@ -53,6 +53,11 @@ namespace Ixberex
 			}
 		}
 
+		void OnDestroy()
+		{
+			TSingleton<EventSystem>.S.UnRegister(CreditEventID.CreditRefreshDrawTestDatas, TestCreditRefreshDrawTestDatas);
+		}
+
 		void TestCreditRefreshDrawTestDatas(int key, params object[] para)
 		{
 			if (int.Parse(para[0].ToString())== m_Conf.id)

@@ -24,11 +24,15 @@ namespace Ixberex
         #region Http Request
         
         private string GetVersionCode() {
-            var unityPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            return unityPlayerClass.GetStatic<AndroidJavaObject>("currentActivity")
-                .Call<AndroidJavaObject>("getPackageManager")
-                .Call<AndroidJavaObject>("getPackageInfo", Application.identifier, 0)
-                .Get<int>("versionCode").ToString();
+            if (Application.platform != RuntimePlatform.Android) {
+                return Application.version;
+            }
+            using (var unityPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+            using (var activity = unityPlayerClass.GetStatic<AndroidJavaObject>("currentActivity"))
+            using (var packageManager = activity.Call<AndroidJavaObject>("getPackageManager"))
+            using (var packageInfo = packageManager.Call<AndroidJavaObject>("getPackageInfo", Application.identifier, 0)) {
+                return packageInfo.Get<int>("versionCode").ToString();
+            }
          }
 
         // 获取签名
@@ -219,6 +223,7 @@ namespace Ixberex
                     Debug.LogError(response.StatusCode + " >>> " + response.Error);
                 }
             }, reject => {
+                Debug.LogError(reject.Message);
                 if (reject.Message.Contains("timeout") || reject.Message.Contains("host")) {
                     TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditRequestTimeout, missionId);
                 }

@@ -393,7 +393,7 @@ namespace Ixberex
             {
                 public SubmitRecord record { get; set; }
                 public int coin_delta { get; set; }
-                public int cash_delta { get; set; }
+                public double cash_delta { get; set; }
                 public int current_coin { get; set; }
                 public double current_cash { get; set; }
                 public int rest_count { get; set; }
@@ -442,7 +442,7 @@ namespace Ixberex
             {
                 public SubmitRecord record { get; set; }
                 public int coin_delta { get; set; }
-                public int cash_delta { get; set; }
+                public double cash_delta { get; set; }
                 public int current_coin { get; set; }
                 public double current_cash { get; set; }
             }

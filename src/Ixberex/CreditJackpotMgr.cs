@@ -48,8 +48,8 @@ namespace Ixberex
 				lstWeightIds.Add(t.id);
 			}
 
-			// Needs at least one item not at max; an empty weight list has no last element.
-			int randWeight = RandomHelper.Range(0, lstWeights[lstWeights.Count-1]);
+			// With every item at max the weight list is empty and the fallback below picks the id.
+			int randWeight = lstWeights.Count > 0 ? RandomHelper.Range(0, lstWeights[lstWeights.Count-1]) : 0;
 			for(int i=0; i< lstWeights.Count; i++)
 			{
 				if(randWeight < lstWeights[i])

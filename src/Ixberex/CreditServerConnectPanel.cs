@@ -31,6 +31,7 @@ namespace Ixberex
 		{
             base.OnClose();
             m_ImgLoading.transform.DOKill();
+            CleanTimer();
         }
 
         private void OnConnectTimeout(int count)

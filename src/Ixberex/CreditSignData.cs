@@ -1,6 +1,7 @@
 using SydaTia.Game;
 using Ixberex;
 using System;
+using System.Globalization;
 using UnityEngine;
 
 namespace Ixberex
@@ -19,7 +20,7 @@ namespace Ixberex
         {
             if (string.IsNullOrEmpty(strFirstStartTime))
             {
-                strFirstStartTime = DateTime.Now.ToLongDateString();
+                strFirstStartTime = DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
             }
         }
 

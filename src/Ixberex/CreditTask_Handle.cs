@@ -88,7 +88,6 @@ namespace Ixberex
 
         protected override void OnEventTrigger(int key, params object[] args)
         {
-            m_Recorder.AddCurrent(1);
             base.OnEventTrigger(key, args);
         }
 

@@ -23,7 +23,7 @@ namespace Ixberex {
         public static int GetStagedRewardAmount(int amount) {
             var lvl = CreditRemoteConfMgr.S.coinDampingHandler.coinDampingLvl;
             var factors = CreditRemoteConfMgr.S.commonHandler.ratioDampings;
-            return lvl >= factors.Length ? (int)(amount * factors[CreditDefine.CREDIT_COINRANDOM_DAMPINGS.Length-1]) : (int)(amount * factors[lvl]);
+            return lvl >= factors.Length ? (int)(amount * factors[factors.Length-1]) : (int)(amount * factors[lvl]);
         }
     }
 }

@@ -15,18 +15,17 @@ namespace Ixberex
 
 		private int m_Index;
 		private int m_NeedPt;
-		private int m_Cash;
+		private double m_Cash;
 
 		public int index { get { return m_Index; } }
 		public int needPt { get { return m_NeedPt; }}
-		public int cash { get { return m_Cash; }}
+		public double cash { get { return m_Cash; }}
 
 		public void UpdateItem(int index, CreditWithdrawItemData data)
 		{
 			m_Index = index;
 			m_TxtCash.text = string.Format("{0}元", data.cash);
-			// The int cast drops any fraction, while the label above formats data.cash as given.
-			m_Cash = ((int)data.cash);
+			m_Cash = data.cash;
 			m_NeedPt = data.needPt;
 			m_TxtPt.text = string.Format("售价:{0}{1}", data.needPt, "金币");
             // The badge image is optional; it shows only when limit equals 1.

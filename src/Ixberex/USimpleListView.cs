@@ -108,10 +108,10 @@ namespace Ixberex
 				switch (this.alignment)
 				{
 				case Alignment.Top:
-					anchoredPos.y = -(orignSize.y - this.itemSize.y)/2;
+					anchoredPos.y = (orignSize.y - this.itemSize.y)/2;
 					break;
 				case Alignment.Bottom:
-					anchoredPos.y = (orignSize.y - this.itemSize.y)/2;
+					anchoredPos.y = -(orignSize.y - this.itemSize.y)/2;
 					break;
 				}
 			}
@@ -133,7 +133,7 @@ namespace Ixberex
 			
 			//偏移
 			anchoredPos.x += this.padding.x;
-			anchoredPos.y += this.padding.y;
+			anchoredPos.y -= this.padding.y;
 			
 			return anchorPos + anchoredPos;
 		}

@@ -31,7 +31,7 @@ namespace Ixberex
 		/// </summary>
 		public static void SetText(string str)
 		{
-			board.SetText(str);
+			board?.SetText(str);
 		}
 
 		/// <summary>
@@ -39,7 +39,7 @@ namespace Ixberex
 		/// </summary>
 		public static string GetText()
 		{
-			return board.GetText();
+			return board?.GetText();
 		}
 	}
 }
