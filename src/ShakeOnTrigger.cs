@@ -14,7 +14,7 @@ public class ShakeOnTrigger : MonoBehaviour
         _shakeInstance = EZCameraShake.CameraShaker.Instance.StartShake(2f, 15f, 2f);
         // Fade out at once so the shake exists but stays silent until the player enters.
         _shakeInstance.StartFadeOut(0);
-        _shakeInstance.DeleteOnInactive = true;
+        _shakeInstance.DeleteOnInactive = false;
     }
 
     /// <summary>

@@ -21,15 +21,13 @@ namespace SydaTia.Game
 
             if (num > m_M)
             {
-                // Above m_M the value is still divided by m_Nonillion, so 2000 nonillions shows as
-                // "2000.0G".
                 if (showtype == ShortType.ShortLine)
                 {
-                    return GetString(num, m_Nonillion, "G", seq);
+                    return GetString(num, m_M, "G", seq);
                 }
                 else
                 {
-                    return GetString(num, m_Nonillion, "GG", seq);
+                    return GetString(num, m_M, "GG", seq);
                 }
             }
             else if (num > m_Nonillion)

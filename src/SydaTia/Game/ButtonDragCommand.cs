@@ -50,17 +50,17 @@ namespace SydaTia.Game
 
         private void OnClickUpOnTarget()
         {
-            // Each event gets a fresh PointerEventData with no position set.
-            ExecuteEvents.Execute(m_TargetButton.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.endDragHandler);
+            // Each event gets a fresh PointerEventData at the pointer's position.
+            ExecuteEvents.Execute(m_TargetButton.gameObject, new PointerEventData(EventSystem.current) { position = Input.mousePosition }, ExecuteEvents.endDragHandler);
         }
 
         private void OnClickDownOnTarget()
         {
-            ExecuteEvents.Execute(m_TargetButton.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.beginDragHandler);
+            ExecuteEvents.Execute(m_TargetButton.gameObject, new PointerEventData(EventSystem.current) { position = Input.mousePosition }, ExecuteEvents.beginDragHandler);
         }
         private void OnDragOnTarget()
         {
-            ExecuteEvents.Execute(m_TargetButton.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.dragHandler);
+            ExecuteEvents.Execute(m_TargetButton.gameObject, new PointerEventData(EventSystem.current) { position = Input.mousePosition }, ExecuteEvents.dragHandler);
         }
 
         private void Update()

@@ -281,6 +281,7 @@ namespace SydaTia.Game
                             drawItemData.BindConf();
                             drawItemData.ResetData();
                             drawItemData.SetDataDirty();
+                            m_CreditDrawItemDataList.Add(drawItemData);
                             m_CreditDrawItemDataMap.Add(drawItemData.id, drawItemData);
                         }
                 });
@@ -427,7 +428,7 @@ namespace SydaTia.Game
             if (time.Day >= 20)
             {
                 pushTime=DateTime.Now.AddMonths(1);
-                pushTime=new DateTime(pushTime.Year, pushTime.Month, 19);
+                pushTime=new DateTime(pushTime.Year, pushTime.Month, 20);
                 
             }else
             {

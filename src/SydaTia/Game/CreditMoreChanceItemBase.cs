@@ -110,7 +110,7 @@ namespace SydaTia.Game
                 TSingleton<FloatMessage>.S.ShowMsg("获得" + M_JPdata.m_title);
                 if (M_JPdata.m_Taskid < 36)//继续增加下一个任务
                 {
-                    M_JPdata = DataClassHandler<CreditJackpotData>.data.GetCreditJPTaskDatas()[++M_JPdata.m_Taskid];
+                    M_JPdata = DataClassHandler<CreditJackpotData>.data.GetCreditJPTaskDatas()[M_JPdata.m_Taskid + 1];
                     UpdateUI();
                 }
                 UpdateUI();

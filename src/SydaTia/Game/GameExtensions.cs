@@ -31,9 +31,9 @@ namespace SydaTia.Game
 		{
 			string[] decTemp;
 
-			// Splits the culture-formatted string at '.'; with no dot the result is n/1. For
+			// Splits the invariant-formatted string at '.'; with no dot the result is n/1. For
 			// example, 0.75 becomes 75/100, then 3/4 after dividing by 25.
-			decTemp = inNum.ToString().Split('.');
+			decTemp = inNum.ToString(System.Globalization.CultureInfo.InvariantCulture).Split('.');
 
 			if (decTemp.Length < 2)
 			{

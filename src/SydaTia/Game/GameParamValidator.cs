@@ -24,7 +24,7 @@ namespace SydaTia.Game
 				{
 					multi = (int)missionInfo.bonus;
 				}
-				TMonoSingleton<UIMgr>.S.OpenPanel(UIID.LevelRewardPanel, multi, missionInfo.max_multiply, data.record.mission_id, data.record.id);
+				TMonoSingleton<UIMgr>.S.OpenPanel(UIID.LevelRewardPanel, multi, missionInfo != null ? missionInfo.max_multiply : 1, data.record.mission_id, data.record.id);
 				TMonoSingleton<AudioMgr>.S.PlaySound("levelclear", false);
 				return true;
 			}

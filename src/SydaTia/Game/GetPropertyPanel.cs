@@ -88,6 +88,9 @@ namespace SydaTia.Game
             RegisterEvent<CreditEventID>((int)CreditEventID.OnCreditPtUpdate, UpdateFormula);
             RegisterEvent<SDKEventID>((int)SDKEventID.OnMixViewViewClicked, OnClick);
 
+            string type = args[0].ToString();
+            PropertyType propertyType = type.GetStringEnum<PropertyType>();
+            m_Type = propertyType;
             if (IsGasTaken() && TSingleton<CreditRemoteConfMgr>.S.coinCtrHandler.ctrUpDuration > 0 && count % TSingleton<CreditRemoteConfMgr>.S.coinCtrHandler.ctrUpDuration == TSingleton<CreditRemoteConfMgr>.S.coinCtrHandler.ctrUpStart) {
                 m_CuurrentView = m_AdViewFake;
                 int y = Mathf.Abs((int)m_AdViewFake.GetComponent<RectTransform>().anchoredPosition.y);
@@ -102,8 +105,6 @@ namespace SydaTia.Game
             m_BtnDouble.gameObject.SetActive(false);
             m_IconName = m_MissionId = m_DoubleId = null;
 
-            string type = args[0].ToString();
-            PropertyType propertyType = type.GetStringEnum<PropertyType>();
             DealWithArgs(args);
             TSingleton<GetPropertyMgr>.S.SetUnDoubleState(m_DoubleRate > 1);
             if (m_Type == PropertyType.Coin) {
@@ -211,7 +212,8 @@ namespace SydaTia.Game
                 m_CuurrentView.HideAd();
             }
 
-            if (m_Type == PropertyType.IphonePiece || m_Type == PropertyType.IphoneSuperPiece || m_Type == PropertyType.CoinBagPiece)
+            if (m_Type == PropertyType.IphonePiece || m_Type == PropertyType.IphoneSuperPiece || m_Type == PropertyType.CoinBagPiece
+                || m_Type == PropertyType.TvPiece || m_Type == PropertyType.TvSuperPiece)
             {
                 TSingleton<GetPropertyMgr>.S.SetHolderDouble(SetPropertyHolderOfDouble());//这里需要区分下，如果是iphone相关回调，则有不一样的处理
 		        ("DoubleProperty_" + m_Type.ToString()).PlayAd(TSingleton<GetPropertyMgr>.S.OnDoublePropertyAdFinishSuccess, "Reward0", "MainReward");

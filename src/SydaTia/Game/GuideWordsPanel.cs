@@ -60,6 +60,12 @@ namespace SydaTia.Game
             }
         }
 
+        protected override void OnClose()
+        {
+            base.OnClose();
+            m_ImgGuideHand.transform.DOKill();
+        }
+
         protected override void OnPanelHideComplete()
         {
             base.OnPanelHideComplete();

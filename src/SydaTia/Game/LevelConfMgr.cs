@@ -63,7 +63,10 @@ namespace SydaTia.Game
         /// </summary>
         public void AddConf(int id, string confTxt)
         {
-            m_LevelConfs.Add(new LevelConf(id, confTxt));
+            lock (m_LevelConfs)
+            {
+                m_LevelConfs.Add(new LevelConf(id, confTxt));
+            }
         }
 
         /// <summary>
@@ -71,12 +74,15 @@ namespace SydaTia.Game
         /// </summary>
         public void SortConfs()
         {
-            if (m_LevelConfs.Count > 0)
+            lock (m_LevelConfs)
             {
-                m_LevelConfs.Sort((a, b) =>
+                if (m_LevelConfs.Count > 0)
                 {
-                    return a.id.CompareTo(b.id);
-                });
+                    m_LevelConfs.Sort((a, b) =>
+                    {
+                        return a.id.CompareTo(b.id);
+                    });
+                }
             }
         }
     }

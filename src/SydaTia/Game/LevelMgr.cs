@@ -52,7 +52,10 @@ namespace SydaTia.Game
                     {
                         TMonoSingleton<WordMgr>.S.SupplyLevelDatas();
                         m_Loading = false;
-                        LoadNewLevel(level);
+                        if (TMonoSingleton<WordMgr>.S.GetPackAndLevel(GameData.data.maxLevel + 1, out _, out _))
+                        {
+                            LoadNewLevel(level);
+                        }
                     }, GameData.data.maxLevel, 10));
                 }
                 else

@@ -206,7 +206,7 @@ namespace SydaTia.Game
             TSingleton<CreditServerMgr>.S.MissionSubmitMultple(m_MissionId, m_DoubleId, (data) => 
             {
                 // The text changes only once the server callback runs.
-                m_TxtMainValue.text = string.Format("+{0}金币", m_Reward * 2);
+                m_TxtMainValue.text = string.Format("+{0}金币", m_Reward * m_DoubleRate);
             }, m_DoubleRate);
         }
 

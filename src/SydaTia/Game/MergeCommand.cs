@@ -29,6 +29,7 @@ namespace SydaTia.Game
 
         protected override void OnFinish(bool forceClean)
         {
+            TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.OnNewMaxLvl, OnNewMaxLvl);
             // FindObjectsOfType skips inactive objects; only buttons found here and recorded at
             // start are restored.
             Button[] buttons = Object.FindObjectsOfType<Button>();

@@ -30,6 +30,7 @@ namespace SydaTia.Game
 
         protected override void OnFinish(bool forceClean)
         {
+            TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.LoadShootTowerGuide, LoadShootTowerGuide);
             // Buttons created or deactivated during the step are not restored; only ones recorded
             // at start are.
             Button[] buttons = Object.FindObjectsOfType<Button>();

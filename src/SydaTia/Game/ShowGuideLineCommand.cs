@@ -44,7 +44,12 @@ namespace SydaTia.Game
 
         protected override void OnFinish(bool forceClean)
         {
-
+            // A step cleaned before its word came still shows the line and listens for AddWord.
+            if (forceClean)
+            {
+                TSingleton<EventSystem>.S.Send(EventID.ShowGuideLine, new object[1] { false });
+                TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.AddWord, OnFinishStep);
+            }
         }
 
         void OnFinishStep(int key, params object[] para)

@@ -20,6 +20,7 @@ namespace SydaTia.Game
 		/// </summary>
 		public static void InitAchievementServerDict ()
 		{
+			m_DictServerAchievements.Clear();
 			for (int i = 0; i < m_DataList.Count; i++)
 			{
 				if (!m_DictServerAchievements.ContainsKey (m_DataList[i].serverId))

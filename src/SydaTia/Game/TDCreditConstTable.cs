@@ -17,6 +17,7 @@ namespace SydaTia.Game
 		/// </summary>
 		public static void InitConst ()
 		{
+			m_CreditConsts.Clear();
 			for (int i = 0; i < m_DataList.Count; i++)
 			{
 				if (!m_CreditConsts.ContainsKey (m_DataList[i].key))

@@ -23,6 +23,7 @@ namespace SydaTia.Game
 		/// </summary>
 		public static void InitAchievementServerDict ()
 		{
+			m_DictServerJPTask.Clear();
 			for (int i = 0; i < m_DataList.Count; i++)
 			{
 				if (!m_DictServerJPTask.ContainsKey (m_DataList[i].serverId))
@@ -134,6 +135,8 @@ namespace SydaTia.Game
 		public static void Parse(byte[] fileData){
 			m_DataCache.Clear();
 			m_DataList.Clear();
+			m_DicJPTask.Clear();
+			m_LstJPTask = null;
 			//解析数据
 			DataStreamReader reader = new DataStreamReader(fileData);
 			//获取数据数量

@@ -18,6 +18,7 @@ namespace SydaTia.Game
 
 		public static void InitServerDict ()
 		{
+			m_DictServerDrawItem.Clear();
 			for (int i = 0; i < m_DataList.Count; i++)
 			{
 				if (!m_DictServerDrawItem.ContainsKey (m_DataList[i].portId))

@@ -24,6 +24,7 @@ namespace SydaTia.Game
 		}
 		public static void InitServerDict()
 		{
+			m_DictServerItems.Clear();
 			for (int _i = 0; _i < m_DataList.Count; _i++)
 			{
 				if (!m_DictServerItems.ContainsKey(m_DataList[_i].serverID))

@@ -33,6 +33,7 @@ namespace SydaTia.Game
 		/// </summary>
 		public static void InitTaskServerDict()
 		{
+			m_DictServerTasks.Clear();
 			for (int _i = 0; _i < m_DataList.Count; _i++)
 			{
 				if (!m_DictServerTasks.ContainsKey(m_DataList[_i].serverId))

@@ -16,6 +16,8 @@ namespace SydaTia.Game
 
 		void Awake()
 		{
+			// The start position is recorded before any tween so Hide can put the hand back.
+			m_InitPos = m_Hand.transform.localPosition;
 			m_Hand.gameObject.SetActive(false);
 			m_Point.gameObject.SetActive(false);
 			m_Line.gameObject.SetActive(false);
@@ -24,8 +26,6 @@ namespace SydaTia.Game
 		public void Show()
 		{
 			m_Hand.gameObject.SetActive(true);
-			// The start position is recorded before the tween so Hide can put the hand back.
-			m_InitPos = m_Hand.transform.localPosition;
 			m_Hand.Play(false);
 			m_Point.gameObject.SetActive(true);
 			m_Line.gameObject.SetActive(true);
