@@ -106,6 +106,14 @@ namespace Game.Tests
 			Assert.True(ScreenView.Tap("LevelRewardPanel/m_BtnDouble"));
 			Assert.True(Until(() => TextOf("LevelRewardPanel/m_TxtMainValue") == "+100金币"));
 			Assert.Equal(coins + 100, Coins);
+
+			// A level the mission info did not list: the reward still shows, with no double offered.
+			TMonoSingleton<UIMgr>.S.ClosePanelAsUIID(UIID.LevelRewardPanel);
+			FieldInfo missions = typeof(CreditTaskMgr).GetField("m_DictServerMissions", BindingFlags.Instance | BindingFlags.NonPublic);
+			((System.Collections.IDictionary)missions.GetValue(TSingleton<CreditTaskMgr>.S)).Remove("level_5");
+			TMonoSingleton<LevelMgr>.S.SubmitLevelComplete(5);
+			Assert.True(Until(() => ScreenView.Find("LevelRewardPanel") != null));
+			Assert.Null(ScreenView.Find("LevelRewardPanel/m_BtnDouble"));
 		}
 
 		// Another player, on another device, as his own client starts: registers as a guest and takes the new
@@ -167,6 +175,15 @@ namespace Game.Tests
 			Assert.True(Until(() => ScreenView.Find("CreditServerConnectPanel") == null));
 			Assert.Contains("提现申请已提交", ScreenView.Dump());
 			Assert.Equal(coins - 1000, Coins);
+
+			// The 0.3 yuan tier is asked for as it shows, and takes 300.
+			Assert.Equal("0.3元", TextOf("CreditWithdrawPanel/m_ToggleGroup/m_Item4/m_TxtCash"));
+			Assert.True(ScreenView.Tap("CreditWithdrawPanel/m_ToggleGroup/m_Item4"));
+			Assert.True(ScreenView.Tap("CreditWithdrawPanel/m_BtnWithdraw"));
+			Assert.True(ScreenView.Type("CreditWithdrawCommitPanel/m_InputName", "张三"));
+			Assert.True(ScreenView.Type("CreditWithdrawCommitPanel/m_InputID", "110101199001011234"));
+			Assert.True(ScreenView.Tap("CreditWithdrawCommitPanel/m_BtnWithdraw"));
+			Assert.True(Until(() => Coins == coins - 1300));
 		}
 
 		[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Ixberex;
 using SydaTia.Game;
 using UnityEngine;
@@ -79,6 +80,45 @@ namespace Game.Tests
 			EngineLoop.Reset();
 			ResetStatics();
 			Assert.Equal(1, DataClassHandler<CreditJackpotData>.data.GetDrawItemData()[1].m_DrawNum);
+
+			// A save from before the table had the TV piece: the piece joins it and its draw is kept as well.
+			DataClassHandler<CreditJackpotData>.data.m_CreditDrawItemDataList.RemoveAll(item => item.id == 4);
+			DataClassHandler<CreditJackpotData>.Save(true);
+			EngineLoop.Reset();
+			ResetStatics();
+			DataClassHandler<CreditJackpotData>.data.GetDrawItemData()[4].AddOneTime();
+			EngineLoop.Reset();
+			ResetStatics();
+			Assert.Equal(1, DataClassHandler<CreditJackpotData>.data.GetDrawItemData()[4].m_DrawNum);
+		}
+
+		[Fact]
+		public void TheSignInOfAStartInAnotherLanguageCreditsTheDay()
+		{
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			try
+			{
+				// The first start, on a phone set to Chinese, keeps its day; the next start is in English.
+				CultureInfo.CurrentCulture = new CultureInfo("zh-CN");
+				StartToMenu();
+				DataClassHandler<CreditLocalData>.Save(true);
+				CultureInfo.CurrentCulture = new CultureInfo("en-US");
+				EngineLoop.Reset();
+				ResetStatics();
+				new GameObject("AppLoader").AddComponent<AppLoader>();
+				Assert.True(Until(() => ScreenView.Find("MenuPanel") != null));
+				int coins = Coins;
+
+				TMonoSingleton<UIMgr>.S.OpenPanel(CreditUI.CreditSignPanel);
+				EngineLoop.Run(0.5f);
+				Assert.True(ScreenView.Tap("CreditSignPanel/m_BtnSign"));
+				Assert.True(Until(() => Coins == coins + 100));
+				Assert.Equal("已签", TextOf("CreditSignPanel/m_SignContainer/m_Day1/m_TxtDays"));
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
 		}
 	}
 }

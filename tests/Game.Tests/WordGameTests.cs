@@ -85,6 +85,15 @@ namespace Game.Tests
 			EngineLoop.Run(1f);
 			Assert.Contains("第2关", ScreenView.Dump());
 			Assert.Equal("S", TextOf("GamingPanel/m_GridHandler/Cell_0_0"));
+
+			// Past the levels given, levels/3.txt cannot be read: the read ends and is not started again.
+			Trace("0_0", "0_1", "0_2");
+			Trace("1_0", "1_1", "1_2");
+			Assert.True(Until(() => ScreenView.Find("LevelRewardPanel") != null));
+			Assert.True(ScreenView.Tap("LevelRewardPanel/m_BtnNext"));
+			Assert.True(Until(() => !TSingleton<LevelConfMgr>.S.isLoading));
+			EngineLoop.Run(0.5f);
+			Assert.False(TSingleton<LevelConfMgr>.S.isLoading);
 		}
 
 		[Fact]
