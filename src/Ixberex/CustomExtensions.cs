@@ -80,14 +80,16 @@ namespace Ixberex
 		{
 			string channel = null;
 #if UNITY_ANDROID
-			var unityPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject metaData = unityPlayerClass.GetStatic<AndroidJavaObject>("currentActivity")
-				.Call<AndroidJavaObject>("getPackageManager")
-				.Call<AndroidJavaObject>("getApplicationInfo", Application.identifier, 128)
-				.Get<AndroidJavaObject>("metaData");
-			if (metaData != null)
+			using (var unityPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+			using (var activity = unityPlayerClass.GetStatic<AndroidJavaObject>("currentActivity"))
+			using (var packageManager = activity.Call<AndroidJavaObject>("getPackageManager"))
+			using (var applicationInfo = packageManager.Call<AndroidJavaObject>("getApplicationInfo", Application.identifier, 128))
+			using (AndroidJavaObject metaData = applicationInfo.Get<AndroidJavaObject>("metaData"))
 			{
-				channel = metaData.Call<string>("getString", "CHANNEL");
+				if (metaData != null)
+				{
+					channel = metaData.Call<string>("getString", "CHANNEL");
+				}
 			}
 #endif
 			return string.IsNullOrEmpty(channel) ? DEFAULT_CHANNEL : channel;
