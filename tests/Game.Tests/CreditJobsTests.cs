@@ -138,6 +138,16 @@ namespace Game.Tests
 			return user.invitation_code;
 		}
 
+		// Picks the tier, withdraws, and commits with a name and an ID card number.
+		private static void WithdrawTier(string item)
+		{
+			Assert.True(ScreenView.Tap("CreditWithdrawPanel/m_ToggleGroup/" + item));
+			Assert.True(ScreenView.Tap("CreditWithdrawPanel/m_BtnWithdraw"));
+			Assert.True(ScreenView.Type("CreditWithdrawCommitPanel/m_InputName", "张三"));
+			Assert.True(ScreenView.Type("CreditWithdrawCommitPanel/m_InputID", "110101199001011234"));
+			Assert.True(ScreenView.Tap("CreditWithdrawCommitPanel/m_BtnWithdraw"));
+		}
+
 		[Fact]
 		public void AWithdrawShortOfCoinsIsRefusedThenGranted()
 		{
@@ -167,22 +177,14 @@ namespace Game.Tests
 			Assert.Null(ScreenView.Find("CreditWithdrawCommitPanel"));
 
 			// The 1 yuan tier takes 1000 of them.
-			Assert.True(ScreenView.Tap("CreditWithdrawPanel/m_ToggleGroup/m_Item1"));
-			Assert.True(ScreenView.Tap("CreditWithdrawPanel/m_BtnWithdraw"));
-			Assert.True(ScreenView.Type("CreditWithdrawCommitPanel/m_InputName", "张三"));
-			Assert.True(ScreenView.Type("CreditWithdrawCommitPanel/m_InputID", "110101199001011234"));
-			Assert.True(ScreenView.Tap("CreditWithdrawCommitPanel/m_BtnWithdraw"));
+			WithdrawTier("m_Item1");
 			Assert.True(Until(() => ScreenView.Find("CreditServerConnectPanel") == null));
 			Assert.Contains("提现申请已提交", ScreenView.Dump());
 			Assert.Equal(coins - 1000, Coins);
 
 			// The 0.3 yuan tier is asked for as it shows, and takes 300.
 			Assert.Equal("0.3元", TextOf("CreditWithdrawPanel/m_ToggleGroup/m_Item4/m_TxtCash"));
-			Assert.True(ScreenView.Tap("CreditWithdrawPanel/m_ToggleGroup/m_Item4"));
-			Assert.True(ScreenView.Tap("CreditWithdrawPanel/m_BtnWithdraw"));
-			Assert.True(ScreenView.Type("CreditWithdrawCommitPanel/m_InputName", "张三"));
-			Assert.True(ScreenView.Type("CreditWithdrawCommitPanel/m_InputID", "110101199001011234"));
-			Assert.True(ScreenView.Tap("CreditWithdrawCommitPanel/m_BtnWithdraw"));
+			WithdrawTier("m_Item4");
 			Assert.True(Until(() => Coins == coins - 1300));
 		}
 
