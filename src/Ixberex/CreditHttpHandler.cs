@@ -62,14 +62,13 @@ namespace Ixberex
 
         // 组合请求源
         private RequestHelper GetRequestHelper_Post(string path, Hash args) {
-            var request = new RequestHelper {
+            return new RequestHelper {
                 Uri = CreditHttpConfig.baseUrl + path,
                 Method = "POST",
                 Timeout = 10,
                 ContentType = "application/json",
                 BodyString = JsonMapper.ToJson(args)
             };
-            return request;
         }
 
         private RequestHelper GetRequestHelper_Get(string path, Dictionary<string, string> queries = null) {
@@ -77,14 +76,13 @@ namespace Ixberex
                 queries.Add(CreditHttpPortData.Common_Params.sign, this.GetSign(queries));
             }
 
-            var request = new RequestHelper {
+            return new RequestHelper {
                 Uri = CreditHttpConfig.baseUrl + path,
                 Method = "GET",
                 Timeout = 10,
                 Params = queries,
                 ContentType = "application/json"
             };
-            return request;
         }
 
         #endregion

@@ -196,7 +196,7 @@ namespace Ixberex
             }
 
             DateTime beginTime = new DateTime(year, month, 20);
-            return $"活动时间:{beginTime.GetDateTimeFormats('D')[0].ToString()}~{time.GetDateTimeFormats('D')[0].ToString()}";
+            return $"活动时间:{beginTime.GetDateTimeFormats('D')[0]}~{time.GetDateTimeFormats('D')[0]}";
         }
 
         #region 滚动消息
