@@ -65,7 +65,7 @@ namespace Ixberex
 				m_CurDrawTime++;
 			}
 
-			var l_local = DataClassHandler<CreditJackpotData>.data;
+			var jackpotData = DataClassHandler<CreditJackpotData>.data;
 			switch (m_Conf.type.GetStringEnum<PropertyType>())
 			{
 				case PropertyType.Coin:
@@ -73,16 +73,16 @@ namespace Ixberex
 					m_TextSaveTime.text = "";
 					break;
 				case PropertyType.CoinBagPiece:
-					m_TextCount.text = $"当前获得数量:{l_local.m_TotalCoinsChip.ToString("0.00")}";
+					m_TextCount.text = $"当前获得数量:{jackpotData.m_TotalCoinsChip.ToString("0.00")}";
 					m_TextSaveTime.text = "";
 					break;
 				case PropertyType.IphonePiece:
-					m_TextCount.text = $"当前获得数量:{l_local.m_PhoneChip.ToString("0.00")}";
-					m_TextSaveTime.text = $"存档数量:{l_local.GetDrawItemData()[m_Conf.id].m_DrawNum}";
+					m_TextCount.text = $"当前获得数量:{jackpotData.m_PhoneChip.ToString("0.00")}";
+					m_TextSaveTime.text = $"存档数量:{jackpotData.GetDrawItemData()[m_Conf.id].m_DrawNum}";
 					break;
 				case PropertyType.IphoneSuperPiece:
-					m_TextCount.text = $"当前获得数量:{l_local.m_SuperPhoneChip.ToString("0.00")}";
-					m_TextSaveTime.text = $"存档数量:{l_local.GetDrawItemData()[m_Conf.id].m_DrawNum}";
+					m_TextCount.text = $"当前获得数量:{jackpotData.m_SuperPhoneChip.ToString("0.00")}";
+					m_TextSaveTime.text = $"存档数量:{jackpotData.GetDrawItemData()[m_Conf.id].m_DrawNum}";
 					break;
 				default:
 					break;

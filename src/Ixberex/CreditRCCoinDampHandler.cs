@@ -12,27 +12,27 @@ namespace Ixberex
     /// </summary>
     public class CreditRCCoinDampHandler : CreditRCHandler
     {
-        int[] m_CachedCoinDamings;
+        int[] m_CachedCoinDampings;
 
         public int coinDampingLvl
         {
             get
             {
-                for (int i = 0; i < m_CachedCoinDamings.Length; i++ ) 
+                for (int i = 0; i < m_CachedCoinDampings.Length; i++ ) 
                 {
-                    if (DataClassHandler<CreditLocalData>.data.GetPts() < m_CachedCoinDamings[i])
+                    if (DataClassHandler<CreditLocalData>.data.GetPts() < m_CachedCoinDampings[i])
                     {
                         return i;
                     }
                 }
-                return m_CachedCoinDamings.Length;
+                return m_CachedCoinDampings.Length;
             }
         }
 
         public override void Init(string channelId)
         {
             base.Init(channelId);
-            m_CachedCoinDamings = CreditDefine.CREDIT_COIN_DAMPINGS;
+            m_CachedCoinDampings = CreditDefine.CREDIT_COIN_DAMPINGS;
 
             FetchCoinDampings(channelId);
         }
@@ -67,7 +67,7 @@ namespace Ixberex
         {
             if (array != null && array.Length != 0)
             {
-                m_CachedCoinDamings = array;
+                m_CachedCoinDampings = array;
             }
             EventSystem.S.Send(CreditEventID.OnCreditRemoteConfFetched_CoinDamp);
         }
