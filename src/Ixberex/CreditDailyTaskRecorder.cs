@@ -28,10 +28,10 @@ namespace Ixberex
 
         public override int GetPtNum()
         {
-            var temp = TSingleton<CreditTaskMgr>.S.GetServerMissionInfo(CreditUtils.GetStagedMissionId(m_Conf.serverId));
-            if (temp != null)
+            var serverInfo = TSingleton<CreditTaskMgr>.S.GetServerMissionInfo(CreditUtils.GetStagedMissionId(m_Conf.serverId));
+            if (serverInfo != null)
             {
-                return (int)temp.bonus;
+                return (int)serverInfo.bonus;
             }
             //如果有服务器返回数值，先取服务器返回的pt
             if (ptNum < 0)

@@ -80,17 +80,17 @@ namespace Ixberex
 		public int GetBreakReward()
 		{
 			var damping = TSingleton<CreditRemoteConfMgr>.S.coinDampingHandler.coinDampingLvl;
-			int botValue = 0;
-			var maxValue = CreditDefine.CREDIT_BREAK_EGG_REWARD;
-			if (damping > maxValue.Length - 1)
+			int maxReward = 0;
+			var maxRewards = CreditDefine.CREDIT_BREAK_EGG_REWARD;
+			if (damping > maxRewards.Length - 1)
 			{
-				botValue = maxValue[maxValue.Length - 1];
+				maxReward = maxRewards[maxRewards.Length - 1];
 			}
 			else
 			{
-				botValue = maxValue[damping];
+				maxReward = maxRewards[damping];
 			}
-			return UnityEngine.Random.Range(botValue / 2, botValue);
+			return UnityEngine.Random.Range(maxReward / 2, maxReward);
 		}
 	}
 

@@ -69,9 +69,9 @@ namespace Ixberex
         {
             if (args != null && args.Length > 0)
             {
-                var temp = (CreditHttpPortData.Get_Invitation_Record.SubData)args[0];
-                m_TxtStatus.text = string.Format("已邀请人数:{0}人", temp.total); ;
-                m_TxtReward.text = string.Format("获得奖励:{0}", temp.bound_coin);
+                var inviteInfo = (CreditHttpPortData.Get_Invitation_Record.SubData)args[0];
+                m_TxtStatus.text = string.Format("已邀请人数:{0}人", inviteInfo.total);
+                m_TxtReward.text = string.Format("获得奖励:{0}", inviteInfo.bound_coin);
             }
         }
 

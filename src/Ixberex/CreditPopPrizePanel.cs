@@ -68,8 +68,8 @@ namespace Ixberex
                 y -= (int)uiRect.offsetMax.y;
             }
 
-            var uiRoot = TMonoSingleton<UIMgr>.S.uiRoot.rootCanvas.GetComponent<CanvasScaler>();
-            float scale = Screen.width * 1f / uiRoot.referenceResolution.x;
+            var canvasScaler = TMonoSingleton<UIMgr>.S.uiRoot.rootCanvas.GetComponent<CanvasScaler>();
+            float scale = Screen.width * 1f / canvasScaler.referenceResolution.x;
 
             return (int)( y * scale);
         }
