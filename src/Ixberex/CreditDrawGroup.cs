@@ -176,10 +176,10 @@ namespace Ixberex
 		{
 			if (args != null && args.Length > 1)
 			{
-				string cashkind = args[0].ToString();
-				string amount = args[1].ToString(); //数量
+				string missionId = args[0].ToString();
+				string recordId = args[1].ToString();
 
-				var conf = TDCreditJackpotItemTable.GetAchievementConf(cashkind);
+				var conf = TDCreditJackpotItemTable.GetAchievementConf(missionId);
 
 				if (conf == null)
 				{
@@ -188,7 +188,7 @@ namespace Ixberex
 
 				m_CoverImg.gameObject.SetActive(false);
 				CallBack();
-				TMonoSingleton<UIMgr>.S.OpenPanel(CreditUI.CreditJackpotPopPanel, m_RwdId, cashkind, amount);
+				TMonoSingleton<UIMgr>.S.OpenPanel(CreditUI.CreditJackpotPopPanel, m_RwdId, missionId, recordId);
 
 				if (m_IsTest)
 				{
