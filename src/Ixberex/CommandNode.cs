@@ -13,16 +13,16 @@ namespace Ixberex
         /// <summary>
         /// A single listener is kept, and each call to the setter replaces the previous one.
         /// </summary>
-        public delegate void CommandNodeEvent(CommandNode commond);
+        public delegate void CommandNodeEvent(CommandNode command);
 
-        private CommandNodeEvent m_OnCommandComplate;//定义事件对象
+        private CommandNodeEvent m_OnCommandComplete;//定义事件对象
 
         private CommandNode m_NextCommand;
         public CommandNode nextCommand { get => m_NextCommand; set => m_NextCommand = value; }
 
         public void SetCommandNodeEventListener(CommandNodeEvent c)
         {
-            m_OnCommandComplate = c;
+            m_OnCommandComplete = c;
         }
 
         /// <summary>
@@ -37,9 +37,9 @@ namespace Ixberex
         protected virtual void FinishCommand()
         {
             // Finishing without a listener is a no-op.
-            if (null != m_OnCommandComplate)
+            if (null != m_OnCommandComplete)
             {
-                m_OnCommandComplate(this);
+                m_OnCommandComplete(this);
             }
         }
     }
