@@ -138,7 +138,7 @@ namespace Ixberex
         /// <summary>
         /// 获取邀请记录
         /// </summary>
-        public void GetInviteRecord(string userId, bool withDetail, System.Action<CreditHttpPortData.Get_Invitation_Record.DataReceive> callback, string date = "", int pageSize = 0, string aId = null)
+        public void GetInviteRecord(string userId, bool withDetail, System.Action<CreditHttpPortData.Get_Invitation_Record.DataReceive> callback, string date = "", int pageSize = 0, string activityId = null)
         {
             var _send = new CreditHttpPortData.Get_Invitation_Record.DataSend();
             var client = this.GetCommonQueryBody();
@@ -147,8 +147,8 @@ namespace Ixberex
             if (!string.IsNullOrEmpty(date)) {
                 client.Add(_send.day, date);
             }
-            if (!string.IsNullOrEmpty(aId)) {
-                client.Add(_send.activity_id, aId);
+            if (!string.IsNullOrEmpty(activityId)) {
+                client.Add(_send.activity_id, activityId);
             }
             if (pageSize > 0) {
                 client.Add(_send.page_size, pageSize.ToString());

@@ -243,7 +243,7 @@ namespace Ixberex
 
         private void CountToAddMsgOfCoin()
         {
-            var range = RandomHelper.Range(1f, 6f);
+            var delay = RandomHelper.Range(1f, 6f);
             if (m_ScrollTimeId0 > 0)
             {
                 Timer.S.Cancel(m_ScrollTimeId0);
@@ -254,12 +254,12 @@ namespace Ixberex
             {
                 m_ScrollInfoQueue.Enqueue(msgStr);
                 CountToAddMsgOfCoin();
-            }, range);
+            }, delay);
         }
 
         private void CountToAddMsgOfIphone()
         {
-            var range = RandomHelper.Range(10f, 31f);
+            var delay = RandomHelper.Range(10f, 31f);
             if (m_ScrollTimeId1 > 0)
             {
                 Timer.S.Cancel(m_ScrollTimeId1);
@@ -270,12 +270,12 @@ namespace Ixberex
             {
                 m_ScrollInfoQueue.Enqueue(msgStr);
                 CountToAddMsgOfIphone();
-            }, range);
+            }, delay);
         }
 
         private void CountToAddMsgOfIphonePiece()
         {
-            var range = RandomHelper.Range(100f, 401f);
+            var delay = RandomHelper.Range(100f, 401f);
             if (m_ScrollTimeId2 > 0)
             {
                 Timer.S.Cancel(m_ScrollTimeId2);
@@ -286,7 +286,7 @@ namespace Ixberex
             {
                 m_ScrollInfoQueue.Enqueue(msgStr);
                 CountToAddMsgOfIphonePiece();
-            }, range);
+            }, delay);
         }
 
         private int m_MsgCountId;

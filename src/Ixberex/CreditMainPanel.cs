@@ -73,9 +73,9 @@ namespace Ixberex
         private void OnClickJackpot()
         {
             //猜道具品类,现在只支持手机
-            int nRamdom = RandomHelper.Range(0, 2);
+            int typeIndex = RandomHelper.Range(0, 2);
             string type = "";
-            switch (nRamdom)
+            switch (typeIndex)
             {
                 case 0:
                     type = "phone";
