@@ -337,33 +337,33 @@ namespace Ixberex
             byte[] b = new byte[4];
             new System.Security.Cryptography.RNGCryptoServiceProvider().GetBytes(b);
             System.Random r = new System.Random(BitConverter.ToInt32(b, 0));
-            string s = null, str = custom;
+            string result = null, chars = custom;
             if (useNum == true)
             {
-                str += "0123456789";
+                chars += "0123456789";
             }
 
             if (useLow == true)
             {
-                str += "abcdefghijklmnopqrstuvwxyz";
+                chars += "abcdefghijklmnopqrstuvwxyz";
             }
 
             if (useUpp == true)
             {
-                str += "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
+                chars += "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
             }
 
             if (useSpe == true)
             {
-                str += "!\"#$%&'()*+,-./:;<=>?@[\\]^_`{|}~";
+                chars += "!\"#$%&'()*+,-./:;<=>?@[\\]^_`{|}~";
             }
 
             for (int i = 0; i < length; i++)
             {
-                s += str.Substring(r.Next(0, str.Length), 1);
+                result += chars.Substring(r.Next(0, chars.Length), 1);
             }
 
-            return s;
+            return result;
         }
 
         #endregion
