@@ -69,7 +69,7 @@ namespace Ixberex
         }
 
         /// <summary>
-        /// 获取章节任务
+        /// 获取成就任务
         /// </summary>
         public CreditAchieveRecorder GetAchieveRecorder(int id)
         {

@@ -109,7 +109,7 @@ namespace Ixberex
 
         /// <summary>
         /// 获取任务的完成进度
-        /// 返回值：已完成/总的任务个数
+        /// 返回值：已完成的任务个数
         /// </summary>
         public int GetTaskCompleteCount()
         {

@@ -28,12 +28,12 @@ namespace Ixberex
 
         public override int GetPtNum()
         {
+            //如果有服务器返回数值，先取服务器返回的pt
             var serverInfo = TSingleton<CreditTaskMgr>.S.GetServerMissionInfo(CreditUtils.GetStagedMissionId(m_Conf.serverId));
             if (serverInfo != null)
             {
                 return (int)serverInfo.bonus;
             }
-            //如果有服务器返回数值，先取服务器返回的pt
             if (ptNum < 0)
             {
                 return m_Conf.ptNum;

@@ -4,7 +4,7 @@ using Ixberex;
 namespace Ixberex
 {
     /// <summary>
-    /// 弹出次数信息管理器
+    /// 奖池数据管理器
     /// </summary>
     public class CreditJPInfoMgr : DataClassHandler<SydaTia.Game.CreditJackpotData>
     {

@@ -155,7 +155,7 @@ namespace Ixberex
 		}
 
 		/// <summary>
-		/// uses successed,now add bonus
+		/// Shares, then adds the share bonus.
 		/// </summary>
 		public void DoShare()
 		{
