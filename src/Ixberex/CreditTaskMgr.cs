@@ -267,8 +267,7 @@ namespace Ixberex
         // 处理服务器完成任务失败的情况: 超出上线
         public void HandleMissionFailed(int code, string missionId)
         {
-            CreditResponseDataCode data = (CreditResponseDataCode)code;
-            switch (data)
+            switch ((CreditResponseDataCode)code)
             {
                 case CreditResponseDataCode.CODE_MISSION_BONUS_MAX:
                     TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, "超出限额");

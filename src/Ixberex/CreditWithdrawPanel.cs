@@ -94,8 +94,7 @@ namespace Ixberex
 
 				m_Portrait.imageUrl = DataClassHandler<CreditLocalData>.data.headImgurl;
 
-				string wechat = DataClassHandler<CreditLocalData>.data.nickname;
-				m_TxtWechat.text = wechat;
+				m_TxtWechat.text = DataClassHandler<CreditLocalData>.data.nickname;
 			}
 		}
 
@@ -168,7 +167,7 @@ namespace Ixberex
 		{
 			if (m_CurItem != null)
 			{
-				if (DataClassHandler<CreditLocalData>.data.GetPts() < (BigInteger)(m_CurItem.needPt))
+				if (DataClassHandler<CreditLocalData>.data.GetPts() < m_CurItem.needPt)
 				{
 					TSingleton<FloatMessage>.S.ShowMsg("金币不足");
 					return;

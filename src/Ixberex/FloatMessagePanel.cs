@@ -152,8 +152,7 @@ namespace Ixberex
 						// Each item moves for m_AnimTime and then fades for m_AnimTime. It is
 						// recycled and uncounted only after the text fade ends.
 						bg.DOFade(0, this.m_AnimTime);
-						Tweener t = text.DOFade(0, this.m_AnimTime);
-						t.OnComplete(delegate {
+						text.DOFade(0, this.m_AnimTime).OnComplete(delegate {
 							this.m_GameObjectPool.Recycle(obj);
 							this.m_AnimItemCount--;
 						});

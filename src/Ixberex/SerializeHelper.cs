@@ -16,7 +16,7 @@ namespace Ixberex
 			JsonMapper.RegisterImporter<int, EInt>(value => value);
 			JsonMapper.RegisterExporter<EFloat>((value, writer) => writer.Write((double)(float)value));
 			JsonMapper.RegisterImporter<double, EFloat>(value => (float)value);
-			JsonMapper.RegisterImporter<int, EFloat>(value => (float)value);
+			JsonMapper.RegisterImporter<int, EFloat>(value => value);
 		}
 
 		public static void SerializeJsonRelativePath(object obj, string path)

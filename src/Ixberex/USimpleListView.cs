@@ -172,7 +172,7 @@ namespace Ixberex
 			}
 			// A request past the created count appends one view at the end. Indices should
 			// therefore grow without gaps.
-			GameObject go = (GameObject)UnityEngine.Object.Instantiate(this.itemPrefab, content, false);
+			GameObject go = UnityEngine.Object.Instantiate(this.itemPrefab, content, false);
 			lstItems.Add(go);
 			return go;
 		}
