@@ -2,7 +2,6 @@ using DG.Tweening;
 using SydaTia.Game;
 using UnityEngine;
 using UnityEngine.UI;
-using SydaTia.Game;
 
 namespace Ixberex
 {
@@ -64,10 +63,10 @@ namespace Ixberex
                 m_TxtProgress.text = string.Format("{0}/{1}", recorder.goal, recorder.goal);
                 // The claim button and the row stay clickable only until the reward has been
                 // taken.
-                m_BtnFinish.interactable = recorder.rewarded ? false : true;
+                m_BtnFinish.interactable = !recorder.rewarded;
                 m_BtnFinish.gameObject.SetActive(true);
                 m_BtnUnfinish.gameObject.SetActive(false);
-                m_BtnBg.interactable = recorder.rewarded ? false : true;
+                m_BtnBg.interactable = !recorder.rewarded;
             }
             else
             {

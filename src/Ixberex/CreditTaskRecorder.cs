@@ -95,8 +95,6 @@ namespace Ixberex
             if (completed == false) return;
 
             TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTaskRewardGet,portId);
-            return;
-            
         }
 
         /// <summary>
