@@ -33,7 +33,7 @@ namespace Ixberex
 
             m_LstView.SetCellRenderer(OnCellRenderer);
             m_LstRankDatas.Clear();
-            TSingleton<CreditServerMgr>.S.RequestUserRanking(50, (data) =>{
+            TSingleton<CreditServerMgr>.S.RequestUserRanking(CreditDefine.RANKING_DEFAULT_COUNT, (data) =>{
                     if(data.data != null && data.data.Count > 0)
                     {
                         for(int i = 0; i < data.data.Count; i ++)
@@ -48,7 +48,7 @@ namespace Ixberex
                     m_LstRankDatas.Sort((a, b) =>{
                         return double.Parse(b.value).CompareTo(double.Parse(a.value));
                     });
-                    m_LstView.SetDataCount(50);
+                    m_LstView.SetDataCount(CreditDefine.RANKING_DEFAULT_COUNT);
                     int myRank = FindSelfRank();
                     m_TxtSelf.text = string.Format("我的排名:{0}", myRank < 0 ? "未上榜" : myRank.ToString());
                 }, false, "coin");
