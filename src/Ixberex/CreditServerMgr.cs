@@ -29,7 +29,7 @@ namespace Ixberex
         }
 
         // code 0 表示操作成功
-        private bool IsResponeseCodeOk(int code, string msg)
+        private bool IsResponseCodeOk(int code, string msg)
         {
             if (code == 0)
             {
@@ -104,7 +104,7 @@ namespace Ixberex
         {
             m_HttpHandler.RegisterGuest(appId, code, "wechat", (data) =>
             {
-                if (IsResponeseCodeOk(data.code, data.msg) && data.data != null)
+                if (IsResponseCodeOk(data.code, data.msg) && data.data != null)
                 {
                     DataClassHandler<CreditLocalData>.data.UpdateNetData(data.data);
                     TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditUserInfoFetched);
@@ -146,7 +146,7 @@ namespace Ixberex
 
         private void HandleUserData(CreditHttpPortData.UserDataReceive data)
         {
-            if (IsResponeseCodeOk(data.code, data.msg) && data.data != null)
+            if (IsResponseCodeOk(data.code, data.msg) && data.data != null)
             {
                 DataClassHandler<CreditLocalData>.data.UpdateNetData(data.data);
                 TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditUserInfoFetched);
@@ -173,7 +173,7 @@ namespace Ixberex
                 DataClassHandler<CreditLocalData>.data.userId, 
                 missionId,
                 (data => {
-                    if (IsResponeseCodeOk(data.code, data.msg) && data.data != null)
+                    if (IsResponseCodeOk(data.code, data.msg) && data.data != null)
                     {
                         DataClassHandler<CreditLocalData>.data.SetPtCount(data.data.current_coin);
                         TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditMissionVerified, data.data);
@@ -200,7 +200,7 @@ namespace Ixberex
                 DataClassHandler<CreditLocalData>.data.userId, 
                 missionId,
                 (data => {
-                    if (IsResponeseCodeOk(data.code, data.msg) && data.data != null)
+                    if (IsResponseCodeOk(data.code, data.msg) && data.data != null)
                     {
                         DataClassHandler<CreditLocalData>.data.SetPtCount(data.data.current_coin);
                         if (callback != null)
@@ -238,7 +238,7 @@ namespace Ixberex
                 DataClassHandler<CreditLocalData>.data.userId,
                 missionId, recordId,
                 (data => {
-                    if (IsResponeseCodeOk(data.code, data.msg) && data.data != null)
+                    if (IsResponseCodeOk(data.code, data.msg) && data.data != null)
                     {
                         DataClassHandler<CreditLocalData>.data.SetPtCount(data.data.current_coin);
                         if (callback != null)
@@ -258,7 +258,7 @@ namespace Ixberex
         
         private void UpdateMissions(CreditHttpPortData.Get_Mission_Info.DataReceive data)
         {
-            if (IsResponeseCodeOk(data.code, data.msg) && data.data != null)
+            if (IsResponseCodeOk(data.code, data.msg) && data.data != null)
             {
                 TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditMissionInfoFetched, data);
             }
@@ -266,7 +266,7 @@ namespace Ixberex
 
         private void HandleMissionRewardMultiple(CreditHttpPortData.Mission_Submit_Multi.DataReceive data)
         {
-            if (IsResponeseCodeOk(data.code, data.msg) && data.data != null)
+            if (IsResponseCodeOk(data.code, data.msg) && data.data != null)
             {
                 DataClassHandler<CreditLocalData>.data.SetPtCount(data.data.current_coin);
                 TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditMissionDoubled, data.data);
@@ -275,7 +275,7 @@ namespace Ixberex
         
         private void HandleCompletionCountQuery(CreditHttpPortData.Mission_Query.DataReceive data)
         {
-            if (IsResponeseCodeOk(data.code, data.msg) && data.data != null)
+            if (IsResponseCodeOk(data.code, data.msg) && data.data != null)
             {
                 TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditMissionCompletionQueried, data.data.total); 
             }
@@ -283,7 +283,7 @@ namespace Ixberex
 
         private void HandleGlobalMissionQuery(CreditHttpPortData.Mission_Query.DataReceive data)
         {
-            if (IsResponeseCodeOk(data.code, data.msg) && data.data != null)
+            if (IsResponseCodeOk(data.code, data.msg) && data.data != null)
             {
                 DataClassHandler<CreditLocalData>.data.achievementData.UpdateNetData(data.data.records);
             }
@@ -335,7 +335,7 @@ namespace Ixberex
                 email,
                 data =>
                 {
-                    if (IsResponeseCodeOk(data.code, data.msg) && data.data != null)
+                    if (IsResponseCodeOk(data.code, data.msg) && data.data != null)
                     {
                         DataClassHandler<CreditLocalData>.data.SetPtCount(data.data.current_coin);
                         TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditWithdrawProgressed);
@@ -348,7 +348,7 @@ namespace Ixberex
 
         private void HandleWithdraw(CreditHttpPortData.Withdraw_Request.DataReceive data)
         {
-            if (IsResponeseCodeOk(data.code, data.msg) && data.data != null)
+            if (IsResponseCodeOk(data.code, data.msg) && data.data != null)
             {
                 DataClassHandler<CreditLocalData>.data.SetPtCount(data.data.current_coin);
                 TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditWithdrawProgressed);
@@ -357,7 +357,7 @@ namespace Ixberex
 
         private void RefreshWithdrawInfo(CreditHttpPortData.Get_Withdraw_Info.DataReceive data)
         {
-            if (IsResponeseCodeOk(data.code, data.msg) && data.data != null)
+            if (IsResponseCodeOk(data.code, data.msg) && data.data != null)
             {
                 DataClassHandler<CreditLocalData>.data.withdrawData.UpdateNetData(data.data.today_exchange_rate, data.data.missions);
             }
@@ -385,7 +385,7 @@ namespace Ixberex
 
         private void HandleBindInviteCode(CreditHttpPortData.Bind_Invitation.DataReceive data)
         {
-            if (IsResponeseCodeOk(data.code, data.msg) && data.data != null)
+            if (IsResponseCodeOk(data.code, data.msg) && data.data != null)
             {
                 // get award
                 DataClassHandler<CreditLocalData>.data.SetPtCount(data.data.user == null ? data.data.current_coin : data.data.user.coin);
@@ -400,7 +400,7 @@ namespace Ixberex
 
         private void HandleGetInviteRecord(CreditHttpPortData.Get_Invitation_Record.DataReceive data)
         {
-            if (IsResponeseCodeOk(data.code, data.msg) && data.data != null)
+            if (IsResponseCodeOk(data.code, data.msg) && data.data != null)
             {
                 TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditInviteInfoFetched, data.data);
                 DataClassHandler<SydaTia.Game.CreditJackpotData>.data.UpdateInviteData(data);
