@@ -256,15 +256,15 @@ namespace Ixberex
                 TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.Coin, data.record.bonus, conf.canDouble>0?(int)TaskType.Daily : (int)TaskType.Task, data.record.mission_id, data.record.id);
                 return;
             }
-            TDCreditAchievement conf2 = TDCreditAchievementTable.GetAchievementConf(missionId);
-            if (conf2 != null)
+            TDCreditAchievement achievementConf = TDCreditAchievementTable.GetAchievementConf(missionId);
+            if (achievementConf != null)
             {
-                DataClassHandler<CreditLocalData>.data.achievementData.GetAchieveRecorder(conf2.id).GetReward();
+                DataClassHandler<CreditLocalData>.data.achievementData.GetAchieveRecorder(achievementConf.id).GetReward();
                 TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.Coin, data.record.bonus);
             }
         }
 
-        // 处理服务器完成任务失败的情况: 超出上线
+        // 处理服务器完成任务失败的情况: 超出上限
         public void HandleMissionFailed(int code, string missionId)
         {
             switch ((CreditResponseDataCode)code)
@@ -306,25 +306,25 @@ namespace Ixberex
         private void HandleDailyMissionFailed(string missionId)
         {
             if (m_Validator == null || m_Validator.HandleDailyMissionOverLimit(missionId)) return;
-            bool flag = false;
+            bool showOverLimit = false;
             if (missionId == "daily_dropcoin" ||
                 missionId == "daily_popcoin" ||
                 missionId == "egg")
             {
-                flag = true;
+                showOverLimit = true;
             }else if (missionId.Contains("egg") && !missionId.Contains("daily"))
             {
-                flag = true;
+                showOverLimit = true;
             }
             else if (missionId.Contains("daily_dropcoin"))
             {
-                flag = true;
+                showOverLimit = true;
             }
             else if (missionId.Contains("act_"))
             {
                 if (!missionId.Equals("act_chancedaily"))
                 {
-                    flag = true;
+                    showOverLimit = true;
                 }
 
 
@@ -340,11 +340,11 @@ namespace Ixberex
                 if (conf != null)
                 {
                     DataClassHandler<CreditLocalData>.data.taskData.GetDailyMap()[conf.id].GetReward();
-                    flag = true;
+                    showOverLimit = true;
                 }
             }
 
-            if (flag)
+            if (showOverLimit)
             {
                 TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, "当前奖励超出每日领取次数上限");
             }
