@@ -6,11 +6,11 @@ namespace Ixberex
 	/// </summary>
 	public class I18Mgr : TSingleton<I18Mgr>
 	{
-		private string m_LangugePrefix = "cn";
+		private string m_LanguagePrefix = "cn";
 
 		public string langugePrefix
 		{
-			get { return m_LangugePrefix; }
+			get { return m_LanguagePrefix; }
 		}
 	}
 }

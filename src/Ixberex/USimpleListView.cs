@@ -96,37 +96,37 @@ namespace Ixberex
 			//计算锚点和锚点偏移值
 			Vector2 anchorPos = Vector2.zero;
 			Vector2 anchoredPos = Vector2.zero;
-			Vector2 orignSize = (this.content.transform as RectTransform).rect.size;
+			Vector2 contentSize = (this.content.transform as RectTransform).rect.size;
 			
 			//水平布局
 			if (this.layout == Layout.Horizontal)
 			{
 				// Positions are measured from the content's centre, so anchorPos moves item 0 to
 				// the start edge.
-				anchorPos.x = -orignSize.x/2 + this.itemSize.x/2;
+				anchorPos.x = -contentSize.x/2 + this.itemSize.x/2;
 				anchoredPos.x = index * (this.itemSize.x + this.spacing.x);
 				switch (this.alignment)
 				{
 				case Alignment.Top:
-					anchoredPos.y = (orignSize.y - this.itemSize.y)/2;
+					anchoredPos.y = (contentSize.y - this.itemSize.y)/2;
 					break;
 				case Alignment.Bottom:
-					anchoredPos.y = -(orignSize.y - this.itemSize.y)/2;
+					anchoredPos.y = -(contentSize.y - this.itemSize.y)/2;
 					break;
 				}
 			}
 			//垂直布局
 			else
 			{
-				anchorPos.y = orignSize.y/2 - this.itemSize.y/2;
+				anchorPos.y = contentSize.y/2 - this.itemSize.y/2;
 				anchoredPos.y = -index * (this.itemSize.y + this.spacing.y);
 				switch (this.alignment)
 				{
 				case Alignment.Left:
-					anchoredPos.x = -(orignSize.x - this.itemSize.x)/2;
+					anchoredPos.x = -(contentSize.x - this.itemSize.x)/2;
 					break;
 				case Alignment.Right:
-					anchoredPos.x = (orignSize.x - this.itemSize.x)/2;
+					anchoredPos.x = (contentSize.x - this.itemSize.x)/2;
 					break;
 				}
 			}
@@ -140,20 +140,20 @@ namespace Ixberex
 
 		public override Vector2 GetContentSize()
 		{
-			Vector2 orignSize = this.scrollRectSize;
+			Vector2 contentSize = this.scrollRectSize;
 			int num = this.lstCount;
 			switch (this.layout)
 			{
 			case Layout.Vertical:
 				// n items have n - 1 gaps, and padding is counted at both ends. For example, 3 ×
 				// 100 + 2 × 10 + 2 × 5 = 330.
-				orignSize.y = this.itemSize.y * num + this.spacing.y * (num > 0 ? num - 1 : num) + this.padding.y * 2;
+				contentSize.y = this.itemSize.y * num + this.spacing.y * (num > 0 ? num - 1 : num) + this.padding.y * 2;
 				break;
 			case Layout.Horizontal:
-				orignSize.x = this.itemSize.x * num + this.spacing.x * (num > 0 ? num - 1 : num) + this.padding.x * 2;
+				contentSize.x = this.itemSize.x * num + this.spacing.x * (num > 0 ? num - 1 : num) + this.padding.x * 2;
 				break;
 			}
-			return orignSize;
+			return contentSize;
 		}
 
 		public override GameObject GetItemGameObject(Transform content, int index)
