@@ -27,7 +27,7 @@ namespace Ixberex
         /// <summary>
         /// Held-back messages sit in a stack, so the newest is shown first.
         /// </summary>
-        private Stack<FloatMsg> m_MsgList       ;
+        private Stack<FloatMsg> m_MsgStack      ;
 		private GameObjectPool  m_GameObjectPool;
 		private float 	      m_LastSendTime;
 		private int           m_AnimItemCount;
@@ -104,7 +104,7 @@ namespace Ixberex
 
 		//拉入物体池
 		private void InitFloatMessage() {
-			m_MsgList = new Stack<FloatMsg>();
+			m_MsgStack = new Stack<FloatMsg>();
 			m_GameObjectPool = TMonoSingleton<GameObjectPoolMgr>.S.CreatePool("FloatMessagePool",m_Prefab,-1,5, TSingleton<UIPoolStrategy>.S);
 			m_Prefab.SetActive (false);
 			Text text = m_Prefab.GetComponentInChildren<Text> ();
@@ -128,7 +128,7 @@ namespace Ixberex
 			}
 			if (check && !CheckIsShowAble ()) {
 				// A message sent too soon waits here and is released by Update.
-				m_MsgList.Push (msgVo);
+				m_MsgStack.Push (msgVo);
 				return;
 			}
 			GameObject obj = m_GameObjectPool.Allocate ();
@@ -167,10 +167,10 @@ namespace Ixberex
 			if (!m_IsOpen) {
 				return;
 			}
-			if (m_MsgList.Count != 0) {
+			if (m_MsgStack.Count != 0) {
 				if (CheckIsShowAble ()) {
 					// The check is skipped here because it has just passed.
-					this.ShowMsg (m_MsgList.Pop (),false);
+					this.ShowMsg (m_MsgStack.Pop (),false);
 				}
 			} else {
 				// The panel closes itself once nothing is queued and no item is animating.
