@@ -23,13 +23,13 @@ namespace Ixberex
                 lstItems = new List<CreditWithdrawItemData>();
                 for (int i = 0; i < TDCreditWithdrawTable.dataList.Count; i++)
                 {
-                    var temp = TDCreditWithdrawTable.dataList[i];
-                    var temp1 = new CreditWithdrawItemData();
-                    temp1.SetDirtyRecorder(m_Recorder);
-                    temp1.cash = double.Parse(temp.cash);
-                    temp1.needPt = temp.needPt;
-                    temp1.SetDataDirty();
-                    lstItems.Add(temp1);
+                    var conf = TDCreditWithdrawTable.dataList[i];
+                    var item = new CreditWithdrawItemData();
+                    item.SetDirtyRecorder(m_Recorder);
+                    item.cash = double.Parse(conf.cash);
+                    item.needPt = conf.needPt;
+                    item.SetDataDirty();
+                    lstItems.Add(item);
                 }
             }
             else
@@ -49,16 +49,16 @@ namespace Ixberex
             lstItems.Clear();
             for (int i = 0; i < records.Count; i++)
             {
-                var temp = new CreditWithdrawItemData();
-                temp.SetDirtyRecorder(m_Recorder);
-                temp.cash = records[i].amount;
-                temp.text = records[i].text;
-                temp.desc = records[i].description;
-                temp.needPt = (int)(ratio * records[i].amount);
-                temp.missionId = records[i].id;
-                temp.limit = records[i].limit;
-                temp.SetDataDirty();
-                lstItems.Add(temp);
+                var item = new CreditWithdrawItemData();
+                item.SetDirtyRecorder(m_Recorder);
+                item.cash = records[i].amount;
+                item.text = records[i].text;
+                item.desc = records[i].description;
+                item.needPt = (int)(ratio * records[i].amount);
+                item.missionId = records[i].id;
+                item.limit = records[i].limit;
+                item.SetDataDirty();
+                lstItems.Add(item);
             }
             TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditWithdrawInfoFetched);
             SetDataDirty();   
