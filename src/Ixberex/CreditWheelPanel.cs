@@ -50,15 +50,15 @@ namespace Ixberex
 
         private void InitWheelContent()
         {
-            float v = 360f / m_WheelPiece;
+            float pieceAngle = 360f / m_WheelPiece;
             for(int i = 0; i < m_WheelPiece; i ++)
             {
                 
-                TDCreditWheel tar = TDCreditWheelTable.dataList[i];
+                TDCreditWheel conf = TDCreditWheelTable.dataList[i];
                 GameObject go = GameObject.Instantiate(m_ObjItemBase, m_TrsItemParent);
                 go.transform.localPosition = Vector3.zero;
-                go.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, v * i + m_Offset));
-                go.GetComponent<CreditWheelItemBase>().UpdateItem(this, tar, i);
+                go.transform.localRotation = Quaternion.Euler(new Vector3(0f, 0f, pieceAngle * i + m_Offset));
+                go.GetComponent<CreditWheelItemBase>().UpdateItem(this, conf, i);
                 
                 m_ObjItems.Add(go);
             }
@@ -89,11 +89,11 @@ namespace Ixberex
         private void GoWheeling(bool free = true)
         {
             m_IsWheeling = true;
-            float v = 360f / m_WheelPiece;
+            float pieceAngle = 360f / m_WheelPiece;
             m_RewardId = TSingleton<CreditWheelMgr>.S.GetRandomTarId();
             Log.i(m_RewardId);
             float lastEulerZ = m_TrsItemParent.eulerAngles.z;
-            m_TrsItemParent.DORotate( new Vector3(0, 0, 360 * UnityEngine.Random.Range(4, 7) - m_RewardId * v - m_Offset), 4.5f, RotateMode.FastBeyond360).OnUpdate(() =>{
+            m_TrsItemParent.DORotate( new Vector3(0, 0, 360 * UnityEngine.Random.Range(4, 7) - m_RewardId * pieceAngle - m_Offset), 4.5f, RotateMode.FastBeyond360).OnUpdate(() =>{
                 float currEulerZ = m_TrsItemParent.eulerAngles.z;
                 float localEulerZ = 0;
                 if(currEulerZ >= lastEulerZ)
