@@ -11,36 +11,36 @@ namespace Ixberex
 
         public static string Get()
         {
-            var msg = "";
+            var deviceId = "";
             #if UNITY_EDITOR
-            msg = "editor_1234567890";
+            deviceId = "editor_1234567890";
             #elif UNITY_ANDROID
             try
             {
-                AndroidJavaClass aj = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-                AndroidJavaObject currentActivity = aj.GetStatic<AndroidJavaObject>("currentActivity");
+                AndroidJavaClass unityPlayerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                AndroidJavaObject currentActivity = unityPlayerClass.GetStatic<AndroidJavaObject>("currentActivity");
                 AndroidJavaObject contentResolver = currentActivity.Call<AndroidJavaObject>("getContentResolver");
                 AndroidJavaClass settingsSecure = new AndroidJavaClass("android.provider.Settings$Secure");
-                msg = settingsSecure.CallStatic<string>("getString", contentResolver, "android_id");
+                deviceId = settingsSecure.CallStatic<string>("getString", contentResolver, "android_id");
 			}
 			catch (Exception e)
 			{
 				Debug.LogError(e.Message);
 			} 
 
-            if (string.IsNullOrEmpty(msg))
+            if (string.IsNullOrEmpty(deviceId))
             {
-                msg = "android";
+                deviceId = "android";
             }
             #elif UNITY_IPHONE
             try
             {
-                msg = UnityEngine.iOS.Device.vendorIdentifier;
-                if (string.IsNullOrEmpty(msg)) {
-                    msg = UnityEngine.iOS.Device.advertisingIdentifier;
+                deviceId = UnityEngine.iOS.Device.vendorIdentifier;
+                if (string.IsNullOrEmpty(deviceId)) {
+                    deviceId = UnityEngine.iOS.Device.advertisingIdentifier;
                 }
-                if (string.IsNullOrEmpty(msg)) {
-                    msg = "ios";
+                if (string.IsNullOrEmpty(deviceId)) {
+                    deviceId = "ios";
                 }
             }
             catch (Exception e)
@@ -48,9 +48,9 @@ namespace Ixberex
                 Debug.LogException(e);
             }
             #else
-            msg = "other_12345678";
+            deviceId = "other_12345678";
             #endif
-            return msg + "_" + SystemInfo.deviceUniqueIdentifier;
+            return deviceId + "_" + SystemInfo.deviceUniqueIdentifier;
         }
     }
 
