@@ -52,19 +52,19 @@ namespace Ixberex
                     return;
                 }
 
-                int num = 1;
+                int count = 1;
                 if (args.Length > 1)
                 {
-                    num = int.Parse(args[1].ToString());
+                    count = int.Parse(args[1].ToString());
                 }
-                m_Recorder.AddCurrent(num);
+                m_Recorder.AddCurrent(count);
                 EventSystem.S.Send(CreditEventID.OnCreditTaskChecked, m_Recorder);
             }
         }
 
-        public void RegisterHandler(CreditTaskRecorder r)
+        public void RegisterHandler(CreditTaskRecorder recorder)
         {
-            m_Recorder = r;
+            m_Recorder = recorder;
             RegisterEvent();
         }
 
