@@ -43,8 +43,7 @@ namespace Ixberex
         {
             // 预留给错误类型的弹出提示
             UnityEngine.Debug.LogError(code + " - " + System.Uri.UnescapeDataString(msg));
-            CreditResponseDataCode msgType = (CreditResponseDataCode)code;
-            if (msgType == CreditResponseDataCode.CODE_CLIENT_OUTDATED)
+            if ((CreditResponseDataCode)code == CreditResponseDataCode.CODE_CLIENT_OUTDATED)
             {
                 TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.CreditCommonPopPanel, null, string.Format("{0}", System.Uri.UnescapeDataString(msg)));
             }
