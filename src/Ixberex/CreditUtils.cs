@@ -10,7 +10,7 @@ namespace Ixberex {
         }
 
         /// <summary>
-        /// Strips everything up to the first underscore, e.g. "stage3_task" gives "task".
+        /// An id containing "stage" loses everything up to the first underscore, e.g. "stage3_task" gives "task".
         /// </summary>
         public static string GetOriginMissionId(this string id) {
             if (id.Contains("stage")) id = id.Substring(id.IndexOf('_')+1); //去掉阶段性前缀
