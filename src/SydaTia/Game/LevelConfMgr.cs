@@ -28,7 +28,7 @@ namespace SydaTia.Game
         public IEnumerator ReadAll(Action onLoadFinish)
         {
             m_IsLoading = true;
-            LevelReadsThreadWork readWork = new LevelReadsThreadWork(0,5498);
+            LevelReadsThreadWork readWork = new LevelReadsThreadWork(0,Define.MAX_LEVEL_COUNT);
             readWork.Start();
             while (!readWork.isDone)
             {

@@ -40,7 +40,7 @@ namespace SydaTia.Game
             if (!TMonoSingleton<WordMgr>.S.GetPackAndLevel(GameData.data.maxLevel + 1, out PackInfo packInfo,
                 out LevelData levelData))
             {
-                if (GameData.data.maxLevel < 5498)
+                if (GameData.data.maxLevel < Define.MAX_LEVEL_COUNT)
                 {
                     if (m_Loading)
                     {

@@ -20,7 +20,7 @@ namespace SydaTia.Game
         {
             this.isDone = false;
             m_ReadCounter = start;
-            m_ReadEndCount = end > 5498 ? 5498 : end;
+            m_ReadEndCount = end > Define.MAX_LEVEL_COUNT ? Define.MAX_LEVEL_COUNT : end;
         }
 
         /// <summary>

@@ -89,7 +89,7 @@ namespace SydaTia.Game
             }
             else
             {
-                if (DataClassHandler<GameData>.data.maxLevel >= 5498)
+                if (DataClassHandler<GameData>.data.maxLevel >= Define.MAX_LEVEL_COUNT)
                 {
                     m_TxtLevel.text = "恭喜您已通关";
                     m_BtnPlay.gameObject.SetActive(false);
