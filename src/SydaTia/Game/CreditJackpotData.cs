@@ -323,7 +323,7 @@ namespace SydaTia.Game
         
         public void AddPhoneChips(double count)
         {
-            if (m_TotalPhoneChip + count >= 9.8)
+            if (m_TotalPhoneChip + count >= CreditDefine.DRAW_PHONE_PIECE_MAX_NUM)
             {
                 Log.e("手机碎片已经是最大可领取值了，不可再添加");
                 return;
@@ -340,7 +340,7 @@ namespace SydaTia.Game
         }
         public void AddSuperPhoneChips(double count)
         {
-            if (m_TotalPhoneChip + count >= 9.8)
+            if (m_TotalPhoneChip + count >= CreditDefine.DRAW_PHONE_PIECE_MAX_NUM)
             {
                 Log.e("手机碎片已经是最大可领取值了，不可再添加");
                 return;
