@@ -28,11 +28,11 @@ namespace SydaTia.Game
 			base.OnPanelOpen(args);
 			this.OpenDependPanel<EngineUI>(EngineUI.MaskPanel);
 			TSingleton<Ixberex.EventSystem>.S.Send<SDKEventID>(SDKEventID.OnMixViewViewClicked);
-			m_TxtMainValue.text = $"+{3}";
+			m_TxtMainValue.text = $"+{Define.SUPPLY_STAMINA_COUNT}";
 
 			// The cap is 10 per day, so the remaining count is 10 minus the number used. For
 			// example, 3 used shows 7/10.
-			m_TxtCount.text = $"剩余次数{10 - DataClassHandler<GameData>.data.staminaData.staminaSupplyCount}/{10}";
+			m_TxtCount.text = $"剩余次数{Define.SUPPLY_STAMINA_LIMIT - DataClassHandler<GameData>.data.staminaData.staminaSupplyCount}/{Define.SUPPLY_STAMINA_LIMIT}";
 		}
 		
 		protected override void OnClose()
@@ -48,7 +48,7 @@ namespace SydaTia.Game
 		private void OnClickGet()
 		{
 			// The cap is checked again on click; at 10 or more no ad is played.
-			if (DataClassHandler<GameData>.data.staminaData.staminaSupplyCount < 10)
+			if (DataClassHandler<GameData>.data.staminaData.staminaSupplyCount < Define.SUPPLY_STAMINA_LIMIT)
 			{
 				CustomExtensions.PlayAd("SupplyStamina", OnAdFinishSuccess, "Reward0", "MainReward");
 			}
@@ -61,7 +61,7 @@ namespace SydaTia.Game
 		private void OnAdFinishSuccess(bool isClick)
 		{
 			// Grants the same 3 shown on open. The used count goes up only after the ad succeeds.
-			TSingleton<StaminaMgr>.S.AddStamina(3);
+			TSingleton<StaminaMgr>.S.AddStamina(Define.SUPPLY_STAMINA_COUNT);
 			DataClassHandler<GameData>.data.staminaData.AddSupplyCount();
 			OnClickClose();
 		}
