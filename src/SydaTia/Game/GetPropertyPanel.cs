@@ -83,10 +83,10 @@ namespace SydaTia.Game
         {
             base.OnPanelOpen(args);
 
-            OpenDependPanel<EngineUI>((int)EngineUI.MaskPanel);
-            RegisterEvent<CreditEventID>((int)CreditEventID.OnOfflineBack, OnOfflineBack);
-            RegisterEvent<CreditEventID>((int)CreditEventID.OnCreditPtUpdate, UpdateFormula);
-            RegisterEvent<SDKEventID>((int)SDKEventID.OnMixViewViewClicked, OnClick);
+            OpenDependPanel<EngineUI>(EngineUI.MaskPanel);
+            RegisterEvent<CreditEventID>(CreditEventID.OnOfflineBack, OnOfflineBack);
+            RegisterEvent<CreditEventID>(CreditEventID.OnCreditPtUpdate, UpdateFormula);
+            RegisterEvent<SDKEventID>(SDKEventID.OnMixViewViewClicked, OnClick);
 
             string type = args[0].ToString();
             PropertyType propertyType = type.GetStringEnum<PropertyType>();
@@ -185,7 +185,7 @@ namespace SydaTia.Game
                 m_CloseTimer = -1;
             }
 
-            TSingleton<EventSystem>.S.Send((int)CreditEventID.OnCreditGetPropClosed);
+            TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditGetPropClosed);
             TSingleton<GetPropertyMgr>.S.SetUnDoubleState(false);
         }
 

@@ -20,7 +20,7 @@ namespace SydaTia.Game
 
         protected override void OnPanelOpen(params object[] args) {
             base.OnPanelOpen(args);
-            OpenDependPanel<EngineUI>((int)EngineUI.MaskPanel);
+            OpenDependPanel<EngineUI>(EngineUI.MaskPanel);
             DealWithArgs(args);
         }
 
@@ -36,7 +36,7 @@ namespace SydaTia.Game
         protected override void OnClose() {
             base.OnClose();
 
-            TSingleton<EventSystem>.S.Send((int)EventID.OnGuidePropertyComplete);
+            TSingleton<EventSystem>.S.Send(EventID.OnGuidePropertyComplete);
         }
 
         protected override void OnPanelHideComplete()
