@@ -89,8 +89,7 @@ namespace SydaTia.Game
             RegisterEvent<SDKEventID>(SDKEventID.OnMixViewViewClicked, OnClick);
 
             string type = args[0].ToString();
-            PropertyType propertyType = type.GetStringEnum<PropertyType>();
-            m_Type = propertyType;
+            m_Type = type.GetStringEnum<PropertyType>();
             if (IsGasTaken() && TSingleton<CreditRemoteConfMgr>.S.coinCtrHandler.ctrUpDuration > 0 && count % TSingleton<CreditRemoteConfMgr>.S.coinCtrHandler.ctrUpDuration == TSingleton<CreditRemoteConfMgr>.S.coinCtrHandler.ctrUpStart) {
                 m_CuurrentView = m_AdViewFake;
                 int y = Mathf.Abs((int)m_AdViewFake.GetComponent<RectTransform>().anchoredPosition.y);

@@ -28,8 +28,7 @@ namespace SydaTia.Game
             if (args != null && args.Length > 1) {
                 m_ImgIcon.sprite = FindSprite(args[0].ToString());
                 m_ImgIcon.SetNativeSize();
-                string str = BigIntToShortHelper.BigToShortString(new BigInteger(args[1].ToString()));
-                m_TxtMainValue.text = string.Format("获得{0}金币!", str);
+                m_TxtMainValue.text = string.Format("获得{0}金币!", BigIntToShortHelper.BigToShortString(new BigInteger(args[1].ToString())));
             }
         }
 
