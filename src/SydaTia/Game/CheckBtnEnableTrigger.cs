@@ -25,16 +25,16 @@ namespace SydaTia.Game
         {
             m_Listener = l;
             m_IsBtnEnable = false;
-            TSingleton<EventSystem>.S.Register<EventID>(EventID.UnLockPicBtn, OnTriggerStart);
+            TSingleton<EventSystem>.S.Register<EventID>(EventID.UnLockPicBtn, OnEventListener);
         }
 
         public void Stop()
         {
-            TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.UnLockPicBtn, OnTriggerStart);
+            TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.UnLockPicBtn, OnEventListener);
             m_Listener = null;
         }
 
-        void OnTriggerStart(int key, params object[] param)
+        void OnEventListener(int key, params object[] param)
         {
             if (m_Listener == null)
             {
