@@ -12,7 +12,7 @@ namespace SydaTia.Game
         {
             // The default button sound is registered before LoadSync runs, so that load can
             // include it.
-            HolderCommondAudio();
+            HoldCommonAudio();
 
             TSingleton<ResHolder>.S.loader.LoadSync();
         }
@@ -20,7 +20,7 @@ namespace SydaTia.Game
         /// <summary>
         /// 持有默认的音效资源
         /// </summary>
-        private void HolderCommondAudio()
+        private void HoldCommonAudio()
         {
             TSingleton<ResHolder>.S.AddRes(TDCreditConstTable.GetKeyStr("SOUND_DEFAULT_BUTTON"));
         }

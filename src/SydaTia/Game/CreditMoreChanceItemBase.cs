@@ -56,14 +56,14 @@ namespace SydaTia.Game
         {
             m_Panel = panel;
             M_JPdata = DataClassHandler<CreditJackpotData>.data.GetCreditJPTaskDatas()[taskid];//初始化时的参数
-            RegisterInterstEvent();
+            RegisterInterestEvent();
             UpdateUI();
         }
 
         /// <summary>
         /// 注册事件
         /// </summary>
-        private void RegisterInterstEvent()
+        private void RegisterInterestEvent()
         {
             m_Panel.RegisterEvent(CreditEventID.OnJackPotActDone, OnJackpotActDone);
             m_Panel.RegisterEvent(CreditEventID.OnCreditTaskTrigger, OnCreditTaskTrigger);

@@ -47,7 +47,7 @@ namespace SydaTia.Game
         private Dictionary<int, string> m_BtnWords;
         public static int count = 0;
 
-        AdMixViewView m_CuurrentView;
+        AdMixViewView m_CurrentView;
         protected override void OnUIInit()
         {
             base.OnUIInit();
@@ -91,11 +91,11 @@ namespace SydaTia.Game
             string type = args[0].ToString();
             m_Type = type.GetStringEnum<PropertyType>();
             if (IsGasTaken() && TSingleton<CreditRemoteConfMgr>.S.coinCtrHandler.ctrUpDuration > 0 && count % TSingleton<CreditRemoteConfMgr>.S.coinCtrHandler.ctrUpDuration == TSingleton<CreditRemoteConfMgr>.S.coinCtrHandler.ctrUpStart) {
-                m_CuurrentView = m_AdViewFake;
+                m_CurrentView = m_AdViewFake;
                 int y = Mathf.Abs((int)m_AdViewFake.GetComponent<RectTransform>().anchoredPosition.y);
                 m_AdViewFake.ShowAd(0, y, TaurusXAdSdk.Api.AdPosition.Top);
             } else {
-                m_CuurrentView = m_AdView;
+                m_CurrentView = m_AdView;
                 int y = Mathf.Abs((int)m_AdView.GetComponent<RectTransform>().anchoredPosition.y);
                 m_AdView.ShowAd(0, y, TaurusXAdSdk.Api.AdPosition.Top);
             }
@@ -198,17 +198,17 @@ namespace SydaTia.Game
         void OnClickClose()
         {
             HideSelfWithAnim();
-            if (m_CuurrentView != null) {
-                m_CuurrentView.HideAd();
-                if (m_CuurrentView == m_AdViewFake) return;
+            if (m_CurrentView != null) {
+                m_CurrentView.HideAd();
+                if (m_CurrentView == m_AdViewFake) return;
             }
             TSingleton<GetPropertyMgr>.S.ShowFullscreenViewAd();
         }
 
         void OnClickDouble()
         {
-            if (m_CuurrentView != null) {
-                m_CuurrentView.HideAd();
+            if (m_CurrentView != null) {
+                m_CurrentView.HideAd();
             }
 
             if (m_Type == PropertyType.IphonePiece || m_Type == PropertyType.IphoneSuperPiece || m_Type == PropertyType.CoinBagPiece
@@ -320,8 +320,8 @@ namespace SydaTia.Game
         }
 
         void HideMixAds() {
-            if (m_CuurrentView != null) {
-                m_CuurrentView.HideAd();
+            if (m_CurrentView != null) {
+                m_CurrentView.HideAd();
             }
             if (m_AdView != null) {
                 m_AdView.HideAd();

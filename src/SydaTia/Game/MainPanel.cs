@@ -40,7 +40,7 @@ namespace SydaTia.Game
         
         private int m_CurrentBuyLvl = 1;
 
-        private int m_CancleID = -1;
+        private int m_CancelID = -1;
 
         protected override void OnUIInit()
         {
