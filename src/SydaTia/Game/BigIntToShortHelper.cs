@@ -19,15 +19,15 @@ namespace SydaTia.Game
         public static string BigToShortString(BigInteger num, string seq = "",ShortType showtype = ShortType.ShortLine)
         {
 
-            if (num > m_M)
+            if (num > m_Decillion)
             {
                 if (showtype == ShortType.ShortLine)
                 {
-                    return GetString(num, m_M, "G", seq);
+                    return GetString(num, m_Decillion, "G", seq);
                 }
                 else
                 {
-                    return GetString(num, m_M, "GG", seq);
+                    return GetString(num, m_Decillion, "GG", seq);
                 }
             }
             else if (num > m_Nonillion)
@@ -151,10 +151,10 @@ namespace SydaTia.Game
         /// Keeps one decimal digit and truncates rather than rounds. For example, 12345 with index
         /// 1000 gives 12, then 345 / 100 = 3, so the result is "12.3K"; 12999 gives "12.9K".
         /// </summary>
-        private static string GetString(BigInteger num, BigInteger index, string sympol, string seg = "\n")
+        private static string GetString(BigInteger num, BigInteger index, string symbol, string separator = "\n")
         {
 
-            return $"{num / index}.{int.Parse((((num % index) / (index / 10))).ToString())}{seg}{sympol}";
+            return $"{num / index}.{int.Parse((((num % index) / (index / 10))).ToString())}{separator}{symbol}";
         }
 
 
@@ -172,9 +172,9 @@ namespace SydaTia.Game
         }
 
         /// <summary>
-        /// m_M is a thousand times m_Nonillion; each unit below is a thousand times the next one.
+        /// m_Decillion is a thousand times m_Nonillion; each unit below is a thousand times the next one.
         /// </summary>
-        private static BigInteger m_M = new BigInteger("1000000000000000000000000000000000");
+        private static BigInteger m_Decillion = new BigInteger("1000000000000000000000000000000000");
         private static BigInteger m_Nonillion = new BigInteger("1000000000000000000000000000000");
         private static BigInteger m_Octillion = new BigInteger("1000000000000000000000000000");
         private static BigInteger m_Septillion = new BigInteger("1000000000000000000000000");
