@@ -176,11 +176,11 @@ namespace SydaTia.Game
 				var nowTime = CustomExtensions.GetTimeStamp();
 				if (!string.IsNullOrEmpty(nowTime))
 				{
-					var nowTimeLong = long.Parse(nowTime);
-					long.TryParse(timeString, out nowTimeLong);
-					var tarTime = startTime.AddMilliseconds(nowTimeLong);
+					var lastPlayMillis = long.Parse(nowTime);
+					long.TryParse(timeString, out lastPlayMillis);
+					var lastPlayDate = startTime.AddMilliseconds(lastPlayMillis);
 					
-					var lastSkipSec = (int)((System.DateTime.Now - tarTime).TotalSeconds);
+					var lastSkipSec = (int)((System.DateTime.Now - lastPlayDate).TotalSeconds);
 					Log.i(lastSkipSec);
 					// Gaps over 120 seconds are acted on only for a resume, not at startup.
 					if (lastSkipSec > 60 * 2)
