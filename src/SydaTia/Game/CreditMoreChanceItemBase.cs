@@ -33,7 +33,7 @@ namespace SydaTia.Game
             {
                 if (CustomExtensions.IsAdReady("Reward0"))
                 {
-                    CustomExtensions.PlayAd("ActDaily", bo =>
+                    CustomExtensions.PlayAd("ActDaily", isClick =>
                     {
 				        TSingleton<EventSystem>.S.Send(CreditEventID.OnCreditTaskTrigger, CreditTaskType.CheckActAdShow);//就任务1，点击按钮出现广告，先检测有没有广告在看，再看视频
                         M_JPdata.RequestReward();

@@ -43,8 +43,8 @@ namespace SydaTia.Game
 			int multNum = decTemp[1].Length;
 			multNum = System.Convert.ToInt32(System.Math.Pow(10, multNum));
 
-			int fzuNum = System.Convert.ToInt32(inNum * multNum);
-			int temp1 = System.Math.Abs(fzuNum);
+			int numerator = System.Convert.ToInt32(inNum * multNum);
+			int temp1 = System.Math.Abs(numerator);
 			int temp2 = multNum;
 
 			// Greatest common divisor by repeated subtraction, starting from |numerator| and the
@@ -62,10 +62,10 @@ namespace SydaTia.Game
 			}
 
 			//最大公约数就是temp1或者temp2
-			fzuNum /= temp1;
+			numerator /= temp1;
 			multNum /= temp1;
 
-			return new string[] { fzuNum.ToString(), multNum.ToString() };
+			return new string[] { numerator.ToString(), multNum.ToString() };
 		}
 	}
 }

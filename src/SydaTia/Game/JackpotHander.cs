@@ -14,7 +14,7 @@ namespace SydaTia.Game
 
         public bool m_CanContiune = false;
 
-        private int m_CancelCount = -1;
+        private int m_CountdownTimer = -1;
 
         protected virtual void RegisterEvent()
         {
@@ -37,12 +37,12 @@ namespace SydaTia.Game
             // enum or as its name.
             if (args[0].ToString() != m_Recorder.GetTaskType().ToString())
                 return;
-            int num = 1;
+            int amount = 1;
             // An optional second argument is the amount to add. It must parse as an int, or
             // int.Parse throws.
             if (args.Length > 1)
             {
-                num = int.Parse(args[1].ToString());
+                amount = int.Parse(args[1].ToString());
             }
             // Ad-watch tasks only count while no cooldown is running. Events that arrive during
             // the cooldown are dropped, not queued.
@@ -50,11 +50,11 @@ namespace SydaTia.Game
             {
                 if (m_CanContiune)
                 {
-                    (m_Recorder as CreditJPADTaskData).AddCurrent(num);
+                    (m_Recorder as CreditJPADTaskData).AddCurrent(amount);
                 }
                 return;
             }
-            m_Recorder.AddCurrent(num);
+            m_Recorder.AddCurrent(amount);
         }
 
         public void RegisterHandler(CreditJPTaskData r)
@@ -78,11 +78,11 @@ namespace SydaTia.Game
         public void DORunTime()
         {
             m_CanContiune = false;
-            if (m_CancelCount >= 0)
+            if (m_CountdownTimer >= 0)
             {
-                TMonoSingleton<Timer>.S.Cancel(m_CancelCount);
+                TMonoSingleton<Timer>.S.Cancel(m_CountdownTimer);
             }
-            m_CancelCount = TMonoSingleton<Timer>.S.Post2Scale((v) =>
+            m_CountdownTimer = TMonoSingleton<Timer>.S.Post2Scale((v) =>
             {
                 // Seconds left. With v at 120, m_Count is 180.
                 m_Count = 300 - v;
