@@ -132,8 +132,8 @@ namespace SydaTia.Game
                     m_TxtMainValue.text = m_MainWords.ContainsKey((int)m_Type) ? string.Format(m_MainWords[(int)m_Type], m_RewardDouble.ToString()) : m_RewardDouble.ToString();
                 } else {
                     m_Reward = new BigInteger(args[1].ToString());
-                    string str = BigIntToShortHelper.BigToShortString(m_Reward);
-                    m_TxtMainValue.text = m_MainWords.ContainsKey((int)m_Type) ? string.Format(m_MainWords[(int)m_Type], str) : str;
+                    string rewardText = BigIntToShortHelper.BigToShortString(m_Reward);
+                    m_TxtMainValue.text = m_MainWords.ContainsKey((int)m_Type) ? string.Format(m_MainWords[(int)m_Type], rewardText) : rewardText;
                 }
                 if (m_BtnWords.ContainsKey((int)m_Type))//更新完文本后默认大小会变化
                     m_TxtBtnWord.text = m_BtnWords[(int)m_Type];
