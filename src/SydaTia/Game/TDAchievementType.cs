@@ -25,15 +25,15 @@ namespace SydaTia.Game
 			get { return m_Process; }
 		}
 		/// <summary>
-		/// filedIndex maps each column position in the row to a field number; numbers with no case
+		/// fieldIndex maps each column position in the row to a field number; numbers with no case
 		/// are skipped.
 		/// </summary>
-		public void ReadRow(DataStreamReader dataR, int[] filedIndex)
+		public void ReadRow(DataStreamReader dataR, int[] fieldIndex)
 		{
 			int curField = 0;
 			while((curField = dataR.MoreFieldOnRow()) != -1)
 			{
-				switch(filedIndex[curField])
+				switch(fieldIndex[curField])
 				{
 					case 0:
 						m_Id = (EInt)dataR.ReadInt();

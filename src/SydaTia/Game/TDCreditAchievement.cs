@@ -31,12 +31,12 @@ namespace SydaTia.Game
         public int difficulty { get { return m_Difficulty; } }
         public int ptNum { get { return m_PtNum; } }
 
-	    public void ReadRow(DataStreamReader dataR, int[] filedIndex)
+	    public void ReadRow(DataStreamReader dataR, int[] fieldIndex)
 	    {
             int curField = -1;
             while ((curField = dataR.MoreFieldOnRow()) != -1)
             {                
-                switch (filedIndex[curField])
+                switch (fieldIndex[curField])
                 {                    
                     case 0:
                         m_Id = dataR.ReadInt();

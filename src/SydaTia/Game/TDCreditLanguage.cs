@@ -23,10 +23,10 @@ namespace SydaTia.Game
 
 
 		//解析成员		
-		public void ReadRow(DataStreamReader dataR, int[] filedIndex){
+		public void ReadRow(DataStreamReader dataR, int[] fieldIndex){
 			int field = 0;
 			while( ( field = dataR.MoreFieldOnRow()) != -1 ){
-				switch(filedIndex[field]){
+				switch(fieldIndex[field]){
 				case 0:
 					m_Id = dataR.ReadString();
 					break;

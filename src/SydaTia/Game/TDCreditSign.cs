@@ -46,18 +46,18 @@ namespace SydaTia.Game
 			get { return m_ServerID; }
 		}
 
-		public void ReadRow(DataStreamReader dataR, int[] filedIndex)
+		public void ReadRow(DataStreamReader dataR, int[] fieldIndex)
 		{
 			while (true)
 			{
-				int fieldIndex = dataR.MoreFieldOnRow();
-				if (fieldIndex == -1)
+				int curField = dataR.MoreFieldOnRow();
+				if (curField == -1)
 				{
 					break;
 				}
 				else
 				{
-					switch (filedIndex[fieldIndex])
+					switch (fieldIndex[curField])
 					{
 						case 0: m_Id = (EInt)dataR.ReadInt(); break;
 						case 1: m_CoinsCount = (EInt)dataR.ReadInt(); break;

@@ -46,12 +46,12 @@ namespace SydaTia.Game
 		/// A column missing from the row leaves its field at the default: 0 for numbers, null for
 		/// strings.
 		/// </summary>
-		public void ReadRow(DataStreamReader dataR, int[] filedIndex)
+		public void ReadRow(DataStreamReader dataR, int[] fieldIndex)
 		{
 			int curField = 0;
 			while((curField = dataR.MoreFieldOnRow()) != -1)
 			{
-				switch(filedIndex[curField])
+				switch(fieldIndex[curField])
 				{
 					case 0:
 						m_Id = (EInt)dataR.ReadInt();
