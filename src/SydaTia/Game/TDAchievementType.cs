@@ -36,7 +36,7 @@ namespace SydaTia.Game
 				switch(fieldIndex[curField])
 				{
 					case 0:
-						m_Id = (EInt)dataR.ReadInt();
+						m_Id = dataR.ReadInt();
 						break;
 					case 1:
 						m_Process = dataR.ReadString();

@@ -11,7 +11,7 @@ namespace SydaTia.Game
 		private EInt m_Id  = 0;
 		public int id{
 			get{
-				return (int)m_Id;
+				return m_Id;
 			}
 		}
 		private string m_Key;

@@ -12,7 +12,7 @@ namespace SydaTia.Game
 		private EInt m_Id  = 0;
 		public int id{
 			get{
-				return (int)m_Id;
+				return m_Id;
 			}
 		}
 		private string m_Tips;
@@ -36,19 +36,19 @@ namespace SydaTia.Game
 		private EInt m_Amount  = 0;
 		public int amount{
 			get{
-				return (int)m_Amount;
+				return m_Amount;
 			}
 		}
 		private EInt m_Weight  = 0;
 		public int weight{
 			get{
-				return (int)m_Weight;
+				return m_Weight;
 			}
 		}
 		private EInt m_LimitCount  = 0;
 		public int limitCount{
 			get{
-				return (int)m_LimitCount;
+				return m_LimitCount;
 			}
 		}
 

@@ -11,7 +11,7 @@ namespace SydaTia.Game
 		private EInt m_Id  = 0;
 		public int id{
 			get{
-				return (int)m_Id;
+				return m_Id;
 			}
 		}
 		private string m_ServerId;
@@ -35,19 +35,19 @@ namespace SydaTia.Game
 		private EInt m_LimitType  = 0;
 		public int limitType{
 			get{
-				return (int)m_LimitType;
+				return m_LimitType;
 			}
 		}
 		private EInt m_LimitValue  = 0;
 		public int limitValue{
 			get{
-				return (int)m_LimitValue;
+				return m_LimitValue;
 			}
 		}
 		private EInt m_NeedNew  = 0;
 		public int needNew{
 			get{
-				return (int)m_NeedNew;
+				return m_NeedNew;
 			}
 		}
 		private string m_QuestGoal;
@@ -59,13 +59,13 @@ namespace SydaTia.Game
 		private EInt m_CanDouble  = 0;
 		public int canDouble{
 			get{
-				return (int)m_CanDouble;
+				return m_CanDouble;
 			}
 		}
 		private EInt m_PtNum  = 0;
 		public int ptNum{
 			get{
-				return (int)m_PtNum;
+				return m_PtNum;
 			}
 		}
 		private string m_Handler;

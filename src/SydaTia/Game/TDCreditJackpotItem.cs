@@ -26,7 +26,7 @@ namespace SydaTia.Game
 		private EInt m_Id  = 0;
 		public int id{
 			get{
-				return (int)m_Id;
+				return m_Id;
 			}
 		}
 		private string m_PortId;
@@ -56,25 +56,25 @@ namespace SydaTia.Game
 		private EFloat m_Amount  = 0f;
 		public float amount{
 			get{
-				return (float)m_Amount;
+				return m_Amount;
 			}
 		}
 		private EInt m_CanDouble  = 0;
 		public int canDouble{
 			get{
-				return (int)m_CanDouble;
+				return m_CanDouble;
 			}
 		}
 		private EInt m_Weight  = 0;
 		public int weight{
 			get{
-				return (int)m_Weight;
+				return m_Weight;
 			}
 		}
 		private EFloat m_MaxAmount  = 0f;
 		public float maxAmount{
 			get{
-				return (float)m_MaxAmount;
+				return m_MaxAmount;
 			}
 		}
 		private string m_ShotTime;

@@ -15,7 +15,7 @@ namespace SydaTia.Game
 		{
 		}
 
-		private EInt m_Id = (EInt)0;
+		private EInt m_Id = 0;
 
 		/// <summary>
 		/// Notification_local
@@ -23,7 +23,7 @@ namespace SydaTia.Game
 		/// </summary>
 		public int id
 		{
-			get { return (int)m_Id; }
+			get { return m_Id; }
 		}
 
 		private string m_Title;
@@ -59,7 +59,7 @@ namespace SydaTia.Game
 				{
 					switch (fieldIndex[curField])
 					{
-						case 0: m_Id = (EInt)dataR.ReadInt(); break;
+						case 0: m_Id = dataR.ReadInt(); break;
 						case 1: m_Title = dataR.ReadString(); break;
 						case 2: m_Msg = dataR.ReadString(); break;
 					default: break;

@@ -15,7 +15,7 @@ namespace SydaTia.Game
 		{
 		}
 
-		private EInt m_Id = (EInt)0;
+		private EInt m_Id = 0;
 
 		/// <summary>
 		/// 签到
@@ -23,17 +23,17 @@ namespace SydaTia.Game
 		/// </summary>
 		public int id
 		{
-			get { return (int)m_Id; }
+			get { return m_Id; }
 		}
 
-		private EInt m_CoinsCount = (EInt)0;
+		private EInt m_CoinsCount = 0;
 
 		/// <summary>
 		/// 积分数量=coinsCount/100
 		/// </summary>
 		public int coinsCount
 		{
-			get { return (int)m_CoinsCount; }
+			get { return m_CoinsCount; }
 		}
 
 		private string m_ServerID;
@@ -59,8 +59,8 @@ namespace SydaTia.Game
 				{
 					switch (fieldIndex[curField])
 					{
-						case 0: m_Id = (EInt)dataR.ReadInt(); break;
-						case 1: m_CoinsCount = (EInt)dataR.ReadInt(); break;
+						case 0: m_Id = dataR.ReadInt(); break;
+						case 1: m_CoinsCount = dataR.ReadInt(); break;
 						case 2: m_ServerID = dataR.ReadString(); break;
 					default: break;
 					}

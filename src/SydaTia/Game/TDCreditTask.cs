@@ -15,7 +15,7 @@ namespace SydaTia.Game
 		{
 		}
 
-		private EInt m_Id = (EInt)0;
+		private EInt m_Id = 0;
 
 		/// <summary>
 		/// 任务
@@ -23,7 +23,7 @@ namespace SydaTia.Game
 		/// </summary>
 		public int id
 		{
-			get { return (int)m_Id; }
+			get { return m_Id; }
 		}
 
 		private string m_ServerId;
@@ -66,14 +66,14 @@ namespace SydaTia.Game
 			get { return m_Handler; }
 		}
 
-		private EInt m_NeedNew = (EInt)0;
+		private EInt m_NeedNew = 0;
 
 		/// <summary>
 		/// 是否显示new标志
 		/// </summary>
 		public int needNew
 		{
-			get { return (int)m_NeedNew; }
+			get { return m_NeedNew; }
 		}
 
 		private string m_QuestGoal;
@@ -86,24 +86,24 @@ namespace SydaTia.Game
 			get { return m_QuestGoal; }
 		}
 
-		private EInt m_CanDouble = (EInt)0;
+		private EInt m_CanDouble = 0;
 
 		/// <summary>
 		/// can_double
 		/// </summary>
 		public int canDouble
 		{
-			get { return (int)m_CanDouble; }
+			get { return m_CanDouble; }
 		}
 
-		private EInt m_PtNum = (EInt)0;
+		private EInt m_PtNum = 0;
 
 		/// <summary>
 		/// 积分数量
 		/// </summary>
 		public int ptNum
 		{
-			get { return (int)m_PtNum; }
+			get { return m_PtNum; }
 		}
 
 		public void ReadRow(DataStreamReader dataR, int[] fieldIndex)
@@ -119,15 +119,15 @@ namespace SydaTia.Game
 				{
 					switch (fieldIndex[curField])
 					{
-						case 0: m_Id = (EInt)dataR.ReadInt(); break;
+						case 0: m_Id = dataR.ReadInt(); break;
 						case 1: m_ServerId = dataR.ReadString(); break;
 						case 2: m_Title = dataR.ReadString(); break;
 						case 3: m_Des = dataR.ReadString(); break;
 						case 4: m_Handler = dataR.ReadString(); break;
-						case 5: m_NeedNew = (EInt)dataR.ReadInt(); break;
+						case 5: m_NeedNew = dataR.ReadInt(); break;
 						case 6: m_QuestGoal = dataR.ReadString(); break;
-						case 7: m_CanDouble = (EInt)dataR.ReadInt(); break;
-						case 8: m_PtNum = (EInt)dataR.ReadInt(); break;
+						case 7: m_CanDouble = dataR.ReadInt(); break;
+						case 8: m_PtNum = dataR.ReadInt(); break;
 					default: break;
 					}
 				}

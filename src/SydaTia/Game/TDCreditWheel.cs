@@ -16,7 +16,7 @@ namespace SydaTia.Game
 		{
 		}
 
-		private EInt m_Id = (EInt)0;
+		private EInt m_Id = 0;
 
 		/// <summary>
 		/// 积分转盘
@@ -24,7 +24,7 @@ namespace SydaTia.Game
 		/// </summary>
 		public int id
 		{
-			get { return (int)m_Id; }
+			get { return m_Id; }
 		}
 
 		private string m_Tips;
@@ -67,24 +67,24 @@ namespace SydaTia.Game
 			get { return m_HandlerName; }
 		}
 
-		private EInt m_Amount = (EInt)0;
+		private EInt m_Amount = 0;
 
 		/// <summary>
 		/// 分数，次数等
 		/// </summary>
 		public int amount
 		{
-			get { return (int)m_Amount; }
+			get { return m_Amount; }
 		}
 
-		private EInt m_Weight = (EInt)0;
+		private EInt m_Weight = 0;
 
 		/// <summary>
 		/// 权重
 		/// </summary>
 		public int weight
 		{
-			get { return (int)m_Weight; }
+			get { return m_Weight; }
 		}
 
 		private string m_CheckMethod;
@@ -107,14 +107,14 @@ namespace SydaTia.Game
 			get { return m_WheelCount; }
 		}
 
-		private EInt m_RewardCount = (EInt)0;
+		private EInt m_RewardCount = 0;
 
 		/// <summary>
 		/// 积分奖励次数
 		/// </summary>
 		public int rewardCount
 		{
-			get { return (int)m_RewardCount; }
+			get { return m_RewardCount; }
 		}
 
 		public void ReadRow(DataStreamReader dataR, int[] fieldIndex)
@@ -130,16 +130,16 @@ namespace SydaTia.Game
 				{
 					switch (fieldIndex[curField])
 					{
-						case 0: m_Id = (EInt)dataR.ReadInt(); break;
+						case 0: m_Id = dataR.ReadInt(); break;
 						case 1: m_Tips = dataR.ReadString(); break;
 						case 2: m_Type = dataR.ReadString(); break;
 						case 3: m_DesIcon = dataR.ReadString(); break;
 						case 4: m_HandlerName = dataR.ReadString(); break;
-						case 5: m_Amount = (EInt)dataR.ReadInt(); break;
-						case 6: m_Weight = (EInt)dataR.ReadInt(); break;
+						case 5: m_Amount = dataR.ReadInt(); break;
+						case 6: m_Weight = dataR.ReadInt(); break;
 						case 7: m_CheckMethod = dataR.ReadString(); break;
 						case 8: m_WheelCount = dataR.ReadString(); break;
-						case 9: m_RewardCount = (EInt)dataR.ReadInt(); break;
+						case 9: m_RewardCount = dataR.ReadInt(); break;
 					default: break;
 					}
 				}

@@ -15,7 +15,7 @@ namespace SydaTia.Game
 		{
 		}
 
-		private EInt m_Id = (EInt)0;
+		private EInt m_Id = 0;
 
 		/// <summary>
 		/// 提现界面
@@ -23,7 +23,7 @@ namespace SydaTia.Game
 		/// </summary>
 		public int id
 		{
-			get { return (int)m_Id; }
+			get { return m_Id; }
 		}
 
 		private string m_Cash;
@@ -36,14 +36,14 @@ namespace SydaTia.Game
 			get { return m_Cash; }
 		}
 
-		private EInt m_NeedPt = (EInt)0;
+		private EInt m_NeedPt = 0;
 
 		/// <summary>
 		/// 积分兑换
 		/// </summary>
 		public int needPt
 		{
-			get { return (int)m_NeedPt; }
+			get { return m_NeedPt; }
 		}
 
 		public void ReadRow(DataStreamReader dataR, int[] fieldIndex)
@@ -59,9 +59,9 @@ namespace SydaTia.Game
 				{
 					switch (fieldIndex[curField])
 					{
-						case 0: m_Id = (EInt)dataR.ReadInt(); break;
+						case 0: m_Id = dataR.ReadInt(); break;
 						case 1: m_Cash = dataR.ReadString(); break;
-						case 2: m_NeedPt = (EInt)dataR.ReadInt(); break;
+						case 2: m_NeedPt = dataR.ReadInt(); break;
 					default: break;
 					}
 				}

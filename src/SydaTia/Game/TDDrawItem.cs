@@ -16,7 +16,7 @@ namespace SydaTia.Game
 		{
 		}
 
-		private EInt m_Id = (EInt)0;
+		private EInt m_Id = 0;
 
 		/// <summary>
 		/// 抽奖物品
@@ -24,7 +24,7 @@ namespace SydaTia.Game
 		/// </summary>
 		public int id
 		{
-			get { return (int)m_Id; }
+			get { return m_Id; }
 		}
 
 		private string m_Type;
@@ -47,7 +47,7 @@ namespace SydaTia.Game
 			get { return m_RwdIcon; }
 		}
 
-		private EFloat m_Amount = (EFloat)0f;
+		private EFloat m_Amount = 0f;
 
 		/// <summary>
 		/// 对应领取数值,
@@ -55,30 +55,30 @@ namespace SydaTia.Game
 		/// </summary>
 		public float amount
 		{
-			get { return (float)m_Amount; }
+			get { return m_Amount; }
 		}
 
-		private EInt m_CanDouble = (EInt)0;
+		private EInt m_CanDouble = 0;
 
 		/// <summary>
 		/// 是否支持加倍
 		/// </summary>
 		public int canDouble
 		{
-			get { return (int)m_CanDouble; }
+			get { return m_CanDouble; }
 		}
 
-		private EInt m_Weight = (EInt)0;
+		private EInt m_Weight = 0;
 
 		/// <summary>
 		/// 权重
 		/// </summary>
 		public int weight
 		{
-			get { return (int)m_Weight; }
+			get { return m_Weight; }
 		}
 
-		private EInt m_MaxDrawTime = (EInt)0;
+		private EInt m_MaxDrawTime = 0;
 
 		/// <summary>
 		/// 该项最大领取次数,
@@ -86,7 +86,7 @@ namespace SydaTia.Game
 		/// </summary>
 		public int maxDrawTime
 		{
-			get { return (int)m_MaxDrawTime; }
+			get { return m_MaxDrawTime; }
 		}
 
 		private string m_ShotTime;
@@ -113,13 +113,13 @@ namespace SydaTia.Game
 				{
 					switch (fieldIndex[curField])
 					{
-						case 0: m_Id = (EInt)dataR.ReadInt(); break;
+						case 0: m_Id = dataR.ReadInt(); break;
 						case 1: m_Type = dataR.ReadString(); break;
 						case 2: m_RwdIcon = dataR.ReadString(); break;
-						case 3: m_Amount = (EFloat)dataR.ReadFloat(); break;
-						case 4: m_CanDouble = (EInt)dataR.ReadInt(); break;
-						case 5: m_Weight = (EInt)dataR.ReadInt(); break;
-						case 6: m_MaxDrawTime = (EInt)dataR.ReadInt(); break;
+						case 3: m_Amount = dataR.ReadFloat(); break;
+						case 4: m_CanDouble = dataR.ReadInt(); break;
+						case 5: m_Weight = dataR.ReadInt(); break;
+						case 6: m_MaxDrawTime = dataR.ReadInt(); break;
 						case 7: m_ShotTime = dataR.ReadString(); break;
 					default: break;
 					}

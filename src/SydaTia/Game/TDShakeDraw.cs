@@ -54,16 +54,16 @@ namespace SydaTia.Game
 				switch(fieldIndex[curField])
 				{
 					case 0:
-						m_Id = (EInt)dataR.ReadInt();
+						m_Id = dataR.ReadInt();
 						break;
 					case 1:
 						m_Comment = dataR.ReadString();
 						break;
 					case 2:
-						m_Type = (EInt)dataR.ReadInt();
+						m_Type = dataR.ReadInt();
 						break;
 					case 3:
-						m_Reward = (EInt)dataR.ReadInt();
+						m_Reward = dataR.ReadInt();
 						break;
 					case 4:
 						m_ServerId = dataR.ReadString();
