@@ -19,7 +19,7 @@ namespace SydaTia.Game
 
 		/// <summary>
 		/// 积分兑换
-		/// Notification id
+		/// Prize id
 		/// </summary>
 		public int id
 		{

@@ -19,7 +19,7 @@ namespace SydaTia.Game
 
 		/// <summary>
 		/// 签到
-		/// Notification id
+		/// Sign-in day id
 		/// </summary>
 		public int id
 		{

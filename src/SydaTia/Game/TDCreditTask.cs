@@ -19,7 +19,7 @@ namespace SydaTia.Game
 
 		/// <summary>
 		/// 任务
-		/// Notification id
+		/// Task id
 		/// </summary>
 		public int id
 		{

@@ -20,7 +20,7 @@ namespace SydaTia.Game
 
 		/// <summary>
 		/// 积分转盘
-		/// Notification id
+		/// Wheel slot id
 		/// </summary>
 		public int id
 		{

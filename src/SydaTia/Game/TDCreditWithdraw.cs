@@ -19,7 +19,7 @@ namespace SydaTia.Game
 
 		/// <summary>
 		/// 提现界面
-		/// Notification id
+		/// Withdraw tier id
 		/// </summary>
 		public int id
 		{
