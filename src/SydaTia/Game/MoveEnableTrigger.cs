@@ -25,16 +25,16 @@ namespace SydaTia.Game
         {
             m_IsClose = false;
             m_Listener = l;
-            TSingleton<EventSystem>.S.Register<EventID>(EventID.MoveTowerGuide, OnEventListerner);
+            TSingleton<EventSystem>.S.Register<EventID>(EventID.MoveTowerGuide, OnEventListener);
         }
 
         public void Stop()
         {
             m_Listener = null;
-            TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.MoveTowerGuide, OnEventListerner);
+            TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.MoveTowerGuide, OnEventListener);
         }
 
-        private void OnEventListerner(int key, params object[] args)
+        private void OnEventListener(int key, params object[] args)
         {
             if (m_Listener == null)
             {

@@ -21,19 +21,19 @@ namespace SydaTia.Game
         public void Start(Action<bool, ITrigger> l)
         {
             m_Listener = l;
-            TSingleton<EventSystem>.S.Register<EventID>(EventID.TaskStateChanged, OnEventListerner);
+            TSingleton<EventSystem>.S.Register<EventID>(EventID.TaskStateChanged, OnEventListener);
             // Runs the check once with key 0 so the listener hears the current state before any
             // event arrives.
-            OnEventListerner(0);
+            OnEventListener(0);
         }
 
         public void Stop()
         {
             m_Listener = null;
-            TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.TaskStateChanged, OnEventListerner);
+            TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.TaskStateChanged, OnEventListener);
         }
 
-        private void OnEventListerner(int key, params object[] args)
+        private void OnEventListener(int key, params object[] args)
         {
             if (m_Listener == null)
             {

@@ -24,16 +24,16 @@ namespace SydaTia.Game
         public void Start(Action<bool, ITrigger> l)
         {
             m_Listener = l;
-            TSingleton<EventSystem>.S.Register<EventID>(EventID.OnTaskAdd, OnEventListerner);
+            TSingleton<EventSystem>.S.Register<EventID>(EventID.OnTaskAdd, OnEventListener);
         }
 
         public void Stop()
         {
             m_Listener = null;
-            TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.OnTaskAdd, OnEventListerner);
+            TSingleton<EventSystem>.S.UnRegister<EventID>(EventID.OnTaskAdd, OnEventListener);
         }
 
-        private void OnEventListerner(int key, params object[] args)
+        private void OnEventListener(int key, params object[] args)
         {
             if (m_Listener == null)
             {
