@@ -207,8 +207,8 @@ namespace SydaTia.Game
 
         void OnCloseTick(int count)
         {
-            int duration = Mathf.Max(0, m_CloseDuration - count);
-            if (duration <= 0)
+            int remain = Mathf.Max(0, m_CloseDuration - count);
+            if (remain <= 0)
             {
                 m_TxtClose.text = "X";
                 m_BtnClose.interactable = true;
@@ -217,7 +217,7 @@ namespace SydaTia.Game
             }
             else
             {
-                m_TxtClose.text = duration.ToString();
+                m_TxtClose.text = remain.ToString();
             }
         }
 
