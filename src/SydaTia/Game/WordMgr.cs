@@ -180,7 +180,7 @@ namespace SydaTia.Game
         public int GetHintCost()
         {
             // Used when the server has no "item_tip" mission info.
-            int cost = 600;
+            int cost = Define.HINT_ITEM_COST;
 
             if (TSingleton<CreditTaskMgr>.S.GetServerMissionInfo("item_tip") != null)
             {
