@@ -19,7 +19,7 @@ namespace SydaTia.Game
 		public static Dictionary<string, TDCreditJPTask> dictServerJPTask => m_DictServerJPTask;
 
 		/// <summary>
-		/// 初始化成就
+		/// 初始化奖池任务
 		/// </summary>
 		public static void InitAchievementServerDict ()
 		{
