@@ -64,7 +64,7 @@ namespace Ixberex
 		{
 		}
 
-		protected virtual void BeforDestroy()
+		protected virtual void BeforeDestroy()
 		{
 		}
 
@@ -149,7 +149,7 @@ namespace Ixberex
 				TSingleton<EventSystem>.S.UnRegister(m_Events[i].Key, m_Events[i].Value);
 			}
 			m_Events.Clear();
-			BeforDestroy();
+			BeforeDestroy();
 			gameObject.SetActive(false);
 			Destroy(gameObject);
 		}

@@ -18,11 +18,11 @@ namespace Ixberex
 
 		protected override void OnComAwake()
 		{
-			InitExechuteContainer();
+			InitExecuteContainer();
 			actor.StartCoroutine(ExecuteNodes());
 		}
 
-		protected virtual void InitExechuteContainer()
+		protected virtual void InitExecuteContainer()
 		{
 		}
 

@@ -12,7 +12,7 @@ namespace Ixberex
 			// 广告SDK在SDKMgr.Init时初始化, 之后各广告位即可展示, 没有要预加载的广告数据.
 		}
 
-		public void ShowSpalshAD(string placement)
+		public void ShowSplashAD(string placement)
 		{
 			UIDataModule.RegisterStaticPanel();
 			TMonoSingleton<UIMgr>.S.OpenPanel(UIID.SplashPanel);

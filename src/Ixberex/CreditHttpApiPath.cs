@@ -84,7 +84,7 @@ namespace Ixberex
 		public const string GET_ACTIVITY_USER_RECORDS = "/activity/api/v1/get_user_records";
 
 		// 领取现金
-		public const string DRAW_ACITIVITY_CASH = "/activity/api/v1/draw_activity_cash";
+		public const string DRAW_ACTIVITY_CASH = "/activity/api/v1/draw_activity_cash";
 
 		// 申请提现
 		public const string REQUEST_ACTIVITY_WITHDRAW = "/activity/api/v1/request_withdraw";

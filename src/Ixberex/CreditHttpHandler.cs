@@ -174,7 +174,7 @@ namespace Ixberex
         /// <summary>
         /// 获取任务列表 (每日清零)
         /// </summary>
-        public void GetMissioninfo(string userId, System.Action<CreditHttpPortData.Get_Mission_Info.DataReceive> callback) {
+        public void GetMissionInfo(string userId, System.Action<CreditHttpPortData.Get_Mission_Info.DataReceive> callback) {
             var _send = new CreditHttpPortData.Get_Mission_Info.DataSend();
             var client = this.GetCommonQueryBody();
             client.Add(_send.user_id, userId);
@@ -507,7 +507,7 @@ namespace Ixberex
         /// <summary>
         /// 用户排行
         /// </summary>
-        public void RequstUserRanking(int count, System.Action<CreditHttpPortData.User_Ranking.DataReceive> callback, int ensure_sns = 0, string condition = "coin") {
+        public void RequestUserRanking(int count, System.Action<CreditHttpPortData.User_Ranking.DataReceive> callback, int ensure_sns = 0, string condition = "coin") {
             var _send = new CreditHttpPortData.User_Ranking.DataSend();
             var client = this.GetCommonQueryBody();
             client.Add(_send.count, count.ToString());

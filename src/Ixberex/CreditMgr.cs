@@ -32,7 +32,7 @@ namespace Ixberex
 			TSingleton<WeShareMgr>.S.Init();
 
 			WeShareMgr.OnLoginSuccess += this.OnWechatLoginSuccess;
-			WeShareMgr.OnLoginCancle += this.OnWechatLoginCancel;
+			WeShareMgr.OnLoginCancel += this.OnWechatLoginCancel;
 			WeShareMgr.OnLoginFailed += this.OnWechatLoginFailed;
 
 		}
@@ -242,7 +242,7 @@ namespace Ixberex
 			DataClassHandler<CreditLocalData>.Save(false);
 
 			WeShareMgr.OnLoginSuccess -= this.OnWechatLoginSuccess;
-			WeShareMgr.OnLoginCancle -= this.OnWechatLoginCancel;
+			WeShareMgr.OnLoginCancel -= this.OnWechatLoginCancel;
 			WeShareMgr.OnLoginFailed -= this.OnWechatLoginFailed;
 
 		}
@@ -275,7 +275,7 @@ namespace Ixberex
 		/// A null argument does nothing. Any other call first clears every scheduled notification,
 		/// so an empty array leaves none scheduled.
 		/// </summary>
-		public void RegisterNotificate(params int[] hours)
+		public void RegisterNotifications(params int[] hours)
 		{
 			if(hours == null)
 				return;

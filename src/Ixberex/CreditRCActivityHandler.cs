@@ -22,7 +22,7 @@ namespace Ixberex
             }
         }
 
-        public int init_chance
+        public int initChance
         {
             get
             {

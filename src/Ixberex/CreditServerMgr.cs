@@ -140,7 +140,7 @@ namespace Ixberex
             bool needSNS = false, 
             string condition = "coin")
         {
-            m_HttpHandler.RequstUserRanking(count, handler, needSNS ? 1 : 0, condition);
+            m_HttpHandler.RequestUserRanking(count, handler, needSNS ? 1 : 0, condition);
         }
 
         private void HandleUserData(CreditHttpPortData.UserDataReceive data)
@@ -159,7 +159,7 @@ namespace Ixberex
         public void GetMissionInfo()
         {
             if (string.IsNullOrEmpty(DataClassHandler<CreditLocalData>.data.userId)) { return; }
-            m_HttpHandler.GetMissioninfo(DataClassHandler<CreditLocalData>.data.userId, (val) =>
+            m_HttpHandler.GetMissionInfo(DataClassHandler<CreditLocalData>.data.userId, (val) =>
                 {
                     UpdateMissions(val);
                 });
@@ -217,7 +217,7 @@ namespace Ixberex
                 multiple);
         }
 
-        public void MissionSubmitMultple(string missionId, string recordId, int multiple = 2)
+        public void MissionSubmitMultiple(string missionId, string recordId, int multiple = 2)
         {
             if (string.IsNullOrEmpty(DataClassHandler<CreditLocalData>.data.userId)
                 || string.IsNullOrEmpty(missionId) || string.IsNullOrEmpty(recordId)) { return; }
@@ -229,7 +229,7 @@ namespace Ixberex
                 multiple);
         }
 
-        public void MissionSubmitMultple(string missionId, string recordId, Action<CreditHttpPortData.Mission_Submit_Multi.SubData> callback, int multiple = 2)
+        public void MissionSubmitMultiple(string missionId, string recordId, Action<CreditHttpPortData.Mission_Submit_Multi.SubData> callback, int multiple = 2)
         {
             if (string.IsNullOrEmpty(DataClassHandler<CreditLocalData>.data.userId)
                 || string.IsNullOrEmpty(missionId) || string.IsNullOrEmpty(recordId)) { return; }

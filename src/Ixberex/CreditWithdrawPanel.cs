@@ -53,7 +53,7 @@ namespace Ixberex
 			m_BtnReport.onClick.AddListener(OnClickReport);
 			m_BtnReport.gameObject.SetActive(false);
 			m_BtnBind.onClick.AddListener(OnClickBind);
-			UpdateWithDrawWayUI();
+			UpdateWithdrawWayUI();
 
 			m_WithdrawItems = m_ToggleGroup.GetComponentsInChildren<CreditWithdrawItemBase>();
 			m_Toggles = m_ToggleGroup.GetComponentsInChildren<Toggle>();
@@ -80,7 +80,7 @@ namespace Ixberex
 			UpdateItems();
 		}
 
-		public void UpdateWithDrawWayUI()
+		public void UpdateWithdrawWayUI()
 		{
 			if (string.IsNullOrEmpty(DataClassHandler<CreditLocalData>.data.wechatId))
 			{
@@ -100,7 +100,7 @@ namespace Ixberex
 
 		private void UpdateUI(int key, params object[] param)
 		{
-			UpdateWithDrawWayUI();
+			UpdateWithdrawWayUI();
 		}
 
 		protected override void OnClose()

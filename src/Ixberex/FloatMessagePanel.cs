@@ -77,7 +77,7 @@ namespace Ixberex
 			this.PlayFloatMessage (msg);
 		}
 
-		protected override void BeforDestroy()
+		protected override void BeforeDestroy()
 		{
 			if(m_GameObjectPool != null) {
 				m_GameObjectPool.RemoveAllObject(true, false);

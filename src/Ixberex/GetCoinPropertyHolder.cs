@@ -19,7 +19,7 @@ namespace Ixberex
 			TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.Coin, reward * multipleRate, 1, missionId, recordId);
 			if (multipleRate > 1)
 			{
-				TSingleton<CreditServerMgr>.S.MissionSubmitMultple(missionId, recordId, multipleRate);
+				TSingleton<CreditServerMgr>.S.MissionSubmitMultiple(missionId, recordId, multipleRate);
 			}
 		}
 	}

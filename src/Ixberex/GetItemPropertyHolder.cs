@@ -23,7 +23,7 @@ namespace Ixberex
 			TMonoSingleton<UIMgr>.S.OpenTopPanel<CreditUI>(CreditUI.GetPropertyPanel, null, PropertyType.Item, reward * multipleRate, 1, missionId, recordId, icon);
 			if (multipleRate > 1)
 			{
-				TSingleton<CreditServerMgr>.S.MissionSubmitMultple(missionId, recordId, multipleRate);
+				TSingleton<CreditServerMgr>.S.MissionSubmitMultiple(missionId, recordId, multipleRate);
 			}
 		}
 	}

@@ -8,7 +8,7 @@ namespace Ixberex
 	{
 		private string m_LanguagePrefix = "cn";
 
-		public string langugePrefix
+		public string languagePrefix
 		{
 			get { return m_LanguagePrefix; }
 		}

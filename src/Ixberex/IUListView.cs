@@ -68,7 +68,7 @@ namespace Ixberex
 		public abstract int GetMaxShowItemNum();
 		public abstract int GetStartIndex();
 		protected abstract void AdjustViewportSize(Vector2 contentSize);
-		public abstract void HideNonuseableItems();
+		public abstract void HideUnusedItems();
 
 		private void LateUpdate()
 		{
@@ -92,7 +92,7 @@ namespace Ixberex
 					m_CellRenderer(item.transform, start + i);
 				}
 			}
-			HideNonuseableItems();
+			HideUnusedItems();
 		}
 	}
 }

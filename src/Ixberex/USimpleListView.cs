@@ -177,7 +177,7 @@ namespace Ixberex
 			return go;
 		}
 
-		public override void HideNonuseableItems()
+		public override void HideUnusedItems()
 		{
 			//回收无用结点
 			int i = this.GetCurrentShowItemNum();

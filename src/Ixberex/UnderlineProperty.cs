@@ -12,6 +12,6 @@ namespace Ixberex
 		public Vector3 _position;
 		public float _width;
 		public float _height;
-		public Vector2 _privot;
+		public Vector2 _pivot;
 	}
 }

@@ -9,7 +9,7 @@ namespace Ixberex
 	public class WeShareMgr : TSingleton<WeShareMgr>
 	{
 		public static Action<string> OnLoginSuccess;
-		public static Action<string> OnLoginCancle;
+		public static Action<string> OnLoginCancel;
 		public static Action<string> OnLoginFailed;
 
 		public void Init()

@@ -335,7 +335,7 @@ namespace Game.Tests
 			Console.SetOut(log);
 			try
 			{
-				TMonoSingleton<CreditMgr>.S.RegisterNotificate(9, 21);
+				TMonoSingleton<CreditMgr>.S.RegisterNotifications(9, 21);
 			}
 			finally
 			{

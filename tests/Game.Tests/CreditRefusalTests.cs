@@ -77,7 +77,7 @@ namespace Game.Tests
 
 			string record = doubled.record.id;
 			doubled = null;
-			TSingleton<CreditServerMgr>.S.MissionSubmitMultple("sign_1", record);
+			TSingleton<CreditServerMgr>.S.MissionSubmitMultiple("sign_1", record);
 			Assert.False(Until(() => doubled != null, 1));
 			Assert.Equal(coins + 100, Coins);
 		}

@@ -27,7 +27,7 @@ namespace SydaTia.Game
 
         protected override void StartGame()
         {
-            AdsMgr.S.ShowSpalshAD("");
+            AdsMgr.S.ShowSplashAD("");
             // The splash ad is requested without waiting; the game manager initialises only after
             // platform login calls back.
             PlatformLoginMgr.S.InitPlatformLogin(() =>

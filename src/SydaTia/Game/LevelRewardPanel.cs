@@ -203,7 +203,7 @@ namespace SydaTia.Game
         private void OnAdFinishSuccess(bool isClick)
         {
             TSingleton<GetPropertyMgr>.S.SetUnDoubleState(false);
-            TSingleton<CreditServerMgr>.S.MissionSubmitMultple(m_MissionId, m_DoubleId, (data) => 
+            TSingleton<CreditServerMgr>.S.MissionSubmitMultiple(m_MissionId, m_DoubleId, (data) => 
             {
                 // The text changes only once the server callback runs.
                 m_TxtMainValue.text = string.Format("+{0}金币", m_Reward * m_DoubleRate);

@@ -4,7 +4,7 @@ namespace SydaTia.Game
 {
     public class StartProcessModule : AbstractStartProcess
     {
-        protected override void InitExechuteContainer()
+        protected override void InitExecuteContainer()
         {
             // Appended in start-up order: environment first, then tables, levels and modules, then
             // login.

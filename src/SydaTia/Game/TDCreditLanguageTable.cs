@@ -54,7 +54,7 @@ namespace SydaTia.Game
 
 		public static TDTableMetaData GetLanguageMetaData ()
 		{
-			string key = TSingleton<I18Mgr>.S.langugePrefix;
+			string key = TSingleton<I18Mgr>.S.languagePrefix;
 			string newName = FormatTableName (metaData.tableName, key);
 			if (!TSingleton<FileMgr>.S.FileExists (TableHelper.GetTableFilePath (newName)))
 			{
