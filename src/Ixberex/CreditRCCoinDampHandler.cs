@@ -47,7 +47,7 @@ namespace Ixberex
                     var _serverData = JsonMapper.ToObject<RemoteConfResponse>(json);
                     if (_serverData != null && _serverData.success && !string.IsNullOrEmpty(_serverData.data.v))
                     {
-                        GetCoinDampingCache(Helper.String2IntArray(_serverData.data.v, "|"));
+                        SetCoinDampingCache(Helper.String2IntArray(_serverData.data.v, "|"));
                     }
                 }
                 else
@@ -63,7 +63,7 @@ namespace Ixberex
             });
         }
 
-        public void GetCoinDampingCache(int[] array)
+        public void SetCoinDampingCache(int[] array)
         {
             if (array != null && array.Length != 0)
             {
