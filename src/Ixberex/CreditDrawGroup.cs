@@ -179,7 +179,7 @@ namespace Ixberex
 				string missionId = args[0].ToString();
 				string recordId = args[1].ToString();
 
-				var conf = TDCreditJackpotItemTable.GetAchievementConf(missionId);
+				var conf = TDCreditJackpotItemTable.GetJackpotItemConf(missionId);
 
 				if (conf == null)
 				{

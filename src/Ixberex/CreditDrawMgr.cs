@@ -63,7 +63,7 @@ namespace Ixberex
 				return;
 
 			//记录当前抽奖次数
-			DataClassHandler<CreditLocalData>.data.drawData.AddDailyCount();
+			DataClassHandler<CreditLocalData>.data.drawData.UseDailyCount();
 			//任务累计奖励
 			TSingleton<CreditServerMgr>.S.MissionSubmit(CreditUtils.GetStagedMissionId(CreditDefine.MISSION_EGG), data.amount, 0, 1);
 

@@ -138,7 +138,7 @@ namespace Ixberex
 			TDCreditAchievementTable.InitAchievementServerDict();
 			TDCreditTaskTable.InitTaskServerDict();
 			TDCreditSignTable.InitServerDict();
-			TDCreditJPTaskTable.InitAchievementServerDict();
+			TDCreditJPTaskTable.InitServerDict();
 			TDCreditJackpotItemTable.InitServerDict();
 		}
 

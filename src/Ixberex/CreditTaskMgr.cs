@@ -139,7 +139,7 @@ namespace Ixberex
                         }
                         else
                         {
-                            TDCreditJPTask conf = TDCreditJPTaskTable.GetAchievementConf(servermission.id);
+                            TDCreditJPTask conf = TDCreditJPTaskTable.GetJPTaskConf(servermission.id);
                             if (conf == null) continue;
                             DataClassHandler<CreditJackpotData>.data.GetCreditJPTaskDatas()[conf.id].UpdateDes(servermission.name);
                         }
@@ -157,7 +157,7 @@ namespace Ixberex
                             }
                         }
 
-                        var conTask = TDCreditJPTaskTable.GetAchievementConf(servermission.id);
+                        var conTask = TDCreditJPTaskTable.GetJPTaskConf(servermission.id);
                         if (conTask != null)
                         {
                             DataClassHandler<CreditJackpotData>.data.GetCreditJPTaskDatas()[conTask.id].UpdateDes(servermission.name);

@@ -24,7 +24,7 @@ namespace SydaTia.Game
 		{
 		}
 		
-		public virtual void OnDestory()
+		public virtual void OnDestroy()
 		{
 		}
 

@@ -16,89 +16,89 @@ namespace SydaTia.Game
         /// Each branch needs num strictly above its unit. Up to 10000 the digits come back
         /// unchanged, and exactly 1000000 falls to the thousand branch as "1000.0K".
         /// </summary>
-        public static string BigToShortString(BigInteger num, string seq = "",ShortType showtype = ShortType.ShortLine)
+        public static string BigToShortString(BigInteger num, string separator = "",ShortType showtype = ShortType.ShortLine)
         {
 
             if (num > m_Decillion)
             {
                 if (showtype == ShortType.ShortLine)
                 {
-                    return GetString(num, m_Decillion, "G", seq);
+                    return GetString(num, m_Decillion, "G", separator);
                 }
                 else
                 {
-                    return GetString(num, m_Decillion, "GG", seq);
+                    return GetString(num, m_Decillion, "GG", separator);
                 }
             }
             else if (num > m_Nonillion)
             {
                 if (showtype == ShortType.ShortLine)
                 {
-                    return GetString(num, m_Nonillion, "N", seq);
+                    return GetString(num, m_Nonillion, "N", separator);
                 }
                 else
                 {
-                    return GetString(num, m_Nonillion, "Nonillion", seq);
+                    return GetString(num, m_Nonillion, "Nonillion", separator);
                 }
             }
             else if (num > m_Octillion)
             {
                 if (showtype == ShortType.ShortLine)
                 {
-                    return GetString(num, m_Octillion, "Y", seq);
+                    return GetString(num, m_Octillion, "Y", separator);
                 }
                 else
                 {
-                    return GetString(num, m_Octillion, "Octillion", seq);
+                    return GetString(num, m_Octillion, "Octillion", separator);
                 }
             }
             else if (num > m_Septillion)
             {
                 if (showtype == ShortType.ShortLine)
                 {
-                    return GetString(num, m_Septillion, "Z", seq);
+                    return GetString(num, m_Septillion, "Z", separator);
                 }
                 else
                 {
-                    return GetString(num, m_Septillion, "Septillion", seq);
+                    return GetString(num, m_Septillion, "Septillion", separator);
                 }
             }
             else if (num > m_Sextillion)
             {
                 if (showtype == ShortType.ShortLine)
                 {
-                    return GetString(num, m_Sextillion, "E", seq);
+                    return GetString(num, m_Sextillion, "E", separator);
                 }
                 else
                 {
-                    return GetString(num, m_Sextillion, "Sextillion", seq);
+                    return GetString(num, m_Sextillion, "Sextillion", separator);
                 }
             }
             else if (num > m_Quintillion)
             {
                 if (showtype == ShortType.ShortLine)
                 {
-                    return GetString(num, m_Quintillion, "P", seq);
+                    return GetString(num, m_Quintillion, "P", separator);
                 }
                 else
                 {
-                    return GetString(num, m_Quintillion, "Quintillion", seq);
+                    return GetString(num, m_Quintillion, "Quintillion", separator);
                 }
             }
             else if (num > m_Quadrillion)
             {
                 if (showtype == ShortType.ShortLine)
                 {
-                    return GetString(num, m_Quadrillion, "Q", seq);
+                    return GetString(num, m_Quadrillion, "Q", separator);
                 }
                 else
                 {
-                    return GetString(num, m_Quadrillion, "Quadrillion", seq);
+                    return GetString(num, m_Quadrillion, "Quadrillion", separator);
                 }
             }
             else if (num > m_Trillion)
             {
-                // In short form the T, B, M and K suffixes ignore seq and always join the number
+                // In short form the T, B, M and K suffixes ignore separator and always join the number
                 // directly.
                 if (showtype == ShortType.ShortLine)
                 {
@@ -106,7 +106,7 @@ namespace SydaTia.Game
                 }
                 else
                 {
-                    return GetString(num, m_Trillion, "Trillion", seq);
+                    return GetString(num, m_Trillion, "Trillion", separator);
                 }
             }
             else if (num > m_Billion)
@@ -117,7 +117,7 @@ namespace SydaTia.Game
                 }
                 else
                 {
-                    return GetString(num, m_Billion, "Billion", seq);
+                    return GetString(num, m_Billion, "Billion", separator);
                 }
             }
             else if (num > m_Million)
@@ -128,7 +128,7 @@ namespace SydaTia.Game
                 }
                 else
                 {
-                    return GetString(num, m_Million, "Million", seq);
+                    return GetString(num, m_Million, "Million", separator);
                 }
             }
             else if (num > m_Thousand * 10)
@@ -139,7 +139,7 @@ namespace SydaTia.Game
                 }
                 else
                 {
-                    return GetString(num, m_Thousand, "Thousand", seq);
+                    return GetString(num, m_Thousand, "Thousand", separator);
                 }
             }
 

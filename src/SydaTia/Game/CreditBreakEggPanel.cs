@@ -69,7 +69,7 @@ namespace SydaTia.Game
                 m_EggBefore.enabled = false;
                 m_ImgStar.transform.DOScale(Vector3.one, 0.2f).SetEase(Ease.OutBack).OnComplete(() =>
                 {
-                    DataClassHandler<CreditLocalData>.data.drawData.AddDailyBreakCount();
+                    DataClassHandler<CreditLocalData>.data.drawData.UseDailyBreakCount();
                     UpdateDrawInfo();
                     TSingleton<CreditServerMgr>.S.MissionSubmit("egg", TSingleton<CreditDrawMgr>.S.GetBreakReward(), 0, 1);
                 });

@@ -96,17 +96,17 @@ namespace SydaTia.Game
                     data.SetDirtyRecorder(m_Recorder);
                     m_CreditJPTaskDataMap.Add(data.m_Taskid, data);
                     data.BindConf();
-                    data.CheckProcess();
+                    data.CheckProgress();
                 });
                 
                 m_CreditInviteList.SetDirtyRecorder(m_Recorder);
                 m_CreditJPTaskDataMap.Add(m_CreditInviteList.m_Taskid, m_CreditInviteList);
                 m_CreditInviteList.BindConf();
-                m_CreditInviteList.CheckProcess();
+                m_CreditInviteList.CheckProgress();
                 m_ADTask.SetDirtyRecorder(m_Recorder);
                 m_CreditJPTaskDataMap.Add(m_ADTask.m_Taskid, m_ADTask);
                 m_ADTask.BindConf();
-                m_ADTask.CheckProcess();
+                m_ADTask.CheckProgress();
                 
                 
                 SetDataDirty();
@@ -160,7 +160,7 @@ namespace SydaTia.Game
             data.m_Taskid = id;
             data.SetInitValue();
             data.BindConf();
-            data.CheckProcess();
+            data.CheckProgress();
             data.SetDataDirty();
             
             m_CreditJPTaskDataList.Add(data);
@@ -172,7 +172,7 @@ namespace SydaTia.Game
             data.m_Taskid = id;
             data.SetInitValue();
             data.BindConf();
-            data.CheckProcess();
+            data.CheckProgress();
             data.SetDataDirty();
             m_CreditJPTaskDataMap.Add(id, data);
 
@@ -183,7 +183,7 @@ namespace SydaTia.Game
             data.m_Taskid = id;
             data.SetInitValue();
             data.BindConf();
-            data.CheckProcess();
+            data.CheckProgress();
             data.SetDataDirty();
             m_CreditJPTaskDataMap.Add(id, data);
 
@@ -499,7 +499,7 @@ namespace SydaTia.Game
         public virtual void BindConf()
         {
             m_Conf = TDCreditJPTaskTable.GetData(m_Taskid);
-            CheckProcess();
+            CheckProgress();
             SetDataDirty();
             if (!completed)
             {
@@ -514,7 +514,7 @@ namespace SydaTia.Game
             if (TSingleton<CreditTaskMgr>.S.gameParamValidator != null && TSingleton<CreditTaskMgr>.S.gameParamValidator.GetGameLvl()>=0)
             {
                 current = TSingleton<CreditTaskMgr>.S.gameParamValidator.GetGameLvl();
-                CheckProcess();
+                CheckProgress();
                 SetDataDirty();
             }
         }
@@ -573,7 +573,7 @@ namespace SydaTia.Game
             SetDataDirty();
         }
 
-        public virtual void CheckProcess()
+        public virtual void CheckProgress()
         {
             if (current >= goal && !completed)
             {
@@ -586,7 +586,7 @@ namespace SydaTia.Game
         public virtual void AddCurrent(int count)
         {
             current += count;
-            CheckProcess();
+            CheckProgress();
             SetDataDirty();
         }
     }
@@ -602,7 +602,7 @@ namespace SydaTia.Game
         public override void BindConf()
         {
             m_Conf = TDCreditJPTaskTable.GetData(m_Taskid);
-            CheckProcess();
+            CheckProgress();
             SetDataDirty();
             if (goal > current)
             {
@@ -649,12 +649,12 @@ namespace SydaTia.Game
         {
           
             current++;
-            CheckProcess();
+            CheckProgress();
             completed = true;
             SetDataDirty();
         }
 
-        public override void CheckProcess()
+        public override void CheckProgress()
         {
            
         }
@@ -683,7 +683,7 @@ namespace SydaTia.Game
             DataClassHandler<CreditJackpotData>.data.AddPhoneChips(2);
         }
 
-        public override void CheckProcess()
+        public override void CheckProgress()
         {
             
         }

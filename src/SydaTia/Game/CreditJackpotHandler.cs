@@ -176,16 +176,15 @@ namespace SydaTia.Game
         }
 
         /// <summary>
-        /// Despite its name, this lowers the remaining daily allowance, e.g. 10 to 9. No lower
-        /// bound is applied here.
+        /// Lowers the remaining daily allowance, e.g. 10 to 9. No lower bound is applied here.
         /// </summary>
-        public void AddDailyCount()
+        public void UseDailyCount()
         {
             dailyCount--;
             SetDataDirty();
         }
 
-        public void AddDailyBreakCount()
+        public void UseDailyBreakCount()
         {
             dailyBreakCount--;
             SetDataDirty();

@@ -26,7 +26,7 @@ namespace SydaTia.Game
         public const string BUZZ_STATE = "Buzz_State";
         public const string SHAKE_STATE = "Shake_State";
         public const string EVT_SHARE = "ShareGameLink";
-        public const string SINGLR_TABLE = "SingleTable";
+        public const string SINGLE_TABLE = "SingleTable";
         public const string AD_PLACEMENT_REWARD = "MainReward";
         public const string AD_PLACEMENT_INTER = "MainInter";
         public const string MISSION_SHAKE = "shake_coin";

@@ -15,7 +15,7 @@ namespace SydaTia.Game
             m_Loader = loader;
         }
 
-        public override void OnDestory()
+        public override void OnDestroy()
         {
         }
     }

@@ -27,7 +27,7 @@ namespace SydaTia.Game
 		/// </summary>
 		/// <param name="inNum"></param>
 		/// <returns></returns>
-		public static string[] dicimalToFraction(float inNum)
+		public static string[] DecimalToFraction(float inNum)
 		{
 			string[] decTemp;
 

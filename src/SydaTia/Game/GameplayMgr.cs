@@ -203,7 +203,7 @@ namespace SydaTia.Game
 			}
 		}
 
-		public bool CheckisOnline()
+		public bool CheckIsOnline()
 		{
 			// Only NotReachable counts as offline. Any carrier or wifi reachability counts as
 			// online.

@@ -21,7 +21,7 @@ namespace SydaTia.Game
 		/// <summary>
 		/// 初始化奖池任务
 		/// </summary>
-		public static void InitAchievementServerDict ()
+		public static void InitServerDict ()
 		{
 			m_DictServerJPTask.Clear();
 			for (int i = 0; i < m_DataList.Count; i++)
@@ -34,7 +34,7 @@ namespace SydaTia.Game
 		}
 
 
-		public static TDCreditJPTask GetAchievementConf (string serverId)
+		public static TDCreditJPTask GetJPTaskConf (string serverId)
 		{
 			if (m_DictServerJPTask.ContainsKey (serverId))
 			{

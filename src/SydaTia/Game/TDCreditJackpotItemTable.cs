@@ -14,7 +14,7 @@ namespace SydaTia.Game
 		private static Dictionary<string, TDCreditJackpotItem> m_DictServerDrawItem =
 			new Dictionary<string, TDCreditJackpotItem>();
 
-		public static Dictionary<string, TDCreditJackpotItem> dictServerJPTask => m_DictServerDrawItem;
+		public static Dictionary<string, TDCreditJackpotItem> dictServerDrawItem => m_DictServerDrawItem;
 
 		public static void InitServerDict ()
 		{
@@ -29,7 +29,7 @@ namespace SydaTia.Game
 		}
 
 
-		public static TDCreditJackpotItem GetAchievementConf (string serverId)
+		public static TDCreditJackpotItem GetJackpotItemConf (string serverId)
 		{
 			if (m_DictServerDrawItem.ContainsKey (serverId))
 			{
