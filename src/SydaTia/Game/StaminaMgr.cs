@@ -24,13 +24,13 @@ namespace SydaTia.Game
                     long time = long.Parse(TSingleton<CreditServerMgr>.S.ServerTimestamp) - long.Parse(GameData.data.staminaData.lastRecoverTime);
                     if (time > 0)
                     {
-                        long staminaCount = time / 1200;
+                        long staminaCount = time / Define.SUPPLY_STAMINA_DURATION;
                         //剩余秒数
-                        int remainSeconds = (int)(1200 - (time % 1200));
+                        int remainSeconds = (int)(Define.SUPPLY_STAMINA_DURATION - (time % Define.SUPPLY_STAMINA_DURATION));
                         AddStamina((int)staminaCount,remainSeconds);
                         if (staminaCount > 0)
                         {
-                            GameData.data.staminaData.SetLastRecoverTime((long.Parse(TSingleton<CreditServerMgr>.S.ServerTimestamp) - time % 1200).ToString());
+                            GameData.data.staminaData.SetLastRecoverTime((long.Parse(TSingleton<CreditServerMgr>.S.ServerTimestamp) - time % Define.SUPPLY_STAMINA_DURATION).ToString());
                         }
                     }
                 }
@@ -67,7 +67,7 @@ namespace SydaTia.Game
 
         private void StartAutoRecover(int forceDuration = 0)
         {
-            int time = forceDuration > 0 ? forceDuration : 1200;
+            int time = forceDuration > 0 ? forceDuration : Define.SUPPLY_STAMINA_DURATION;
             m_Timer = TMonoSingleton<Timer>.S.Post2Really(DoAutoRecover, time);
             TSingleton<EventSystem>.S.Send(EventID.OnStaminaStartTick,time);
         }
@@ -90,7 +90,7 @@ namespace SydaTia.Game
                     GameData.data.staminaData.SetLastRecoverTime(TSingleton<CreditServerMgr>.S.ServerTimestamp);
                 }
                 //服务器时间和本地时间的差在正负30秒以内 采纳自动回复 否则交给Tick自动回复
-                if (long.Parse(TSingleton<CreditServerMgr>.S.ServerTimestamp) - long.Parse(GameData.data.staminaData.lastRecoverTime) >= (1200 -30))
+                if (long.Parse(TSingleton<CreditServerMgr>.S.ServerTimestamp) - long.Parse(GameData.data.staminaData.lastRecoverTime) >= (Define.SUPPLY_STAMINA_DURATION -30))
                 {
                     GameData.data.staminaData.SetLastRecoverTime(TSingleton<CreditServerMgr>.S.ServerTimestamp);
                     StopAutoRecover();
